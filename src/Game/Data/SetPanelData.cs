@@ -1,0 +1,16 @@
+namespace Game.Data
+{
+	public class SetPanelData
+	{
+		public bool PanelShow = false;
+
+		/// <summary>
+		/// Left at zero until assigned, like both volume fields.
+		/// </summary>
+		public int Quality;
+
+		public int SoundVolume;
+
+		public int MusicVolume;
+	}
+}

@@ -1,0 +1,168 @@
+/*
+ * Keeps the settings panel state in GameData.SetPanelData and applies it. A received message type
+ * 20 applies the stored quality level, opening the panel closes help, and confirming stores a
+ * quality level plus sound and music volumes, applying the quality at once. Every visibility or
+ * value change raises OnSetUpdateShow for the view. The lobby scene enter and leave hooks do
+ * nothing here.
+ */
+using UnityEngine;
+using Game.Scene;
+
+namespace Game.GameSystem.SubSystem
+{
+    public class SetPanelSystem : GameSystemBase
+    {
+        private bool debugEnable = false;
+
+        public delegate void SetUpdateShowEventHandler();
+        public event SetUpdateShowEventHandler OnSetUpdateShow;
+
+        protected override void HandleOnEnterScene(SceneManager sender)
+        {
+            ESCENE enterScene = sender.EnteringScene;
+            switch (enterScene)
+            {
+                case ESCENE.LOBBY_SCENE:
+                    {
+
+                        break;
+                    }
+            }
+        }
+
+        protected override void HandleOnLeaveScene(SceneManager sender)
+        {
+            ESCENE leaveScene = sender.LeavingScene;
+            switch (leaveScene)
+            {
+                case ESCENE.LOBBY_SCENE:
+                    {
+
+                        break;
+                    }
+            }
+        }
+
+        protected override void HandleOnRecvData(byte cMsgType)
+        {
+            switch (cMsgType)
+            {
+                case 20:
+                    {
+                        HandlePlayerSingleInfo();
+                        break;
+                    }
+            }
+        }
+
+        private void HandlePlayerSingleInfo()
+        {
+            if (debugEnable)
+            {
+                DEBUG.System("SetPanelSystem.HandlePlayerSingleInfo");
+            }
+
+            GameData gameData = GameData.Instance;
+            SetPanelData setPanelData = gameData.SetPanelData;
+
+            // Applies whatever Quality is already stored in SetPanelData, and leaves the stored
+            // value unchanged.
+            QualitySettings.SetQualityLevel(setPanelData.Quality);
+        }
+
+		private void HandleSysButtonPanelSet ()
+		{
+            if (debugEnable)
+            {
+                DEBUG.System("SetPanelSystem.HandleSysButtonPanelSet");
+            }
+
+            GameData gameData = GameData.Instance;
+            SetPanelData setPanelData = gameData.SetPanelData;
+
+            setPanelData.PanelShow = ! setPanelData.PanelShow;
+            if (setPanelData.PanelShow == true)
+            {
+                // Opening settings hides help and stops its countdown, mirroring the help toggle,
+                // which closes this panel.
+                SystemMgr.Instance.HelpPanelSystem.HandleHelpPanelKnown();
+            }
+
+            OnSetUpdateShow();
+		}
+
+        private void HandleSetPanelDefault ()
+		{
+            if (debugEnable)
+            {
+                DEBUG.System("SetPanelSystem.HandleSetPanelDefault");
+            }
+
+            // The defaults are quality 2, sound volume 80 and music volume 50. They go through the
+            // normal confirm path, so they are stored, applied and announced the same way.
+            HandleSetPanelOk(
+                2,
+                80,
+                50);
+		}
+
+        private void HandleSetPanelOk (
+            int quality, 
+            int soundVolume, 
+            int musicVolume)
+		{
+            if (debugEnable)
+            {
+                DEBUG.System("SetPanelSystem.HandleSetPanelOk");
+            }
+
+            GameData gameData = GameData.Instance;
+            SetPanelData setPanelData = gameData.SetPanelData;
+
+            setPanelData.PanelShow = false;
+            
+            // SetQualityLevel runs only when the level differs from the stored one. For example,
+            // stored 2 with new 2 skips it, while stored 3 with new 2 switches to 2.
+            if (quality != setPanelData.Quality)
+            {
+                setPanelData.Quality = quality;
+                QualitySettings.SetQualityLevel(quality);
+            }
+
+            // Volumes are stored exactly as given, with no range check.
+            setPanelData.SoundVolume = soundVolume;
+            setPanelData.MusicVolume = musicVolume;
+
+            OnSetUpdateShow();
+
+            WriteSettings();
+		}
+
+        public void HandleSetPanelClose ()
+		{
+            if (debugEnable)
+            {
+                DEBUG.System("SetPanelSystem.HandleSetPanelClose");
+            }
+
+            GameData gameData = GameData.Instance;
+            SetPanelData setPanelData = gameData.SetPanelData;
+
+            setPanelData.PanelShow = false;
+
+            OnSetUpdateShow();
+		}
+
+        private void WriteSettings ()
+		{
+			// Cuts dataPath at its last slash and appends the relative settings path. For example,
+			// /game/App_Data becomes /game/Data/Config/Settings.ini.
+			string str = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/",System.StringComparison.Ordinal));
+			str += "/Data/Config/Settings.ini";
+			DEBUG.System("Settings.ini Path: " + str);
+            
+            GameData gameData = GameData.Instance;
+            SetPanelData setPanelData = gameData.SetPanelData;
+		}
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Register panel; registration itself runs on the operator's website.
+/// </summary>
+public class MainViewRegisterPanel : MonoBehaviour {
+
+    public void Reset() {
+    }
+
+    public void BtnOnClick_ForgetPassword() {
+        Application.OpenURL("http://www.playhall.example/");
+    }
+
+    public void BtnOnClick_Head() {
+    }
+
+    public void BtnOnClick_Login() {
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        uiLobbyView.OpenLoginPanel();
+    }
+
+    public void BtnOnClick_Register() {
+        Application.OpenURL("http://www.playhall.example/account.htm");
+    }
+}
