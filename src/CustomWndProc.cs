@@ -69,7 +69,7 @@ public class CustomWndProc : MonoBehaviour
         }
 
         hMainWnd = WinApi.GetCurrentWindowHandle();
-        Debug.Log("CustomWndProc Start hMainWnd: " + hMainWnd);
+        UnityEngine.Debug.Log("CustomWndProc Start hMainWnd: " + hMainWnd);
 
         //改变窗口的标题
         WinApi.SetWindowTextW(hMainWnd, Title);
@@ -85,7 +85,7 @@ public class CustomWndProc : MonoBehaviour
         rect = (WinApi.RECT)(Marshal.PtrToStructure(ptrRect, typeof(WinApi.RECT)));
         workareaRect = rect;
 
-        Debug.Log("workareaRect: " + workareaRect.Left + ", " + workareaRect.Top
+        UnityEngine.Debug.Log("workareaRect: " + workareaRect.Left + ", " + workareaRect.Top
             + ", " + workareaRect.Right + ", " + workareaRect.Bottom);
 
         //去掉窗口边框
@@ -242,7 +242,7 @@ public class CustomWndProc : MonoBehaviour
                     WinApi.RECT rect;
                     rect = (WinApi.RECT)(Marshal.PtrToStructure(ptrPoint, typeof(WinApi.RECT)));
                     windowRect = rect;
-                    Debug.Log("WM_NCLBUTTONDOWN, windowRect: " + windowRect.Left + ", " + windowRect.Top
+                    UnityEngine.Debug.Log("WM_NCLBUTTONDOWN, windowRect: " + windowRect.Left + ", " + windowRect.Top
                         + ", " + windowRect.Right + ", " + windowRect.Bottom);
 
                     mouseStatus = MouseStatus.CAPTION;
@@ -395,7 +395,7 @@ public class CustomWndProc : MonoBehaviour
                         // the game exits.
                         isInstallProcess = false;
                         gameProcess = new Process();
-                        ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, null);
+                        ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, (string)null);
                         _startInfo.WorkingDirectory = lobbyLocation + "\\" + currentGameName + "\\";
                         _startInfo.UseShellExecute = false;
                         gameProcess.StartInfo = _startInfo;
@@ -419,7 +419,7 @@ public class CustomWndProc : MonoBehaviour
                         // exists and show the finished or failed message.
                         isInstallProcess = true;
                         gameProcess = new Process();
-                        ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, null);
+                        ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, (string)null);
                         _startInfo.WorkingDirectory = lobbyLocation + "\\";
                         _startInfo.UseShellExecute = false;
                         gameProcess.StartInfo = _startInfo;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.SocietyMsg;
 using Common;
 
 /// <summary>

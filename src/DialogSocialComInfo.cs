@@ -1,6 +1,5 @@
 using UnityEngine;
-using Game.Network.Message.SocietyMsg;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
 
 /// <summary>
 /// Guild detail dialog. It shows the user's own guild, or the guild picked from the list.

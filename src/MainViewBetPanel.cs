@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game.Data;
-using Game.GameSystem.SubSystem.AudioSystem;
 
 /// <summary>
 /// 下注面板。

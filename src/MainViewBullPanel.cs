@@ -67,6 +67,14 @@ public class MainViewBullPanel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The table's banner: the server's announcement held in BullPanelData.
+    /// </summary>
+    public void UpdateShow()
+    {
+        UpdateData(GameData.Instance.BullPanelData.BullContent);
+    }
+
     public void UpdateData(string s)
     {
         m_Content.text = s;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Common;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Rewards panel: free silver claims, silver-to-gold conversion, and gift bags with an animated

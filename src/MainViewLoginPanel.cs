@@ -3,7 +3,7 @@ using System;
 using Common;
 using Game.Network;
 using Game.Network.Message;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Login form for the lobby: validates input, broadcasts the credentials and keeps the

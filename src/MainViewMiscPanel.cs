@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 using Common;
 using Game;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Inspector groups of labels for the sections of the security panel.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataSpace.Save;
 
 /// <summary>
 /// Button handlers for the lobby's system strip; each broadcasts its MESSAGE_ constant so listeners

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DataSpace.Save;
 
 /// <summary>
 /// Title bar buttons and the sound toggle. Clicks only broadcast; this panel never changes the

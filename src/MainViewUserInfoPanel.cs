@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.Network.Message.RadiusMsg;
 using Game.Utility;
 
 

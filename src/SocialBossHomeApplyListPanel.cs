@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// The guild owner's join-request list, shown 10 per page and fetched further from the server on
@@ -78,7 +77,7 @@ public class SocialBossHomeApplyListPanel : MonoBehaviour {
                 item.m_MsgID.text = string.Empty + (index + i + 1);
                 // The account label holds the request time, with the space between date and time
                 // turned into a line break.
-                item.m_PlayerAccount.text = string.Empty + Common.Misc.FormatTime(myApplyMsgListData.applyMsgList[index + i].LogTime).Replace(" ","\n");
+                item.m_PlayerAccount.text = string.Empty + Misc.FormatTime(myApplyMsgListData.applyMsgList[index + i].LogTime).Replace(" ","\n");
                 item.m_PlayerNick.text = string.Empty + myApplyMsgListData.applyMsgList[index + i].SendNickName;
             }
         }

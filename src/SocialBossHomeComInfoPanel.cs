@@ -1,6 +1,6 @@
 using UnityEngine;
-using Game.Network.Message.RadiusMsg;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
 using Common;
 
 /// <summary>

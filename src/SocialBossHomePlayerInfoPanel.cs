@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
-using Game.Network.Message.SocietyMsg;
 
 /// <summary>
 /// Side menu of the leader's home that opens the relief, history, apply-list and mail panels and

@@ -2,8 +2,8 @@ using UnityEngine;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
 using Common;
-using Game.Network.Message.RadiusMsg;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
 
 /// <summary>
 /// Relief form: search a member by nickname, choose an amount in steps of 10000, confirm with the

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
-using Game.Network.Message.SocietyMsg;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Welcome header with the community name and the count of loaded notices.

@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
-using Game.Network.Message.SocietyMsg;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Community notices list, ten per page, with single and bulk delete requests.

@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
-using Game.Network.Message.SocietyMsg;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Community details with join, neighbour list, quit and close actions.
@@ -135,7 +135,7 @@ public class SocialHomeComInfoPanel : MonoBehaviour {
 	
 	public void OnBtnClick_Lobby()
 	{
-		Messenger.Broadcast(MainViewBottomButtonPanel.MessageLobby);
+		Messenger.Broadcast(MainViewBottomButtonPanel.MESSAGE_LOBBY);
 	}
 	
 	

@@ -3,8 +3,8 @@ using Game.UI;
 using Common;
 using Game.Network;
 using Game.Network.Message;
-using Game.Network.Message.RadiusMsg;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
 
 /// <summary>
 /// Donation panel: the amount moves in steps of MONEY_STEP, is held in GameData, and is sent only

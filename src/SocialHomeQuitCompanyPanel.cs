@@ -3,7 +3,6 @@ using Game.UI;
 using Common;
 using Game.Network;
 using Game.Network.Message;
-using Game.Network.Message.RadiusMsg;
 using GlobalProto;
 
 /// <summary>

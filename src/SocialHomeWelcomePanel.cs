@@ -4,7 +4,7 @@ using Common;
 using Game.Network;
 using Game.Data;
 using Game.Network.Message;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.SocietyMsg;
 /// <summary>
 /// Welcome line and message count, refreshed on the same four lobby events as the player info
 /// panel.

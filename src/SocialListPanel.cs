@@ -4,7 +4,7 @@ using Game.Data;
 using Common;
 using Game.Network;
 using Game.Network.Message;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.SocietyMsg;
 
 /**	社区列表页面
  	*/

@@ -4,8 +4,8 @@ using Game.Data;
 using Common;
 using Game.Network;
 using Game.Network.Message;
-using Game.Network.Message.RadiusMsg;
-using Game.Network.Message.SocietyMsg;
+using static Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.SocietyMsg;
 
 
 //社区邮箱

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 
 /// <summary>
 /// Lobby screen that owns every lobby and guild panel and switches between them by toggling their

@@ -244,6 +244,7 @@ namespace Common
 
 		//Define constants and API structures.
 		public const uint HTCAPTION=2;
+		public const int CSIDL_DESKTOPDIRECTORY = 0x0010;
 		public const uint HTMINBUTTON=8;
 		public const uint HTCLOSE=20;
 		public const int HWND_TOP=0;

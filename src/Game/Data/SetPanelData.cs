@@ -12,5 +12,10 @@ namespace Game.Data
 		public int SoundVolume;
 
 		public int MusicVolume;
+
+		/// <summary>
+		/// Seconds left before the open settings panel confirms itself.
+		/// </summary>
+		public int Timer;
 	}
 }

@@ -16,5 +16,15 @@ namespace Game.Data
 		public int TimerNum = 0;
 		
 		public int LargeStatus = 0;
+
+		/// <summary>
+		/// Values of TimerMode: 0 spins the radar, 1 counts the betting time down, 2 shows the result.
+		/// </summary>
+		public static class TIMER_MODE
+		{
+			public const int RADAR = 0;
+			public const int NUM = 1;
+			public const int LARGE = 2;
+		}
 	}
 }

@@ -6,7 +6,7 @@
  * notices return at once. A separate balance check can also force an exit.
  */
 using UnityEngine;
-using Game.Network.Message.GameMsg;
+using static Game.Network.Message.GameMsg;
 using Game.GameSystem.SubSystem;
 
 namespace Game.GameSystem
@@ -69,7 +69,7 @@ namespace Game.GameSystem
 				// This check runs whatever the quit code was and does not set the 100 latch. With
 				// code 1 and FirstMoney at 100000, Show is called twice and TheLeaveGameReason
 				// ends as LGR_TOO_MUCH_FIRSTMONEY.
-				if (userInfoPanelData.FirstMoney >= 100000)
+				if (userInfoPanelData.Money_FirstMoney >= 100000)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_TOO_MUCH_FIRSTMONEY;
 					UIMgr.GetInstance().GetUIMessageView().Show(Data.TextConst.MORE_FIRST_MONEY, TitlePanelSystem.QuitGame);

@@ -12,6 +12,9 @@ namespace Game.GameSystem.SubSystem
     {
         private bool debugEnable = false;
 
+        public delegate void BullUpdateShowEventHandler();
+        public event BullUpdateShowEventHandler OnBullUpdateShow;
+
         protected override void HandleOnEnterScene(SceneManager sender)
         {
             ESCENE enterScene = sender.EnteringScene;

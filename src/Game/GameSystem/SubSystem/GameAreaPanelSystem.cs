@@ -8,7 +8,7 @@
  */
 using UnityEngine;
 using Game.Scene;
-using Game.Network.Message.RadiusMsg;
+using static Game.Network.Message.RadiusMsg;
 
 namespace Game.GameSystem.SubSystem
 {

@@ -6,7 +6,6 @@
 using UnityEngine;
 using Game.Scene;
 using Game.Network;
-using Game.Network.Message.RadiusMsg;
 
 namespace Game.GameSystem.SubSystem
 {

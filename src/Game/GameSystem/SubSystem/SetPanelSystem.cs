@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Data;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -16,6 +17,7 @@ namespace Game.GameSystem.SubSystem
 
         public delegate void SetUpdateShowEventHandler();
         public event SetUpdateShowEventHandler OnSetUpdateShow;
+        public event SetUpdateShowEventHandler OnSetTimer;
 
         protected override void HandleOnEnterScene(SceneManager sender)
         {

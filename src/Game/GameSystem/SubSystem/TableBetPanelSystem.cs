@@ -8,7 +8,7 @@ namespace Game.GameSystem.SubSystem
 	using System;
 	using Game;
     using Game.Data;
-    using Game.Network.Message.GameMsg;
+    using static Game.Network.Message.GameMsg;
 
     /// <summary>
     /// 下注桌界面系统

@@ -11,7 +11,7 @@ namespace Game.GameSystem.SubSystem
 	using System;
 	using Game;
     using Game.Data;
-    using Game.Network.Message.GameMsg;
+    using static Game.Network.Message.GameMsg;
 	using UnityEngine;
 
     /// <summary>

@@ -10,7 +10,6 @@ namespace Game.GameSystem.SubSystem
 	using System;
 	using Game;
     using Game.Data;
-    using Game.Network.Message.GameMsg;
     using Game.Scene;
 	using UnityEngine;
 

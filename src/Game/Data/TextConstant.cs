@@ -1,0 +1,18 @@
+/// <summary>
+/// Texts of the lobby under the names the lobby view and the window code use; a text TextConst
+/// already holds is taken from there.
+/// </summary>
+public static class TextConstant
+{
+    public const string UI_MSG_FIRST_MONEY_SHOULD_CHANGE = Game.Data.TextConst.MORE_FIRST_MONEY;
+    public const string UI_MSG_GAME_DOWNLOAD_FINISHED = "游戏下载安装完成！";
+    public const string UI_MSG_GAME_DOWNLOAD_FAILED = "游戏下载安装失败，请重试！";
+
+    /// <summary>
+    /// The title shown for a game, from its name in the game list.
+    /// </summary>
+    public static string GetGameName(string name)
+    {
+        return name;
+    }
+}

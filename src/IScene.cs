@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the scene's effect and animation players.
+/// </summary>
+public class IScene : MonoBehaviour
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MainViewGameAreaPanel : MonoBehaviour
+{
+    public void Reset()
+    {
+    }
+
+    public void UpdateShow()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainViewGetMoneyPanel : MonoBehaviour
+{
+    public void Reset()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainViewGrandAwardPanel : MonoBehaviour
+{
+    public void Reset()
+    {
+    }
+}

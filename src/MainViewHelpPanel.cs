@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MainViewHelpPanel : MonoBehaviour
+{
+    public void Reset()
+    {
+    }
+
+    public void UpdateShow()
+    {
+    }
+}

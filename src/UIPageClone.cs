@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Game.UI
+{
+    /// <summary>
+    /// Holder of a paged list's pages.
+    /// </summary>
+    public class UIPageClone : MonoBehaviour
+    {
+    }
+}
