@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using Game.Data;
+using Game.Network.Message;
+using Helper;
+
 namespace Game.Network.SiteMessage
 {
     /// <summary>
@@ -17,9 +22,37 @@ namespace Game.Network.SiteMessage
         public const string MSG_SOCIALTY_SEARCH_MEMBER_SUCCESS = "LobbyNetMgr:MSG_SOCIALTY_SEARCH_MEMBER_SUCCESS";
         public const string MSG_SOCIATY_SUCCOUR_SUCCESS = "LobbyNetMgr:MSG_SOCIATY_SUCCOUR_SUCCESS";
 
+        /// <summary>
+        /// Connects to the lobby server that Settings.ini names.
+        /// </summary>
+        public override void Connect()
+        {
+            Init(AppInfo.szLobbyServerIP, (ushort)AppInfo.iLobbyServerPort);
+            base.Connect();
+        }
+
         public void SendNetMessage(int type)
         {
-            DEBUG.System("LobbyNetMgr.SendNetMessage " + type);
+            GameData gameData = GameData.Instance;
+            switch (type)
+            {
+                // Account
+                case RadiusMsg.RADIUS_USER_AUTHEN:
+                    SendUserAuthen();
+                    break;
+                case RadiusMsg.RADIUS_CREATE_ROLE:
+                    RadiusMsg.RadiusCreateRoleDef createRole = new RadiusMsg.RadiusCreateRoleDef();
+                    createRole.UserId = gameData.UserAuthenRes.UserId;
+                    createRole.UserName = gameData.UserAuthenRes.UserName;
+                    createRole.UserToken = gameData.UserAuthenRes.UserToken;
+                    createRole.NickName = gameData.s_CreatePlayerPanel_NickName;
+                    createRole.SexType = (byte)(gameData.s_CreatePlayerPanel_IsBoy ? 0 : 1);
+                    Send(RadiusMsg.RADIUS_CREATE_ROLE, createRole.MsgHeadInfo, createRole);
+                    break;
+                default:
+                    DEBUG.System("LobbyNetMgr.SendNetMessage: no request " + type);
+                    break;
+            }
         }
 
         public void SendSocietyEstablishReq()
@@ -30,6 +63,200 @@ namespace Game.Network.SiteMessage
         public void RefreshAll()
         {
             DEBUG.System("LobbyNetMgr.RefreshAll");
+        }
+
+        /// <summary>
+        /// A login sends the name and password typed in; a refresh (RefreshAuthen) sends the
+        /// logged-in account's id and token.
+        /// </summary>
+        private void SendUserAuthen()
+        {
+            GameData gameData = GameData.Instance;
+            RadiusMsg.RadiusUserAuthenDef req = new RadiusMsg.RadiusUserAuthenDef();
+            if (gameData.RefreshAuthen)
+            {
+                req.UserName = gameData.UserAuthenRes.UserName;
+                req.UserId = gameData.UserAuthenRes.UserId;
+                req.UserToken = gameData.UserAuthenRes.UserToken;
+            }
+            else
+            {
+                req.UserName = gameData.s_LoginPanel_Username;
+                req.Password = gameData.s_LoginPanel_Password;
+            }
+            Send(RadiusMsg.RADIUS_USER_AUTHEN, req.MsgHeadInfo, req);
+        }
+
+        /// <summary>
+        /// What a new login asks for besides the account: announcements, grand awards and the
+        /// free-coin count.
+        /// </summary>
+        private void SendLoginQueries()
+        {
+            GameData gameData = GameData.Instance;
+            LobbyMsg.GetLobbyBullReqDef bull = new LobbyMsg.GetLobbyBullReqDef();
+            Send(LobbyMsg.RADIUS_GET_LOBBY_BULL_REQ, bull.MsgHeadInfo, bull);
+            LobbyMsg.GetGrandAwardReqDef award = new LobbyMsg.GetGrandAwardReqDef();
+            Send(LobbyMsg.RADIUS_GET_GRAND_AWARD_REQ, award.MsgHeadInfo, award);
+            RadiusMsg.RadiusQueryFreeMoneyReqDef freeMoney = new RadiusMsg.RadiusQueryFreeMoneyReqDef();
+            freeMoney.UserId = gameData.UserAuthenRes.UserId;
+            freeMoney.UserToken = gameData.UserAuthenRes.UserToken;
+            Send(RadiusMsg.RADIUS_QUERY_FREE_MONEY_REQ, freeMoney.MsgHeadInfo, freeMoney);
+        }
+
+        private void Send(byte type, GlobalMsg.MsgHeadDef head, object def)
+        {
+            head.Version = GlobalMsg.MESSAGE_VERSION;
+            head.MsgType = type;
+            Send(def);
+        }
+
+        protected override void OnReceive(byte[] body)
+        {
+            GameData gameData = GameData.Instance;
+            byte type = body[1];
+            int offset = 0;
+            switch (type)
+            {
+                // Account
+                case RadiusMsg.RADIUS_USER_AUTHEN_RES:
+                    RadiusMsg.RadiusUserAuthenResDef authen = SerializeHelper.BytesToStruct<RadiusMsg.RadiusUserAuthenResDef>(body, ref offset);
+                    authen.NormalizeMarshaledString();
+                    HandleUserAuthenRes(authen);
+                    return;
+                case RadiusMsg.RADIUS_CREATE_ROLE_RES:
+                    RadiusMsg.RadiusCreateRoleResDef createRole = SerializeHelper.BytesToStruct<RadiusMsg.RadiusCreateRoleResDef>(body, ref offset);
+                    HandleCreateRoleRes(createRole);
+                    return;
+                case LobbyMsg.RADIUS_GET_LOBBY_BULL_RES:
+                    LobbyMsg.GetLobbyBullResDef bull = SerializeHelper.BytesToStruct<LobbyMsg.GetLobbyBullResDef>(body, ref offset);
+                    gameData.LobbyBullData.LobbyBullList = ReadList<LobbyMsg.LobbyBullDef>(body, ref offset, bull.iNum);
+                    foreach (LobbyMsg.LobbyBullDef item in gameData.LobbyBullData.LobbyBullList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    gameData.LobbyBullData.PrepareData();
+                    SystemMgr.Instance.RecvData(type);
+                    return;
+                case LobbyMsg.RADIUS_GET_GRAND_AWARD_RES:
+                    LobbyMsg.GetGrandAwardResDef award = SerializeHelper.BytesToStruct<LobbyMsg.GetGrandAwardResDef>(body, ref offset);
+                    gameData.GrandAwardData.GrandAwardList = ReadList<LobbyMsg.GrandAwardDef>(body, ref offset, award.iNum);
+                    foreach (LobbyMsg.GrandAwardDef item in gameData.GrandAwardData.GrandAwardList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    SystemMgr.Instance.RecvData(type);
+                    return;
+                case RadiusMsg.RADIUS_QUERY_FREE_MONEY_RES:
+                    gameData.QueryFreeMoneyRes = SerializeHelper.BytesToStruct<RadiusMsg.RadiusQueryFreeMoneyResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    Messenger.Broadcast("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS");
+                    return;
+                default:
+                    DEBUG.System("LobbyNetMgr: unknown reply " + type);
+                    return;
+            }
+        }
+
+        /// <summary>
+        /// count records of T that follow the reply's header.
+        /// </summary>
+        private static List<T> ReadList<T>(byte[] body, ref int offset, int count) where T : new()
+        {
+            List<T> list = new List<T>();
+            for (int i = 0; i < count; i++)
+            {
+                list.Add(SerializeHelper.BytesToStruct<T>(body, ref offset));
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// A login logs the account in; a refresh only brings its data up to date. An account
+        /// without a player is asked to create one; any other error is shown, and closing the
+        /// message brings the login panel back.
+        /// </summary>
+        private void HandleUserAuthenRes(RadiusMsg.RadiusUserAuthenResDef authen)
+        {
+            GameData gameData = GameData.Instance;
+            if (authen.Error == 0)
+            {
+                gameData.UserAuthenRes = authen;
+                if (gameData.RefreshAuthen)
+                {
+                    SystemMgr.Instance.RecvData(RadiusMsg.RADIUS_USER_AUTHEN_RES);
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                }
+                else
+                {
+                    gameData.UserLoginSucess = true;
+                    SystemMgr.Instance.RecvData(RadiusMsg.RADIUS_USER_AUTHEN_RES);
+                    Messenger.Broadcast("LobbyNetMgr:MsgLoginSucess");
+                    SendLoginQueries();
+                }
+            }
+            else if (authen.Error == RadiusMsg.RUAR_CAN_NOT_FIND_USER_ID)
+            {
+                // The account is known; its id and token are kept for the create-player request.
+                gameData.UserAuthenRes = authen;
+                SystemMgr.Instance.RecvData(RadiusMsg.RADIUS_USER_AUTHEN_RES);
+                Messenger.Broadcast("LobbyNetMgr:MsgLoginNeedCreatePlayer");
+            }
+            else
+            {
+                SystemMgr.Instance.RecvData(RadiusMsg.RADIUS_USER_AUTHEN_RES);
+                UIMgr.GetInstance().GetUIMessageView().Show(AuthenErrorText(authen.Error), CloseLoginFailedDialog);
+                Messenger.Broadcast("LobbyNetMgr:MSG_LOGIN_FAILED");
+            }
+        }
+
+        private static void CloseLoginFailedDialog()
+        {
+            Messenger.Broadcast("LobbyNetMgr:MSG_LOGIN_CLOSE_FAILED_DIALOG");
+        }
+
+        public static string AuthenErrorText(sbyte error)
+        {
+            switch (error)
+            {
+                case RadiusMsg.RUAR_CAN_NOT_FIND_USER_NAME:
+                    return TextConst.USER_NOT_FOUND;
+                case RadiusMsg.RUAR_PASSWORD_ERROR:
+                    return TextConst.PASSWD_ERROR;
+                case RadiusMsg.RUAR_ACCOUNT_DISABLE:
+                case RadiusMsg.RUAR_USER_FORBIDDED:
+                    return TextConst.ACCOUNT_DISABLE;
+                case RadiusMsg.RUAR_ALREADY_IN_GAME:
+                    return TextConst.ALREADY_LOGIN;
+                case RadiusMsg.RUAR_DB_ERROR1:
+                    return TextConst.DATABASE_ERROR;
+                case RadiusMsg.RUAR_MAINTAIN_STATUS:
+                    return TextConst.GAME_MAINTAIN;
+                default:
+                    return TextConst.ERROR_ID + error;
+            }
+        }
+
+        /// <summary>
+        /// A created player is logged in at once with the nickname and sex it was given; a refresh
+        /// then brings the rest of the account.
+        /// </summary>
+        private void HandleCreateRoleRes(RadiusMsg.RadiusCreateRoleResDef createRole)
+        {
+            GameData gameData = GameData.Instance;
+            SystemMgr.Instance.RecvData(RadiusMsg.RADIUS_CREATE_ROLE_RES);
+            if (createRole.Error != 0)
+            {
+                UIMgr.GetInstance().GetUIMessageView().Show(TextConst.ERROR_ID + createRole.Error);
+                return;
+            }
+            gameData.UserAuthenRes.NickName = gameData.s_CreatePlayerPanel_NickName;
+            gameData.UserAuthenRes.SexType = (byte)(gameData.s_CreatePlayerPanel_IsBoy ? 0 : 1);
+            gameData.UserLoginSucess = true;
+            Messenger.Broadcast("LobbyNetMgr:MSG_CREATE_ROLE_SUCCESS");
+            gameData.RefreshAuthen = true;
+            SendUserAuthen();
+            SendLoginQueries();
         }
     }
 }

@@ -58,7 +58,7 @@ public class NetMgrBase
         this.port = port;
     }
 
-    public void Connect()
+    public virtual void Connect()
     {
         Close();
         if (string.IsNullOrEmpty(host))

@@ -207,7 +207,8 @@ namespace Game.GameSystem.SubSystem
 
             GameData gameData = GameData.Instance;
 
-            // These values are read but not used, and the file is not opened here.
+            // The server addresses are read from the file; these two values are not used.
+            AppInfo.Load(fileName);
             SetPanelData setPanelData = gameData.SetPanelData;
             SysButtonPanelData sysButtonPanelData = gameData.SysButtonPanelData;
         }

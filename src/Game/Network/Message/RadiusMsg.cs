@@ -1719,9 +1719,9 @@ namespace Game.Network.Message
 		}
 
 		/// <summary>
-		/// This class and the ones after it have no StructLayout attribute, unlike the classes
-		/// above.
+		/// This class and the ones after it have sequential layout too, like the classes above.
 		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusUseGiftBagReqDef
 		{
 			public RadiusUseGiftBagReqDef()
@@ -1754,6 +1754,7 @@ namespace Game.Network.Message
 			public string UserToken;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusUseGiftBagResDef
 		{
 			public RadiusUseGiftBagResDef()
@@ -1774,6 +1775,7 @@ namespace Game.Network.Message
 			public int EndSecondMoney;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusAddFirstMoneyReqDef
 		{
 			public RadiusAddFirstMoneyReqDef()
@@ -1794,6 +1796,7 @@ namespace Game.Network.Message
 			public int CheckInGame;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusAddFirstMoneyResDef
 		{
 			public RadiusAddFirstMoneyResDef()
@@ -1812,6 +1815,7 @@ namespace Game.Network.Message
 			public int Count;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusFirstToSecondMoneyReqDef
 		{
 			public RadiusFirstToSecondMoneyReqDef()
@@ -1834,6 +1838,7 @@ namespace Game.Network.Message
 			public string UserToken;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusFirstToSecondMoneyResDef
 		{
 			public RadiusFirstToSecondMoneyResDef()
@@ -1852,6 +1857,7 @@ namespace Game.Network.Message
 			public int EndSecondMoney;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusQueryFreeMoneyReqDef
 		{
 			public RadiusQueryFreeMoneyReqDef()
@@ -1868,6 +1874,7 @@ namespace Game.Network.Message
 			public string UserToken;
 		}
 
+		[StructLayout(LayoutKind.Sequential)]
 		public class RadiusQueryFreeMoneyResDef
 		{
 			public RadiusQueryFreeMoneyResDef()
