@@ -33,13 +33,22 @@ namespace Game.Network.SiteMessage
 
         public void SendNetMessage(int type)
         {
+            if (!SendAccountRequest(type) && !SendMoneyRequest(type) && !SendSocietyRequest(type))
+            {
+                DEBUG.System("LobbyNetMgr.SendNetMessage: no request " + type);
+            }
+        }
+
+        #region Account
+
+        private bool SendAccountRequest(int type)
+        {
             GameData gameData = GameData.Instance;
             switch (type)
             {
-                // Account
                 case RadiusMsg.RADIUS_USER_AUTHEN:
                     SendUserAuthen();
-                    break;
+                    return true;
                 case RadiusMsg.RADIUS_CREATE_ROLE:
                     RadiusMsg.RadiusCreateRoleDef createRole = new RadiusMsg.RadiusCreateRoleDef();
                     createRole.UserId = gameData.UserAuthenRes.UserId;
@@ -48,21 +57,49 @@ namespace Game.Network.SiteMessage
                     createRole.NickName = gameData.s_CreatePlayerPanel_NickName;
                     createRole.SexType = (byte)(gameData.s_CreatePlayerPanel_IsBoy ? 0 : 1);
                     Send(RadiusMsg.RADIUS_CREATE_ROLE, createRole.MsgHeadInfo, createRole);
-                    break;
+                    return true;
                 default:
-                    DEBUG.System("LobbyNetMgr.SendNetMessage: no request " + type);
-                    break;
+                    return false;
             }
         }
 
-        public void SendSocietyEstablishReq()
+        private bool ReceiveAccountReply(byte type, byte[] body)
         {
-            DEBUG.System("LobbyNetMgr.SendSocietyEstablishReq");
-        }
-
-        public void RefreshAll()
-        {
-            DEBUG.System("LobbyNetMgr.RefreshAll");
+            GameData gameData = GameData.Instance;
+            int offset = 0;
+            switch (type)
+            {
+                case RadiusMsg.RADIUS_USER_AUTHEN_RES:
+                    RadiusMsg.RadiusUserAuthenResDef authen = SerializeHelper.BytesToStruct<RadiusMsg.RadiusUserAuthenResDef>(body, ref offset);
+                    authen.NormalizeMarshaledString();
+                    HandleUserAuthenRes(authen);
+                    return true;
+                case RadiusMsg.RADIUS_CREATE_ROLE_RES:
+                    RadiusMsg.RadiusCreateRoleResDef createRole = SerializeHelper.BytesToStruct<RadiusMsg.RadiusCreateRoleResDef>(body, ref offset);
+                    HandleCreateRoleRes(createRole);
+                    return true;
+                case LobbyMsg.RADIUS_GET_LOBBY_BULL_RES:
+                    LobbyMsg.GetLobbyBullResDef bull = SerializeHelper.BytesToStruct<LobbyMsg.GetLobbyBullResDef>(body, ref offset);
+                    gameData.LobbyBullData.LobbyBullList = ReadList<LobbyMsg.LobbyBullDef>(body, ref offset, bull.iNum);
+                    foreach (LobbyMsg.LobbyBullDef item in gameData.LobbyBullData.LobbyBullList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    gameData.LobbyBullData.PrepareData();
+                    SystemMgr.Instance.RecvData(type);
+                    return true;
+                case LobbyMsg.RADIUS_GET_GRAND_AWARD_RES:
+                    LobbyMsg.GetGrandAwardResDef award = SerializeHelper.BytesToStruct<LobbyMsg.GetGrandAwardResDef>(body, ref offset);
+                    gameData.GrandAwardData.GrandAwardList = ReadList<LobbyMsg.GrandAwardDef>(body, ref offset, award.iNum);
+                    foreach (LobbyMsg.GrandAwardDef item in gameData.GrandAwardData.GrandAwardList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    SystemMgr.Instance.RecvData(type);
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>
@@ -113,48 +150,10 @@ namespace Game.Network.SiteMessage
 
         protected override void OnReceive(byte[] body)
         {
-            GameData gameData = GameData.Instance;
             byte type = body[1];
-            int offset = 0;
-            switch (type)
+            if (!ReceiveAccountReply(type, body) && !ReceiveMoneyReply(type, body) && !ReceiveSocietyReply(type, body))
             {
-                // Account
-                case RadiusMsg.RADIUS_USER_AUTHEN_RES:
-                    RadiusMsg.RadiusUserAuthenResDef authen = SerializeHelper.BytesToStruct<RadiusMsg.RadiusUserAuthenResDef>(body, ref offset);
-                    authen.NormalizeMarshaledString();
-                    HandleUserAuthenRes(authen);
-                    return;
-                case RadiusMsg.RADIUS_CREATE_ROLE_RES:
-                    RadiusMsg.RadiusCreateRoleResDef createRole = SerializeHelper.BytesToStruct<RadiusMsg.RadiusCreateRoleResDef>(body, ref offset);
-                    HandleCreateRoleRes(createRole);
-                    return;
-                case LobbyMsg.RADIUS_GET_LOBBY_BULL_RES:
-                    LobbyMsg.GetLobbyBullResDef bull = SerializeHelper.BytesToStruct<LobbyMsg.GetLobbyBullResDef>(body, ref offset);
-                    gameData.LobbyBullData.LobbyBullList = ReadList<LobbyMsg.LobbyBullDef>(body, ref offset, bull.iNum);
-                    foreach (LobbyMsg.LobbyBullDef item in gameData.LobbyBullData.LobbyBullList)
-                    {
-                        item.NormalizeMarshaledString();
-                    }
-                    gameData.LobbyBullData.PrepareData();
-                    SystemMgr.Instance.RecvData(type);
-                    return;
-                case LobbyMsg.RADIUS_GET_GRAND_AWARD_RES:
-                    LobbyMsg.GetGrandAwardResDef award = SerializeHelper.BytesToStruct<LobbyMsg.GetGrandAwardResDef>(body, ref offset);
-                    gameData.GrandAwardData.GrandAwardList = ReadList<LobbyMsg.GrandAwardDef>(body, ref offset, award.iNum);
-                    foreach (LobbyMsg.GrandAwardDef item in gameData.GrandAwardData.GrandAwardList)
-                    {
-                        item.NormalizeMarshaledString();
-                    }
-                    SystemMgr.Instance.RecvData(type);
-                    return;
-                case RadiusMsg.RADIUS_QUERY_FREE_MONEY_RES:
-                    gameData.QueryFreeMoneyRes = SerializeHelper.BytesToStruct<RadiusMsg.RadiusQueryFreeMoneyResDef>(body, ref offset);
-                    SystemMgr.Instance.RecvData(type);
-                    Messenger.Broadcast("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS");
-                    return;
-                default:
-                    DEBUG.System("LobbyNetMgr: unknown reply " + type);
-                    return;
+                DEBUG.System("LobbyNetMgr: unknown reply " + type);
             }
         }
 
@@ -258,5 +257,67 @@ namespace Game.Network.SiteMessage
             SendUserAuthen();
             SendLoginQueries();
         }
+        #endregion
+
+        #region Money and passwords
+
+        private bool SendMoneyRequest(int type)
+        {
+            switch (type)
+            {
+                default:
+                    return false;
+            }
+        }
+
+        private bool ReceiveMoneyReply(byte type, byte[] body)
+        {
+            GameData gameData = GameData.Instance;
+            int offset = 0;
+            switch (type)
+            {
+                case RadiusMsg.RADIUS_QUERY_FREE_MONEY_RES:
+                    gameData.QueryFreeMoneyRes = SerializeHelper.BytesToStruct<RadiusMsg.RadiusQueryFreeMoneyResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    Messenger.Broadcast("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS");
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        #endregion
+
+        #region Community
+
+        public void SendSocietyEstablishReq()
+        {
+            DEBUG.System("LobbyNetMgr.SendSocietyEstablishReq");
+        }
+
+        public void RefreshAll()
+        {
+            DEBUG.System("LobbyNetMgr.RefreshAll");
+        }
+
+        private bool SendSocietyRequest(int type)
+        {
+            switch (type)
+            {
+                default:
+                    return false;
+            }
+        }
+
+        private bool ReceiveSocietyReply(byte type, byte[] body)
+        {
+            switch (type)
+            {
+                default:
+                    return false;
+            }
+        }
+
+        #endregion
     }
 }
