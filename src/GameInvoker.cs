@@ -1,5 +1,11 @@
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+
 /// <summary>
-/// Starts the game chosen in the lobby.
+/// Starts the game chosen in the lobby. Each game is a program of its own, laid out under the
+/// lobby's root folder as CustomWndProc expects it: the game G is R/G/G.bin, run in R/G/, where R
+/// is the folder above the lobby's data folder (the folder that holds Data/Config).
 /// </summary>
 public static class GameInvoker
 {
@@ -8,11 +14,23 @@ public static class GameInvoker
     public static void StartGame(string name)
     {
         s_CurrentGame = name;
+        string folder = Path.Combine(GetLobbyRoot(), name);
+        string program = Path.Combine(folder, name + ".bin");
+        DEBUG.Log_Lobby("GameInvoker.StartGame: " + program);
+        if (!IsGameExist(name))
+        {
+            DEBUG.Log_Lobby("GameInvoker.StartGame: " + program + " not found");
+            return;
+        }
+        ProcessStartInfo startInfo = new ProcessStartInfo(program);
+        startInfo.WorkingDirectory = folder;
+        startInfo.UseShellExecute = false;
+        Process.Start(startInfo);
     }
 
     public static string GetLobbyRoot()
     {
-        return string.Empty;
+        return Path.GetDirectoryName(Application.dataPath);
     }
 
     public static string GetCurrentGame()
@@ -22,6 +40,6 @@ public static class GameInvoker
 
     public static bool IsGameExist(string name)
     {
-        return false;
+        return File.Exists(Path.Combine(Path.Combine(GetLobbyRoot(), name), name + ".bin"));
     }
 }

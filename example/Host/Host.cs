@@ -48,6 +48,7 @@ public class Host
                 new GameObject("LobbyMain").AddComponent<LobbyMain>();
                 new GameObject("GameConfig").AddComponent<GameConfig>();
                 new GameObject("UILobbyView").AddComponent<UILobbyView>();
+                new GameObject("MainViewMiscPanel").AddComponent<MainViewMiscPanel>();
                 break;
             default:
                 throw new ArgumentException("unknown program: " + program);
