@@ -1,5 +1,6 @@
 // Stand-in for the lobby server's database: the accounts, announcements and grand awards it
 // starts from, read from data/lobby.json. Changes live in memory for the run.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -21,8 +22,10 @@ public class LobbyData
         public int Level = 1;
         public int GiftBag;
         public string SecondPassword = string.Empty;
-        // Set by the server while it runs.
+        // Set by the server while it runs: the login's token, the free claims of FreeClaimDay.
         public string Token = string.Empty;
+        public DateTime FreeClaimDay;
+        public int FreeClaims;
     }
 
     public class Bull
@@ -37,6 +40,14 @@ public class LobbyData
         public string Content;
         public string Time;
     }
+
+    // Free silver: the amount of a claim and the claims a day; silver per gold of an exchange;
+    // the range of gold a gift bag holds.
+    public int FreeSilver = 30000;
+    public int FreeClaimsPerDay = 5;
+    public int SilverPerGold = 1000;
+    public int GiftBagGoldMin = 100;
+    public int GiftBagGoldMax = 1000;
 
     public List<Account> Accounts = new List<Account>();
     public List<Bull> Bulls = new List<Bull>();

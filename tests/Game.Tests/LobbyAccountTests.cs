@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Game.Network.Message;
 using UnityEngine;
 using Xunit;
@@ -150,20 +148,10 @@ public class LobbyAccountTests
     {
         using (TestWorld world = new TestWorld().Start("lobby"))
         {
-            StringWriter console = new StringWriter();
-            TextWriter standard = Console.Out;
-            Console.SetOut(console);
-            try
-            {
-                world.Run("call " + Login + " BtnOnClick_Register", "call " + Login + " BtnOnClick_ForgetPassword",
-                    "call UILobbyView/RegisterPanel BtnOnClick_Register");
-            }
-            finally
-            {
-                Console.SetOut(standard);
-            }
-            Assert.Contains("OpenURL: http://www.playhall.example/account.htm", console.ToString());
-            Assert.Contains("OpenURL: http://www.playhall.example/\n", console.ToString().Replace("\r", ""));
+            string printed = world.Printed("call " + Login + " BtnOnClick_Register", "call " + Login + " BtnOnClick_ForgetPassword",
+                "call UILobbyView/RegisterPanel BtnOnClick_Register");
+            Assert.Contains("OpenURL: http://www.playhall.example/account.htm", printed);
+            Assert.Contains("OpenURL: http://www.playhall.example/\n", printed.Replace("\r", ""));
         }
     }
 

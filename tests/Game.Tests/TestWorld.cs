@@ -92,6 +92,25 @@ public class TestWorld : IDisposable
         WaitFor(() => GameData.Instance.UserLoginSucess && GameData.Instance.QueryFreeMoneyRes.Year > 0);
     }
 
+    /// <summary>
+    /// Runs the commands and gives what the program printed meanwhile (e.g. "OpenURL: ..." lines).
+    /// </summary>
+    public string Printed(params string[] commands)
+    {
+        StringWriter console = new StringWriter();
+        TextWriter standard = Console.Out;
+        Console.SetOut(console);
+        try
+        {
+            Run(commands);
+        }
+        finally
+        {
+            Console.SetOut(standard);
+        }
+        return console.ToString();
+    }
+
     public static GameObject Find(string path)
     {
         return Host.Find(path);

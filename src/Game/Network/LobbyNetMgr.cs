@@ -263,13 +263,58 @@ namespace Game.Network.SiteMessage
 
         private bool SendMoneyRequest(int type)
         {
+            GameData gameData = GameData.Instance;
+            RadiusMsg.RadiusUserAuthenResDef account = gameData.UserAuthenRes;
             switch (type)
             {
+                case RadiusMsg.RADIUS_ADD_FIRST_MONEY_REQ:
+                    RadiusMsg.RadiusAddFirstMoneyReqDef addFirstMoney = new RadiusMsg.RadiusAddFirstMoneyReqDef();
+                    addFirstMoney.UserId = account.UserId;
+                    addFirstMoney.UserToken = account.UserToken;
+                    addFirstMoney.FirstMoneyNow = account.FirstMoney;
+                    Send(RadiusMsg.RADIUS_ADD_FIRST_MONEY_REQ, addFirstMoney.MsgHeadInfo, addFirstMoney);
+                    return true;
+                case RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_REQ:
+                    RadiusMsg.RadiusFirstToSecondMoneyReqDef toSecondMoney = new RadiusMsg.RadiusFirstToSecondMoneyReqDef();
+                    toSecondMoney.UserId = account.UserId;
+                    toSecondMoney.UserToken = account.UserToken;
+                    toSecondMoney.NickName = account.NickName;
+                    toSecondMoney.FirstMoneyNow = account.FirstMoney;
+                    Send(RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_REQ, toSecondMoney.MsgHeadInfo, toSecondMoney);
+                    return true;
+                case RadiusMsg.RADIUS_USE_GIFT_BAG_REQ:
+                    RadiusMsg.RadiusUseGiftBagReqDef useGiftBag = new RadiusMsg.RadiusUseGiftBagReqDef();
+                    useGiftBag.UserId = account.UserId;
+                    useGiftBag.UserToken = account.UserToken;
+                    useGiftBag.NickName = account.NickName;
+                    useGiftBag.BeginGiftBag = account.GiftBag;
+                    useGiftBag.BeginSecondMoney = account.SecondMoney;
+                    Send(RadiusMsg.RADIUS_USE_GIFT_BAG_REQ, useGiftBag.MsgHeadInfo, useGiftBag);
+                    return true;
+                case RadiusMsg.RADIUS_CHANGE_PASSWORD:
+                    RadiusMsg.RadiusChangePasswordDef changePassword = new RadiusMsg.RadiusChangePasswordDef();
+                    changePassword.UserId = account.UserId;
+                    changePassword.OldPassword = gameData.s_ResetPanel_OldPassword;
+                    changePassword.NewPassword = gameData.s_ResetPanel_NewPassword;
+                    Send(RadiusMsg.RADIUS_CHANGE_PASSWORD, changePassword.MsgHeadInfo, changePassword);
+                    return true;
+                case RadiusMsg.RADIUS_SET_PASSWD_REQ:
+                    RadiusMsg.RadiusSetPasswdReqDef setPassword = new RadiusMsg.RadiusSetPasswdReqDef();
+                    setPassword.UserId = account.UserId;
+                    setPassword.UserToken = account.UserToken;
+                    setPassword.OldPasswd = gameData.s_ResetPanel_OldPassword;
+                    setPassword.Passwd = gameData.s_ResetPanel_NewPassword;
+                    Send(RadiusMsg.RADIUS_SET_PASSWD_REQ, setPassword.MsgHeadInfo, setPassword);
+                    return true;
                 default:
                     return false;
             }
         }
 
+        /// <summary>
+        /// A refused request shows why; an accepted one keeps the account's new values in GameData
+        /// before its panel hears of it.
+        /// </summary>
         private bool ReceiveMoneyReply(byte type, byte[] body)
         {
             GameData gameData = GameData.Instance;
@@ -281,9 +326,77 @@ namespace Game.Network.SiteMessage
                     SystemMgr.Instance.RecvData(type);
                     Messenger.Broadcast("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS");
                     return true;
+                case RadiusMsg.RADIUS_ADD_FIRST_MONEY_RES:
+                    RadiusMsg.RadiusAddFirstMoneyResDef addFirstMoney = SerializeHelper.BytesToStruct<RadiusMsg.RadiusAddFirstMoneyResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    if (addFirstMoney.Error != 0)
+                    {
+                        ShowRefusal(addFirstMoney.Error == FREE_MONEY_DAY_USED ? TextConst.GOT_FREE_MONEY_ERROR5 : TextConst.ERROR_ID + addFirstMoney.Error);
+                        return true;
+                    }
+                    gameData.AddFirstMoneyRes = addFirstMoney;
+                    // The claims of the day, as the query counts them.
+                    gameData.QueryFreeMoneyRes.Count = addFirstMoney.Count;
+                    Messenger.Broadcast("LobbyNetMgr:MSG_ADD_1ST_MONEY_SUCCESS");
+                    return true;
+                case RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_RES:
+                    RadiusMsg.RadiusFirstToSecondMoneyResDef toSecondMoney = SerializeHelper.BytesToStruct<RadiusMsg.RadiusFirstToSecondMoneyResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    if (toSecondMoney.Error != 0)
+                    {
+                        ShowRefusal(TextConst.ERROR_ID + toSecondMoney.Error);
+                        return true;
+                    }
+                    gameData.FirstMoneyToSecondMoneyRes = toSecondMoney;
+                    Messenger.Broadcast("LobbyNetMgr:MSG_1ST_MONEY_T0_2ND_MONEY_SUCCESS");
+                    return true;
+                case RadiusMsg.RADIUS_USE_GIFT_BAG_RES:
+                    RadiusMsg.RadiusUseGiftBagResDef useGiftBag = SerializeHelper.BytesToStruct<RadiusMsg.RadiusUseGiftBagResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    if (useGiftBag.Error != 0)
+                    {
+                        ShowRefusal(TextConst.ERROR_ID + useGiftBag.Error);
+                        return true;
+                    }
+                    gameData.UseGiftbagRes = useGiftBag;
+                    gameData.UserAuthenRes.GiftBag = useGiftBag.EndGiftBag;
+                    Messenger.Broadcast("LobbyNetMgr:MSG_FREE_GET_GIFT_USE_SUCCESS");
+                    return true;
+                case RadiusMsg.RADIUS_CHANGE_PASSWORD_RES:
+                    RadiusMsg.RadiusChangePasswordResDef changePassword = SerializeHelper.BytesToStruct<RadiusMsg.RadiusChangePasswordResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    if (changePassword.Error != 0)
+                    {
+                        ShowRefusal(TextConst.PASSWD_ERROR);
+                        return true;
+                    }
+                    // The login password kept for the second password's setting is the new one now.
+                    gameData.s_LoginPanel_Password = gameData.s_ResetPanel_NewPassword;
+                    return true;
+                case RadiusMsg.RADIUS_SET_PASSWD_RES:
+                    RadiusMsg.RadiusSetPasswdResDef setPassword = SerializeHelper.BytesToStruct<RadiusMsg.RadiusSetPasswdResDef>(body, ref offset);
+                    SystemMgr.Instance.RecvData(type);
+                    if (setPassword.Error != 0)
+                    {
+                        ShowRefusal(TextConst.PASSWD_ERROR);
+                        return true;
+                    }
+                    gameData.UserAuthenRes.SetSecondPasswordPC = 1;
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                    return true;
                 default:
                     return false;
             }
+        }
+
+        /// <summary>
+        /// The free-coin reply's error when the day's claims are used up.
+        /// </summary>
+        public const int FREE_MONEY_DAY_USED = 5;
+
+        private static void ShowRefusal(string text)
+        {
+            UIMgr.GetInstance().GetUIMessageView().Show(text);
         }
 
         #endregion

@@ -24,6 +24,14 @@ namespace Game.Network.Message
 
 		public const byte RADIUS_CHANGE_PASSWORD_RES = 11;
 
+		/// <summary>
+		/// Sets (empty OldPasswd) or changes the second password, RadiusSetPasswdReqDef; the reply
+		/// is RadiusSetPasswdResDef.
+		/// </summary>
+		public const byte RADIUS_SET_PASSWD_REQ = 133;
+
+		public const byte RADIUS_SET_PASSWD_RES = 134;
+
 		public const byte RADIUS_CREATE_ROLE = 160;
 
 		public const byte RADIUS_CREATE_ROLE_RES = 161;
