@@ -131,10 +131,7 @@ public class LobbyAccountTests
             world.LogIn("alice", "alice123");
             world.Run("call UILobbyView/BottomButtonPanel OnBtnClick_GetFreeCoin");
             Assert.True(TestWorld.IsShown("UILobbyView/FreeGetPanel"));
-            lock (world.Lobby)
-            {
-                world.Lobby.Data.Accounts.Find(a => a.Name == "alice").SecondMoney = 4321;
-            }
+            world.Lobby.Data.Accounts.Find(a => a.Name == "alice").SecondMoney = 4321;
 
             world.Run("call UILobbyView/SysButtonPanel OnBtnClick_Refresh");
             world.WaitFor(() => TestWorld.Text("UILobbyView/UserInfoPanel/LblMoney_SecondMoney") == "4321");

@@ -122,7 +122,8 @@ public class MoneyTests
             OpenFreeCoins(world);
 
             world.Run("call " + FreeGet + " BtnOnClick_Gift");
-            world.WaitFor(() => TestWorld.IsShown(FreeGet + "/m_ObjGiftOpen"));
+            world.WaitFor(() => GameData.Instance.UseGiftbagRes.EndSecondMoney > 0);
+            Assert.True(TestWorld.IsShown(FreeGet + "/m_ObjGiftOpen"));
             world.Run("wait 4");
             Assert.Equal(alice.SecondMoney.ToString(), TestWorld.Text("UILobbyView/UserInfoPanel/LblMoney_SecondMoney"));
             Assert.True(alice.SecondMoney >= 3100);
