@@ -13,6 +13,7 @@ namespace UnityEngine
 
         // Component types being filled, outermost first, to stop cycles and runaway depth.
         private static readonly List<Type> s_Chain = new List<Type>();
+        private static int s_Group;
 
         internal static void Fill(Component c)
         {
@@ -48,6 +49,15 @@ namespace UnityEngine
                     for (int i = 0; i < ArrayLength; i++)
                     {
                         array.SetValue(Make(parent, baseName + "_" + i, element), i);
+                    }
+                    if (element == typeof(UIToggle))
+                    {
+                        // The toggles of one array are taken for one radio set, as scenes group them.
+                        s_Group++;
+                        foreach (UIToggle toggle in array)
+                        {
+                            toggle.group = s_Group;
+                        }
                     }
                     f.SetValue(target, array);
                 }

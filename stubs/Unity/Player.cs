@@ -61,7 +61,7 @@ namespace UnityEngine
             Screen.fullScreen = false;
             Camera.s_Main = null;
             UICamera.ResetStatics();
-            UIToggle.current = null;
+            UIToggle.ResetStatics();
             UIProgressBar.current = null;
             UITweener.current = null;
             NGUITools.soundVolume = 1f;

@@ -107,9 +107,25 @@ public class UIToggle : MonoBehaviour
 {
     public static UIToggle current;
 
+    // Toggles with the same group other than 0 are one radio set: turning one on turns the rest off.
+    public int group;
+
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
+    private static readonly List<UIToggle> s_Toggles = new List<UIToggle>();
+
     private bool m_Value;
+
+    public UIToggle()
+    {
+        s_Toggles.Add(this);
+    }
+
+    internal static void ResetStatics()
+    {
+        s_Toggles.Clear();
+        current = null;
+    }
 
     public bool value
     {
@@ -121,6 +137,17 @@ public class UIToggle : MonoBehaviour
                 return;
             }
             m_Value = value;
+            if (value && group != 0)
+            {
+                s_Toggles.RemoveAll(t => !t);
+                foreach (UIToggle other in s_Toggles.ToArray())
+                {
+                    if (other != this && other.group == group)
+                    {
+                        other.value = false;
+                    }
+                }
+            }
             UIToggle previous = current;
             current = this;
             EventDelegate.Execute(onChange);
