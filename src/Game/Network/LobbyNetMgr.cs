@@ -295,26 +295,360 @@ namespace Game.Network.SiteMessage
             DEBUG.System("LobbyNetMgr.SendSocietyEstablishReq");
         }
 
+        /// <summary>
+        /// The owner's refresh: the account, then the company with its mailbox and members.
+        /// </summary>
         public void RefreshAll()
         {
-            DEBUG.System("LobbyNetMgr.RefreshAll");
+            GameData.Instance.RefreshAuthen = true;
+            SendUserAuthen();
+            SendSocietyRequest(SocietyMsg.GET_BOSS_COMPANY_INFO_REQ);
         }
 
+        /// <summary>
+        /// Builds a community request from what the panels put in GameData (the relief and the
+        /// removal from SocialBossHomeSuccourPanel's statics).
+        /// </summary>
         private bool SendSocietyRequest(int type)
         {
+            GameData gameData = GameData.Instance;
             switch (type)
             {
+                case SocietyMsg.SOCIETY_ENTRY_REQ:
+                case SocietyMsg.GET_MYCOMPANY_INFO_REQ:
+                case SocietyMsg.GET_BOSS_COMPANY_INFO_REQ:
+                case SocietyMsg.SOCIETY_APPLY_EXIT_REQ:
+                case SocietyMsg.SOCIETY_APPLY_RESULT_CLEAR_REQ:
+                    SendSociety(type, NewSocietyReq<SocietyMsg.SocietyUserReqDef>());
+                    return true;
+                case SocietyMsg.GET_ALL_COMPANY_LIST_REQ:
+                    SocietyMsg.GetCompanyListReqDef list = NewSocietyReq<SocietyMsg.GetCompanyListReqDef>();
+                    list.PageIndex = gameData.s_SocialListPanel_CurrentPageIndex;
+                    SendSociety(type, list);
+                    return true;
+                case SocietyMsg.SOCIETY_JOIN_REQ:
+                    // The company picked in the list, or else the one the member home shows.
+                    List<SocietyMsg.SocietySimpleInfoItemDef> companies = gameData.CompanyListData.CompanyList;
+                    int index = gameData.s_SocialListPanel_CurrentCompanyIndex;
+                    SocietyMsg.SocietyJoinReqDef join = NewSocietyReq<SocietyMsg.SocietyJoinReqDef>();
+                    join.SocietyId = index < companies.Count ? companies[index].SocietyId : gameData.SocietyComplexInfo.SocietyId;
+                    SendSociety(type, join);
+                    return true;
+                case SocietyMsg.GET_ALL_SOCIETY_MEMBERS_REQ:
+                    SocietyMsg.GetSocietyMembersReqDef members = NewSocietyReq<SocietyMsg.GetSocietyMembersReqDef>();
+                    members.SimpleStyle = gameData.s_GetMemberListSimpleStyle ? 1 : 0;
+                    SendSociety(type, members);
+                    return true;
+                case SocietyMsg.SOCIETY_MODIFY_MEMBER_REQ:
+                    SocietyMsg.ModifyMemberReqDef contact = NewSocietyReq<SocietyMsg.ModifyMemberReqDef>();
+                    contact.MemberIntro = gameData.s_SelfIntro;
+                    SendSociety(type, contact);
+                    return true;
+                case SocietyMsg.MODIFY_SOCIETY_INTRO_REQ:
+                    SocietyMsg.ModifySocietyIntroReqDef notice = NewSocietyReq<SocietyMsg.ModifySocietyIntroReqDef>();
+                    notice.SocietyIntro = gameData.s_BossHomeComInfoPanel_Intro;
+                    SendSociety(type, notice);
+                    return true;
+                case SocietyMsg.SOCIETY_DONATE_REQ:
+                    SocietyMsg.SocietyDonateReqDef donate = NewSocietyReq<SocietyMsg.SocietyDonateReqDef>();
+                    donate.Money = gameData.s_DonatePanel_MoneyNum;
+                    donate.SecondPassword = gameData.s_DonatePanel_SecondPassword;
+                    SendSociety(type, donate);
+                    return true;
+                case SocietyMsg.GET_ALL_SOCIETYMSG_REQ:
+                    SendSocietyMsgReq(gameData.s_SendSocietyMsgReqType);
+                    return true;
+                case SocietyMsg.DELETE_SOCIETYMSG_REQ:
+                    SocietyMsg.DeleteSocietyMsgReqDef delete = NewSocietyReq<SocietyMsg.DeleteSocietyMsgReqDef>();
+                    delete.MsgIndex = gameData.s_DelMsgIndex;
+                    delete.MsgId = delete.MsgIndex < 0 ? 0 : gameData.SocietyMsgListData.msgList[delete.MsgIndex].MsgId;
+                    SendSociety(type, delete);
+                    return true;
+                case SocietyMsg.SEARCH_MEMBER_REQ:
+                    SocietyMsg.SearchMemberReqDef search = NewSocietyReq<SocietyMsg.SearchMemberReqDef>();
+                    search.NickName = gameData.s_SearchMemNick;
+                    SendSociety(type, search);
+                    return true;
+                case SocietyMsg.REMOVE_MEMBER_REQ:
+                    SendSociety(type, NewMemberReq<SocietyMsg.SocietyMemberReqDef>());
+                    return true;
+                case SocietyMsg.SOCIETY_SUCCOUR_REQ:
+                    SocietyMsg.SocietySuccourReqDef succour = NewMemberReq<SocietyMsg.SocietySuccourReqDef>();
+                    succour.Money = SocialBossHomeSuccourPanel.s_MoneyNum;
+                    succour.SecondPassword = SocialBossHomeSuccourPanel.s_SecondPassword;
+                    SendSociety(type, succour);
+                    return true;
+                case SocietyMsg.GET_ALL_DONATESUCCOUR_REQ:
+                    SocietyMsg.GetDonateSuccourReqDef history = NewSocietyReq<SocietyMsg.GetDonateSuccourReqDef>();
+                    history.Offset = gameData.SocietyDonateHelpHistoryData.donateHelpList.Count;
+                    SendSociety(type, history);
+                    return true;
+                case SocietyMsg.SOCIETY_APPLY_RESULT_REQ:
+                    SocietyMsg.SocietyApplyResultReqDef result = NewSocietyReq<SocietyMsg.SocietyApplyResultReqDef>();
+                    result.MsgIndex = gameData.s_BossHomeApplyListPanel_MsgIndex;
+                    result.MsgId = gameData.SocietyApplyMsgListData.applyMsgList[result.MsgIndex].MsgId;
+                    result.Agree = gameData.s_BossHomeApplyListPanel_Agree;
+                    SendSociety(type, result);
+                    return true;
                 default:
                     return false;
             }
         }
 
+        private static T NewSocietyReq<T>() where T : SocietyMsg.SocietyUserReqDef, new()
+        {
+            T req = new T();
+            req.UserId = GameData.Instance.UserAuthenRes.UserId;
+            req.UserToken = GameData.Instance.UserAuthenRes.UserToken;
+            return req;
+        }
+
+        /// <summary>
+        /// The member the relief panel's search found.
+        /// </summary>
+        private static T NewMemberReq<T>() where T : SocietyMsg.SocietyMemberReqDef, new()
+        {
+            T req = NewSocietyReq<T>();
+            req.MemberId = Common.StringUtil.GetUintValue(SocialBossHomeSuccourPanel.s_Account);
+            req.NickName = SocialBossHomeSuccourPanel.s_Nick;
+            return req;
+        }
+
+        private void SendSociety(int type, SocietyMsg.SocietyUserReqDef req)
+        {
+            Send((byte)type, req.MsgHeadInfo, req);
+        }
+
+        /// <summary>
+        /// Asks for the applications (reqType 1) or the mailbox after the ones already loaded.
+        /// </summary>
+        private void SendSocietyMsgReq(int reqType)
+        {
+            GameData gameData = GameData.Instance;
+            SocietyMsg.GetSocietyMsgReqDef req = NewSocietyReq<SocietyMsg.GetSocietyMsgReqDef>();
+            req.ReqType = reqType;
+            req.Offset = reqType == (int)SocietyMsgType.COMPANY_MSG_APPLY
+                ? gameData.SocietyApplyMsgListData.applyMsgList.Count : gameData.SocietyMsgListData.msgList.Count;
+            SendSociety(SocietyMsg.GET_ALL_SOCIETYMSG_REQ, req);
+        }
+
+        /// <summary>
+        /// The full member list, kept for the owner's member view without switching to it.
+        /// </summary>
+        private void SendMemberListReq()
+        {
+            GameData.Instance.s_GetMemberListFromNeibourPanel = false;
+            GameData.Instance.s_GetMemberListSimpleStyle = false;
+            SendSocietyRequest(SocietyMsg.GET_ALL_SOCIETY_MEMBERS_REQ);
+        }
+
         private bool ReceiveSocietyReply(byte type, byte[] body)
         {
+            GameData gameData = GameData.Instance;
+            int offset = 0;
             switch (type)
             {
+                case SocietyMsg.SOCIETY_ENTRY_RES:
+                case SocietyMsg.SOCIETY_JOIN_RES:
+                case SocietyMsg.GET_MYCOMPANY_INFO_RES:
+                case SocietyMsg.GET_BOSS_COMPANY_INFO_RES:
+                case SocietyMsg.SOCIETY_APPLY_EXIT_RES:
+                case SocietyMsg.SOCIETY_MODIFY_MEMBER_RES:
+                case SocietyMsg.MODIFY_SOCIETY_INTRO_RES:
+                case SocietyMsg.SOCIETY_DONATE_RES:
+                case SocietyMsg.SOCIETY_SUCCOUR_RES:
+                case SocietyMsg.REMOVE_MEMBER_RES:
+                case SocietyMsg.SOCIETY_APPLY_RESULT_RES:
+                case SocietyMsg.SOCIETY_APPLY_RESULT_CLEAR_RES:
+                    HandleSocietyInfoRes(type, SerializeHelper.BytesToStruct<SocietyMsg.SocietyInfoResDef>(body, ref offset));
+                    return true;
+                case SocietyMsg.GET_ALL_COMPANY_LIST_RES:
+                    SocietyMsg.CompanyListResDef list = SerializeHelper.BytesToStruct<SocietyMsg.CompanyListResDef>(body, ref offset);
+                    gameData.CompanyListData.CompanyList = ReadList<SocietyMsg.SocietySimpleInfoItemDef>(body, ref offset, list.iNum);
+                    foreach (SocietyMsg.SocietySimpleInfoItemDef item in gameData.CompanyListData.CompanyList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    gameData.s_SocialListPanel_MaxPageIndex = list.PageCount;
+                    SystemMgr.Instance.RecvData(type);
+                    Messenger.Broadcast("LobbyNetMgr:MSG_GET_SOCIET_LIST_SUCCESS");
+                    return true;
+                case SocietyMsg.GET_ALL_SOCIETY_MEMBERS_RES:
+                case SocietyMsg.SEARCH_MEMBER_RES:
+                    SocietyMsg.SocietyMemberListResDef members = SerializeHelper.BytesToStruct<SocietyMsg.SocietyMemberListResDef>(body, ref offset);
+                    gameData.SocietyMemberListData.memberList = ReadList<SocietyMsg.SocietyMemberInfoItemDef>(body, ref offset, members.iNum);
+                    foreach (SocietyMsg.SocietyMemberInfoItemDef item in gameData.SocietyMemberListData.memberList)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    SystemMgr.Instance.RecvData(type);
+                    if (type == SocietyMsg.SEARCH_MEMBER_RES)
+                    {
+                        Messenger.Broadcast(MSG_SOCIALTY_SEARCH_MEMBER_SUCCESS);
+                    }
+                    else if (gameData.s_GetMemberListFromNeibourPanel)
+                    {
+                        Messenger.Broadcast("LobbyNetMgr:MSG_GET_COMPANY_MEM_LIST_SUCCESS");
+                    }
+                    return true;
+                case SocietyMsg.GET_ALL_SOCIETYMSG_RES:
+                case SocietyMsg.DELETE_SOCIETYMSG_RES:
+                    SocietyMsg.SocietyMsgListResDef msgs = SerializeHelper.BytesToStruct<SocietyMsg.SocietyMsgListResDef>(body, ref offset);
+                    List<SocietyMsg.SocietyMsgItemDef> items = ReadList<SocietyMsg.SocietyMsgItemDef>(body, ref offset, msgs.iNum);
+                    foreach (SocietyMsg.SocietyMsgItemDef item in items)
+                    {
+                        item.NormalizeMarshaledString();
+                    }
+                    HandleSocietyMsgListRes(type, msgs, items);
+                    return true;
+                case SocietyMsg.GET_ALL_DONATESUCCOUR_RES:
+                    SocietyMsg.DonateSuccourListResDef history = SerializeHelper.BytesToStruct<SocietyMsg.DonateSuccourListResDef>(body, ref offset);
+                    foreach (SocietyMsg.SocietyDonateItemDef item in ReadList<SocietyMsg.SocietyDonateItemDef>(body, ref offset, history.iNum))
+                    {
+                        item.NormalizeMarshaledString();
+                        gameData.SocietyDonateHelpHistoryData.donateHelpList.Add(item);
+                        // The history panel keeps one read mark for each record.
+                        gameData.SocietyDonateHelpHistoryData.donateHelpStatusList.Add(0);
+                    }
+                    SystemMgr.Instance.RecvData(type);
+                    Messenger.Broadcast(MSG_RECEIVE_DONATE_HISTORY_MSG);
+                    return true;
                 default:
                     return false;
+            }
+        }
+
+        /// <summary>
+        /// Keeps where the player stands, then tells the screens: the entry opens the list, the
+        /// member home or the owner's login; the company replies (never the show messages, which
+        /// would ask again) also load the mailbox, and the owner's the members; quitting leaves the
+        /// player in no company, so the list opens. A refusal shows its message.
+        /// </summary>
+        private void HandleSocietyInfoRes(byte type, SocietyMsg.SocietyInfoResDef res)
+        {
+            GameData gameData = GameData.Instance;
+            if (res.Error == 0)
+            {
+                res.NormalizeMarshaledString();
+                gameData.SocietyComplexInfo = res.SocietyInfo;
+                gameData.SocietySelfInfoRes = res.SelfInfo;
+                gameData.UserAuthenRes.SecondMoney = res.SecondMoney;
+            }
+            SystemMgr.Instance.RecvData(type);
+            if (res.Error != 0)
+            {
+                UIMgr.GetInstance().GetUIMessageView().Show(SocietyErrorText(type, res.Error));
+                return;
+            }
+            switch (type)
+            {
+                case SocietyMsg.SOCIETY_ENTRY_RES:
+                    Messenger.Broadcast(res.Role == SocietyMsg.ROLE_OWNER ? "LobbyNetMgr:MSG_SHOW_BOSS_LOGIN"
+                        : res.Role == SocietyMsg.ROLE_MEMBER ? "LobbyNetMgr:MessageShowSocialPlayerWelcome"
+                        : "LobbyNetMgr:MessageShowCompanyList");
+                    break;
+                case SocietyMsg.SOCIETY_JOIN_RES:
+                    break;
+                case SocietyMsg.SOCIETY_APPLY_EXIT_RES:
+                    gameData.SocietyMsgListData.msgList.Clear();
+                    gameData.SocietyMsgCountRes.Count = 0;
+                    Messenger.Broadcast("LobbyNetMgr:MessageShowCompanyList");
+                    break;
+                case SocietyMsg.SOCIETY_SUCCOUR_RES:
+                    Messenger.Broadcast(MSG_SOCIATY_SUCCOUR_SUCCESS);
+                    break;
+                case SocietyMsg.SOCIETY_APPLY_RESULT_CLEAR_RES:
+                    Messenger.Broadcast("LobbyNetMgr:MSG_SOCIALTY_APPLY_LIST_CLEAR_SUCCESS");
+                    break;
+                case SocietyMsg.SOCIETY_APPLY_RESULT_RES:
+                    // The apply list drops the answered application itself.
+                    Messenger.Broadcast("LobbyNetMgr:MSG_SOCIALTY_APPLY_LIST_DEAL_SUCCESS");
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                    SendMemberListReq();
+                    break;
+                case SocietyMsg.REMOVE_MEMBER_RES:
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                    SendMemberListReq();
+                    break;
+                case SocietyMsg.GET_MYCOMPANY_INFO_RES:
+                case SocietyMsg.GET_BOSS_COMPANY_INFO_RES:
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                    SendSocietyMsgReq(-1);
+                    if (res.Role == SocietyMsg.ROLE_OWNER)
+                    {
+                        SendMemberListReq();
+                    }
+                    break;
+                default:
+                    Messenger.Broadcast(MSG_RECEIVE_NEW_MSG);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Applications go to their own list; mailbox messages are added after the loaded ones,
+        /// and a deletion takes the deleted ones off the list the panel named (s_DelMsgIndex,
+        /// -2 for all) and sends the mailbox back to its first page.
+        /// </summary>
+        private void HandleSocietyMsgListRes(byte type, SocietyMsg.SocietyMsgListResDef res, List<SocietyMsg.SocietyMsgItemDef> items)
+        {
+            GameData gameData = GameData.Instance;
+            List<SocietyMsg.SocietyMsgItemDef> msgList = gameData.SocietyMsgListData.msgList;
+            if (res.Error != 0)
+            {
+                SystemMgr.Instance.RecvData(type);
+                UIMgr.GetInstance().GetUIMessageView().Show(SocietyErrorText(type, res.Error));
+                return;
+            }
+            if (res.ReqType == (int)SocietyMsgType.COMPANY_MSG_APPLY)
+            {
+                gameData.SocietyApplyMsgListData.applyMsgList.AddRange(items);
+            }
+            else if (type == SocietyMsg.DELETE_SOCIETYMSG_RES && gameData.s_DelMsgIndex < 0)
+            {
+                msgList.Clear();
+            }
+            else if (type == SocietyMsg.DELETE_SOCIETYMSG_RES)
+            {
+                msgList.RemoveAt(gameData.s_DelMsgIndex);
+            }
+            else
+            {
+                msgList.AddRange(items);
+            }
+            if (res.ReqType != (int)SocietyMsgType.COMPANY_MSG_APPLY)
+            {
+                gameData.SocietyMsgCountRes.Count = res.Count;
+            }
+            SystemMgr.Instance.RecvData(type);
+            if (type == SocietyMsg.DELETE_SOCIETYMSG_RES)
+            {
+                Messenger.Broadcast(MSG_REFRESH_MSG_DATA);
+            }
+            Messenger.Broadcast(MSG_RECEIVE_MSG_LIST);
+            Messenger.Broadcast(MSG_SOCIATY_RECV_MSG_COUNT);
+        }
+
+        /// <summary>
+        /// The panels' own messages for what the server refuses; any other error by its number.
+        /// </summary>
+        private static string SocietyErrorText(byte type, sbyte error)
+        {
+            bool relief = type == SocietyMsg.SOCIETY_SUCCOUR_RES;
+            switch (error)
+            {
+                case SocietyMsg.SE_SECOND_PASSWORD:
+                    return relief ? "抱歉,二级密码错误,不能救济" : "抱歉,二级密码错误,不能捐赠";
+                case SocietyMsg.SE_NOT_ENOUGH:
+                    return relief ? "抱歉,您的金币数不够, 不能救济" : "抱歉,您的金币数不够, 不能捐赠";
+                case SocietyMsg.SE_AMOUNT:
+                    return "抱歉，您输入的金额不正确，请重新输入";
+                case SocietyMsg.SE_NO_CONTACT:
+                    return "抱歉,QQ未设置,不能捐赠";
+                case SocietyMsg.SE_NO_MEMBER:
+                    return relief ? "抱歉，您输入的帐号不正确，请重新输入" : "游戏帐号或者呢称错误!";
+                default:
+                    return TextConst.ERROR_ID + error;
             }
         }
 

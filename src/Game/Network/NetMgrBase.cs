@@ -119,19 +119,21 @@ public class NetMgrBase
     }
 
     /// <summary>
-    /// Called every frame on the main thread.
+    /// Called every frame on the main thread. It handles what came before the frame: a reply to
+    /// a request sent meanwhile waits for the next frame, when the panels just shown have started.
     /// </summary>
     public void Update()
     {
-        while (true)
+        int count;
+        lock (events)
+        {
+            count = events.Count;
+        }
+        for (; count > 0; count--)
         {
             NetEvent e;
             lock (events)
             {
-                if (events.Count == 0)
-                {
-                    return;
-                }
                 e = events.Dequeue();
             }
             if (e.Client != client)

@@ -49,6 +49,23 @@ namespace Game.Network.Message
         public const byte SOCIETY_ESTABLISH_REQ = 139;
         public const byte SOCIETY_ESTABLISH_RES = 140;
 
+        // SocietyInfoResDef.Role: where the player stands.
+        public const sbyte ROLE_NONE = 0;
+        public const sbyte ROLE_MEMBER = 1;
+        public const sbyte ROLE_OWNER = 2;
+
+        // Error of the replies; 0 is success.
+        public const sbyte SE_TOKEN_ERROR = 1;
+        public const sbyte SE_NO_SOCIETY = 2;
+        public const sbyte SE_NOT_OWNER = 3;
+        public const sbyte SE_NO_MEMBER = 4;
+        public const sbyte SE_SECOND_PASSWORD = 5;
+        public const sbyte SE_NO_CONTACT = 6;
+        public const sbyte SE_AMOUNT = 7;
+        public const sbyte SE_NOT_ENOUGH = 8;
+        public const sbyte SE_REFUSED = 9;
+        public const sbyte SE_NO_MSG = 10;
+
         [StructLayout(LayoutKind.Sequential)]
         public class SocietySimpleInfoItemDef
         {
@@ -155,7 +172,9 @@ namespace Game.Network.Message
 
         /// <summary>
         /// A message of the company's mailbox. MsgType is a SocietyMsgType; LogTime is in seconds
-        /// since 1970 (UTC); ExtraInfo1 is the amount of a donation or a relief.
+        /// since 1970 (UTC); SendNickName is the player who acted (applicant, donor, the owner of a
+        /// relief), RecvNickName the mailbox's player, MsgContent the company's name; ExtraInfo1 is
+        /// the amount of a donation or a relief.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
         public class SocietyMsgItemDef
@@ -234,6 +253,272 @@ namespace Game.Network.Message
                 NickName = string.Empty;
                 SocietyName = string.Empty;
                 SocietyIntro = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// A community request that names only the player (the entry, the player's or the
+        /// owner's company, quitting, rejecting every application); the requests below add their
+        /// values after these fields.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyUserReqDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public int UserId;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+            public string UserToken;
+
+            public SocietyUserReqDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+                UserToken = string.Empty;
+            }
+
+            public virtual void NormalizeMarshaledString()
+            {
+                UserToken = StringUtil.NormalizeMarshaledString(UserToken);
+            }
+        }
+
+        /// <summary>
+        /// The company list up to the page after PageIndex.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class GetCompanyListReqDef : SocietyUserReqDef
+        {
+            public int PageIndex;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyJoinReqDef : SocietyUserReqDef
+        {
+            public int SocietyId;
+        }
+
+        /// <summary>
+        /// The members of the player's company; the simple style leaves their nicknames out.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class GetSocietyMembersReqDef : SocietyUserReqDef
+        {
+            public int SimpleStyle;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public class ModifyMemberReqDef : SocietyUserReqDef
+        {
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+            public string MemberIntro = string.Empty;
+
+            public override void NormalizeMarshaledString()
+            {
+                base.NormalizeMarshaledString();
+                MemberIntro = StringUtil.NormalizeMarshaledString(MemberIntro);
+            }
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public class ModifySocietyIntroReqDef : SocietyUserReqDef
+        {
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+            public string SocietyIntro = string.Empty;
+
+            public override void NormalizeMarshaledString()
+            {
+                base.NormalizeMarshaledString();
+                SocietyIntro = StringUtil.NormalizeMarshaledString(SocietyIntro);
+            }
+        }
+
+        /// <summary>
+        /// Money of the player's silver to the company's funds.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyDonateReqDef : SocietyUserReqDef
+        {
+            public int Money;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+            public string SecondPassword = string.Empty;
+
+            public override void NormalizeMarshaledString()
+            {
+                base.NormalizeMarshaledString();
+                SecondPassword = StringUtil.NormalizeMarshaledString(SecondPassword);
+            }
+        }
+
+        /// <summary>
+        /// The messages of a kind after the first Offset ones: ReqType 1 (COMPANY_MSG_APPLY) the
+        /// applications to the owner's company, any other the player's mailbox.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class GetSocietyMsgReqDef : SocietyUserReqDef
+        {
+            public int ReqType;
+            public int Offset;
+        }
+
+        /// <summary>
+        /// MsgIndex -2 deletes the whole mailbox, otherwise the message MsgId.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class DeleteSocietyMsgReqDef : SocietyUserReqDef
+        {
+            public int MsgIndex;
+            public int MsgId;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public class SearchMemberReqDef : SocietyUserReqDef
+        {
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+            public string NickName = string.Empty;
+
+            public override void NormalizeMarshaledString()
+            {
+                base.NormalizeMarshaledString();
+                NickName = StringUtil.NormalizeMarshaledString(NickName);
+            }
+        }
+
+        /// <summary>
+        /// A member of the owner's company, by user id and nickname: removing it.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyMemberReqDef : SearchMemberReqDef
+        {
+            public int MemberId;
+        }
+
+        /// <summary>
+        /// Money of the funds to the member, confirmed by the owner's second password.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietySuccourReqDef : SocietyMemberReqDef
+        {
+            public int Money;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+            public string SecondPassword = string.Empty;
+
+            public override void NormalizeMarshaledString()
+            {
+                base.NormalizeMarshaledString();
+                SecondPassword = StringUtil.NormalizeMarshaledString(SecondPassword);
+            }
+        }
+
+        /// <summary>
+        /// The donations and reliefs after the first Offset ones.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class GetDonateSuccourReqDef : SocietyUserReqDef
+        {
+            public int Offset;
+        }
+
+        /// <summary>
+        /// Accepts (Agree 1) or rejects (0) the application MsgId, at MsgIndex in the list.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyApplyResultReqDef : SocietyUserReqDef
+        {
+            public int MsgIndex;
+            public int MsgId;
+            public int Agree;
+        }
+
+        /// <summary>
+        /// Where the player stands after a request: Role (ROLE_*), the company and the player's
+        /// entry in it (empty in none), and the player's silver. The entry, company, join, quit,
+        /// contact, notice, donation, relief, removal and application replies carry it.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyInfoResDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public sbyte Error;
+            public sbyte Role;
+            public int SecondMoney;
+            public SocietyComplexInfoItemDef SocietyInfo;
+            public SocietySelfInfoResDef SelfInfo;
+
+            public SocietyInfoResDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+                SocietyInfo = new SocietyComplexInfoItemDef();
+                SelfInfo = new SocietySelfInfoResDef();
+            }
+
+            public void NormalizeMarshaledString()
+            {
+                SocietyInfo.NormalizeMarshaledString();
+                SelfInfo.NormalizeMarshaledString();
+            }
+        }
+
+        /// <summary>
+        /// PageCount pages of companies in all; iNum SocietySimpleInfoItemDef follow, from the first.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class CompanyListResDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public int PageCount;
+            public int iNum;
+
+            public CompanyListResDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+            }
+        }
+
+        /// <summary>
+        /// The members, or the members a search found; iNum SocietyMemberInfoItemDef follow.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyMemberListResDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public int iNum;
+
+            public SocietyMemberListResDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+            }
+        }
+
+        /// <summary>
+        /// Messages of the kind ReqType asked for, or the mailbox after a deletion; Count is how
+        /// many of them the server holds; iNum SocietyMsgItemDef follow.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class SocietyMsgListResDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public sbyte Error;
+            public int ReqType;
+            public int Count;
+            public int iNum;
+
+            public SocietyMsgListResDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+            }
+        }
+
+        /// <summary>
+        /// iNum SocietyDonateItemDef follow.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public class DonateSuccourListResDef
+        {
+            public GlobalMsg.MsgHeadDef MsgHeadInfo;
+            public int iNum;
+
+            public DonateSuccourListResDef()
+            {
+                MsgHeadInfo = new GlobalMsg.MsgHeadDef();
             }
         }
     }
