@@ -1,5 +1,5 @@
-// Stand-in for the lobby server's database: the accounts, announcements and grand awards it
-// starts from, read from data/lobby.json. Changes live in memory for the run.
+// Stand-in for the lobby server's database: the accounts, announcements, grand awards and
+// companies it starts from, read from data/lobby.json. Changes live in memory for the run.
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -38,9 +38,65 @@ public class LobbyData
         public string Time;
     }
 
+    /// <summary>
+    /// A company ("society"): its owner's and members' account names, the members' contacts,
+    /// the funds, the messages of its players' mailboxes (applications go to the owner's) and the
+    /// donations and reliefs. The owner is a member too.
+    /// </summary>
+    public class Company
+    {
+        public int SocietyId;
+        public string Name;
+        public string Owner;
+        public string Notice = string.Empty;
+        public int Level = 1;
+        public int Funds;
+        public List<Member> Members = new List<Member>();
+        public List<Message> Messages = new List<Message>();
+        public List<Record> History = new List<Record>();
+    }
+
+    public class Member
+    {
+        public string Name;
+        public string Contact = string.Empty;
+    }
+
+    /// <summary>
+    /// A message in the mailbox of To, from the player From; Type is a SocietyMsgType, Amount
+    /// the silver of a donation or a relief, Time in seconds since 1970.
+    /// </summary>
+    public class Message
+    {
+        public int Id;
+        public int Type;
+        public string To;
+        public string From;
+        public int Amount;
+        public int Time;
+    }
+
+    /// <summary>
+    /// A donation of the player Name (Money above 0) or a relief to it (below 0).
+    /// </summary>
+    public class Record
+    {
+        public string Name;
+        public int Money;
+        public int Time;
+    }
+
     public List<Account> Accounts = new List<Account>();
     public List<Bull> Bulls = new List<Bull>();
     public List<GrandAward> GrandAwards = new List<GrandAward>();
+    public List<Company> Companies = new List<Company>();
+
+    private int lastMessageId;
+
+    public int NewMessageId()
+    {
+        return ++lastMessageId;
+    }
 
     /// <summary>
     /// data/lobby.json beside the server program.
@@ -58,6 +114,19 @@ public class LobbyData
             if (data.Accounts[i].UserId == 0)
             {
                 data.Accounts[i].UserId = 10001 + i;
+            }
+        }
+        for (int i = 0; i < data.Companies.Count; i++)
+        {
+            Company company = data.Companies[i];
+            company.SocietyId = company.SocietyId == 0 ? i + 1 : company.SocietyId;
+            if (!company.Members.Exists(m => m.Name == company.Owner))
+            {
+                company.Members.Insert(0, new Member { Name = company.Owner });
+            }
+            foreach (Message message in company.Messages)
+            {
+                message.Id = data.NewMessageId();
             }
         }
         return data;
