@@ -113,7 +113,7 @@ public class SocialHomePlayerInfoPanel : MonoBehaviour
 		{
 			// Marks the next authentication reply as a refresh before the request is sent.
 			GameData.Instance.RefreshAuthen = true;
-			NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)GlobalProto.CS_Lobby_GSMessage.CS_GetUserSecondAuthen);
+			NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(LOBBYMSG.CL_WEBRADIUS_USER_AUTHEN_REQ);
 			NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)GlobalProto.CS_Lobby_GSMessage.CS_AskZoneInfo);
 		}
 	}
