@@ -46,7 +46,7 @@ public class DialogBossLogin : MonoBehaviour {
             // The message says IsValidPassword requires 6 to 16 characters.
             UIMgr.GetInstance().GetUIMessageView().Show("密码长度为6到16位，请重新输入！", ReLogin);
         }
-        else if (GameData.Instance.s_Password.Equals(GameData.Instance.s_BossLoginPanel_Password))
+        else if (GameData.Instance.s_LoginPanel_Password.Equals(GameData.Instance.s_BossLoginPanel_Password))
         {
             GameData.Instance.s_BossLoginSuccess = true;
             Messenger.Broadcast("LobbyNetMgr:MessageShowSocialBossWelcome");

@@ -107,9 +107,9 @@ public class SocialBossHomeApplyListPanel : MonoBehaviour {
     public void OnBtnClick_Accept(GameObject sender)
     {
         Debug.Log("SocialBossHomeApplyListPanel OnBtnClick_Join");
-        // GetLineIndex comes from the row's object name and is page-relative. It is stored as the
-        // list index without adding the page offset.
-        GameData.Instance.s_BossHomeApplyListPanel_MsgIndex = m_ScrollPanel.GetComponent<UIItemClone>().GetLineIndex(sender.transform.parent.gameObject.name);
+        // GetLineIndex comes from the row's object name and is page-relative; the page offset
+        // added to it gives the index in the whole list.
+        GameData.Instance.s_BossHomeApplyListPanel_MsgIndex = m_ScrollPanel.GetComponent<UIItemClone>().GetLineIndex(sender.transform.parent.gameObject.name) + m_CurPageIndex * 10;
         GameData.Instance.s_BossHomeApplyListPanel_Agree = AGREE;
         NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)ProtoCfg.LOBBY.CsSocietyApplyResult);
     }
@@ -117,7 +117,7 @@ public class SocialBossHomeApplyListPanel : MonoBehaviour {
     public void OnBtnClick_Reject(GameObject sender)
     {
         Debug.Log("SocialBossHomeApplyListPanel OnBtnClick_Delete");
-        GameData.Instance.s_BossHomeApplyListPanel_MsgIndex = m_ScrollPanel.GetComponent<UIItemClone>().GetLineIndex(sender.transform.parent.gameObject.name);
+        GameData.Instance.s_BossHomeApplyListPanel_MsgIndex = m_ScrollPanel.GetComponent<UIItemClone>().GetLineIndex(sender.transform.parent.gameObject.name) + m_CurPageIndex * 10;
         GameData.Instance.s_BossHomeApplyListPanel_Agree = DISAGREE;
         NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)ProtoCfg.LOBBY.CsSocietyApplyResult);
     }

@@ -86,7 +86,6 @@ public class GameData
     public GrandAwardData GrandAwardData;
 
     // Community.
-    public string s_Password;
     public string s_BossLoginPanel_Password;
     public bool s_BossLoginSuccess;
     public int s_SocialListPanel_CurrentPageIndex;
@@ -167,7 +166,6 @@ public class GameData
         LobbyBullData = new LobbyBullData();
         GrandAwardData = new GrandAwardData();
 
-        s_Password = string.Empty;
         s_BossLoginPanel_Password = string.Empty;
         s_BossLoginSuccess = false;
         s_SocialListPanel_CurrentPageIndex = 0;
