@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A resource loaded on demand: Load raises OnLoadFinish once AssetBundle holds it.
+/// A resource loaded on demand: Load raises OnLoadFinish once AssetBundle holds it. Nothing is
+/// downloaded here: the bundle holds a blank clip.
 /// </summary>
 public class InstantiateResource : MonoBehaviour
 {
@@ -13,6 +14,8 @@ public class InstantiateResource : MonoBehaviour
 
     public void Load()
     {
+        AssetBundle = new AssetBundle();
+        AssetBundle.mainAsset = new AudioClip();
         if (OnLoadFinish != null)
         {
             OnLoadFinish();

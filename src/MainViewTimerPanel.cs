@@ -18,6 +18,12 @@ public class MainViewTimerPanel: MonoBehaviour
 
     private bool debugEnable = false;
 
+    void Awake()
+    {
+        EventDelegate.Add(BetTweenPos.onFinished, BetMoveFinished);
+        EventDelegate.Add(GameTweenPos.onFinished, GameMoveFinished);
+    }
+
     public void UpdateShow()
     {
         if (debugEnable)

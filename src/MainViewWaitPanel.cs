@@ -14,6 +14,11 @@ public class MainViewWaitPanel: MonoBehaviour
 
     private bool debugEnable = false;
 
+    void Awake()
+    {
+        EventDelegate.Add(TweenPos.onFinished, MoveFinished);
+    }
+
     public void UpdateShow()
     {
         if (debugEnable)

@@ -49,6 +49,12 @@ public class Host
                 new GameObject("GameConfig").AddComponent<GameConfig>();
                 new GameObject("UILobbyView").AddComponent<UILobbyView>();
                 break;
+            case "table":
+                new GameObject("TableMain").AddComponent<TableMain>();
+                new GameObject("UIMainView").AddComponent<UIMainView>();
+                new GameObject("BgmMgr").AddComponent<BgmMgr>();
+                new GameObject("AudioMgr").AddComponent<AudioMgr>();
+                break;
             default:
                 throw new ArgumentException("unknown program: " + program);
         }
@@ -92,7 +98,9 @@ public class Host
                     Wait(0.2f);
                     break;
                 case "call":
-                    Call(Find(words[1]), words[2], words[3..]);
+                    // A trailing "right" makes the click a right click.
+                    bool right = words.Length > 3 && words[^1] == "right";
+                    Call(Find(words[1]), words[2], right ? words[3..^1] : words[3..], right ? -2 : -1);
                     Wait(0.2f);
                     break;
                 case "key":
@@ -190,9 +198,10 @@ public class Host
 
     /// <summary>
     /// A click: the public method a button would call, on the first component at the path that
-    /// has it. An argument naming an active object is passed as that object.
+    /// has it. An argument naming an active object is passed as that object. touchID is the mouse
+    /// button as NGUI numbers it (-1 left, -2 right).
     /// </summary>
-    private static void Call(GameObject target, string method, string[] args)
+    private static void Call(GameObject target, string method, string[] args, int touchID)
     {
         foreach (Component component in target.GetComponents<Component>())
         {
@@ -210,7 +219,7 @@ public class Host
                     : type.IsEnum ? Enum.Parse(type, args[i])
                     : Convert.ChangeType(args[i], type, CultureInfo.InvariantCulture);
             }
-            UICamera.currentTouchID = -1;
+            UICamera.currentTouchID = touchID;
             try
             {
                 info.Invoke(component, values);

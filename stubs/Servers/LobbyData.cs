@@ -21,7 +21,7 @@ public class LobbyData
         public int Level = 1;
         public int GiftBag;
         public string SecondPassword = string.Empty;
-        // Set by the server while it runs.
+        // Set by the server at each login; the data may give a first one (a profile for the table).
         public string Token = string.Empty;
     }
 

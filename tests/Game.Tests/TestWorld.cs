@@ -18,6 +18,10 @@ public class TestWorld : IDisposable
     public readonly Host Host;
     public readonly string Root = Path.Combine(Path.GetTempPath(), "world-" + Guid.NewGuid().ToString("N"));
     public LobbyServer Lobby;
+    public TableData Table;
+    public GameServer Game;
+    public SignupServer Signup;
+    public GroupServer Group;
 
     public TestWorld()
     {
@@ -40,6 +44,40 @@ public class TestWorld : IDisposable
         Lobby.Start(0);
         File.WriteAllText(Path.Combine(Root, "Data", "Config", "Settings.ini"),
             "[Lobby]\nServerIP=127.0.0.1\nServerPort=" + Lobby.Port + "\n");
+        return this;
+    }
+
+    /// <summary>
+    /// Starts the table's stand-in servers for one room, beside the lobby server whose accounts
+    /// they serve, with quick rounds (a second lasts 0.1 s; no bonus, one result), writes the
+    /// [Game] section of Settings.ini, and saves the profile the lobby saves when user chooses the
+    /// room: the user's id and the token the lobby server issued, the room's signup port.
+    /// lockServerId is Settings.ini's LockServerID.
+    /// </summary>
+    public TestWorld WithTableServers(string user, int room = 4201, int lockServerId = 0)
+    {
+        WithServers();
+        Table = TableData.Load(TableData.DefaultPath);
+        Table.TickMilliseconds = 100;
+        Table.BetSeconds = 12;
+        Table.BonusChance = 0;
+        Table.MultiChance = 0;
+        string rooms = File.ReadAllText(Path.Combine(Host.FindDataPath(), "Resources", "Data", "roomconfig.txt"));
+        Game = new GameServer(Table, Lobby.Data, JsonBase.DeserializeFromJson<RoomConfigInfo>(rooms).room.Find(r => r.id == room));
+        Game.Start(0);
+        Signup = new SignupServer(Table, Game);
+        Signup.Start(0);
+        Group = new GroupServer();
+        Group.Start(0);
+        File.AppendAllText(Path.Combine(Root, "Data", "Config", "Settings.ini"),
+            "[Game]\nServerIP=127.0.0.1\nServerPort=" + (Group.Port - 1) + "\nLockServerID=" + lockServerId + "\n");
+        LobbyData.Account account = Lobby.Data.Accounts.Find(a => a.Name == user);
+        account.Token = "token-" + user;
+        PlayerProfile.s_Settings.UserID = account.UserId;
+        PlayerProfile.s_Settings.UserToken = account.Token;
+        PlayerProfile.s_Settings.SignupPort = Signup.Port;
+        PlayerProfile.Save(account.UserId);
+        PlayerProfile.s_Settings = new Settings();
         return this;
     }
 
@@ -80,6 +118,15 @@ public class TestWorld : IDisposable
             Host.Wait(Host.FrameTime);
             Thread.Sleep(2);
         }
+    }
+
+    /// <summary>
+    /// Runs frames until the table's next round has begun with the player in it.
+    /// </summary>
+    public void WaitForRound()
+    {
+        string round = GameData.Instance.StartGameInfo.GameNum;
+        WaitFor(() => GameData.Instance.StartGameInfo.GameNum != round && !GameData.Instance.WaitBegin);
     }
 
     /// <summary>
@@ -126,6 +173,12 @@ public class TestWorld : IDisposable
         if (Lobby != null)
         {
             Lobby.Stop();
+        }
+        if (Game != null)
+        {
+            Game.Stop();
+            Signup.Stop();
+            Group.Stop();
         }
         Directory.Delete(Root, true);
     }

@@ -127,6 +127,13 @@ public class GameData
     public GameMsg.PlayerBetNoticeDef PlayerBetNotices = new GameMsg.PlayerBetNoticeDef();
     public GameMsg.BetTableInfoNoticeDef BetTableInfo = new GameMsg.BetTableInfoNoticeDef();
     public GameMsg.StartGameInfoDef StartGameInfo = new GameMsg.StartGameInfoDef();
+    public GameMsg.PlayerSingleInfoDef PlayerSingleInfo = new GameMsg.PlayerSingleInfoDef();
+    public GameMsg.TableHistoryInfoDef TableHistoryInfo = new GameMsg.TableHistoryInfoDef();
+    public GameMsg.GameResultNoticeDef GameResult = new GameMsg.GameResultNoticeDef();
+    public GameMsg.ConOrCancelResDef ConOrCancelRes = new GameMsg.ConOrCancelResDef();
+    // Table requests: the systems fill them, then call GameNetMgr.SendNetMessage with their code.
+    public GameMsg.PlayerBetReqDef PlayerBetReq = new GameMsg.PlayerBetReqDef();
+    public GameMsg.ConOrCancelReqDef ConOrCancelReq = new GameMsg.ConOrCancelReqDef();
     public UserInfoPanelData UserInfoPanelData = new UserInfoPanelData();
     public BullPanelData BullPanelData = new BullPanelData();
     public BetPanelData BetPanelData = new BetPanelData();

@@ -1,10 +1,11 @@
 /*
  * Overrides the scene enter, scene leave and network message hooks of GameSystemBase for the lobby
- * scene, but every path does nothing. The lobby cases only break, and the message switch has no
- * cases, so every received type is dropped.
+ * scene; the lobby cases only break. The game server's announcement, stored in BullPanelData, is
+ * passed on to the table's banner; every other received type is dropped.
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Network.Message;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -45,6 +46,9 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
+                case GameMsg.BULL_SERVER_BULL_NOTICE:
+                    OnBullUpdateShow();
+                    break;
             }
         }
     }

@@ -9,7 +9,8 @@ namespace Game.GameSystem.SubSystem
 {
     /// <summary>
     /// Lobby connection flow. On entering the lobby it connects to the lobby server, then handles
-    /// the signup result by connecting to a game server.
+    /// the signup result by connecting to a game server, and a successful authentication there by
+    /// entering the game scene.
     /// </summary>
     public class ServerSystem : GameSystemBase
     {
@@ -45,10 +46,16 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
-                // Only signup results are routed here. HandleAuthenRes is not reached from this
-                // switch.
                 case LOBBYMSG.LC_USER_SIGNUP_RES:
                     HandleUserSignUpRes();
+                    break;
+                // Code 161 is also the lobby's create-player reply: only the game connection's is
+                // an authentication result.
+                case GameMsg.AUTHEN_RES_MSG:
+                    if (NetworkMgr.Instance.GameNetMgr.IsConnected)
+                    {
+                        HandleAuthenRes();
+                    }
                     break;
                 default:
                     break;
@@ -115,6 +122,8 @@ namespace Game.GameSystem.SubSystem
                     // 8000 becomes 8001.
                     NetworkMgr.Instance.GroupNetMgr.Init(AppInfo.szServerIP, (ushort)(AppInfo.iServerPort + 1));
                     NetworkMgr.Instance.GroupNetMgr.Connect();
+                    // The player has joined the table.
+                    SceneManager.Instance.EnterScene(ESCENE.GAME_SCENE);
                     break;
                 case (int)GAME_AUTHEN_RESULT.SR_ROOM_CLOSE:
                     UIMgr.GetInstance().GetUIMessageView().Show("房间被关闭", TitlePanelSystem.QuitGame);

@@ -11,7 +11,7 @@ namespace Game.GameSystem.SubSystem
 {
     /// <summary>
     /// Lobby title-bar handler. It turns title panel button messages into window, sound, link and
-    /// quit actions, and it only listens while the lobby scene is active.
+    /// quit actions while the lobby scene is active; at the table it only handles closing.
     /// </summary>
     public class TitlePanelSystem : GameSystemBase
     {
@@ -42,6 +42,11 @@ namespace Game.GameSystem.SubSystem
                     Messenger.AddListener("MainViewTitlePanel.MessageSoundOn", HandleTitlePanelSoundOn);
                     Messenger.AddListener("MainViewTitlePanel.MessageSoundOff", HandleTitlePanelSoundOff);
                     break;
+                case ESCENE.GAME_SCENE:
+                    // At the table the title bar's close leaves the game; its settings button
+                    // opens the table's own settings (SetPanelSystem).
+                    Messenger.AddListener("MainViewTitlePanel.MessageClose", HandleTitlePanelClose);
+                    break;
                 default:
                     break;
             }
@@ -64,6 +69,9 @@ namespace Game.GameSystem.SubSystem
                     Messenger.RemoveListener("MainViewTitlePanel.MessageScreenShot", HandleTitlePanelScreenShot);
                     Messenger.RemoveListener("MainViewTitlePanel.MessageSoundOn", HandleTitlePanelSoundOn);
                     Messenger.RemoveListener("MainViewTitlePanel.MessageSoundOff", HandleTitlePanelSoundOff);
+                    break;
+                case ESCENE.GAME_SCENE:
+                    Messenger.RemoveListener("MainViewTitlePanel.MessageClose", HandleTitlePanelClose);
                     break;
                 default:
                     break;

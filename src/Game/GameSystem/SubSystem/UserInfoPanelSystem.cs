@@ -59,8 +59,74 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
+                case GameMsg.PLAYER_SINGLE_INFO_MSG:
+                    HandlePlayerSingleInfo();
+                    break;
                 default:
                     break;
+            }
+        }
+
+        /// <summary>
+        /// At the table the panel shows the player's info from the game server: the account record
+        /// it reads takes the player's name, sex, experience and balances.
+        /// </summary>
+        private void HandlePlayerSingleInfo()
+        {
+            GameData gameData = GameData.Instance;
+            GameMsg.PlayerSingleInfoDef info = gameData.PlayerSingleInfo;
+            RadiusMsg.RadiusUserAuthenResDef account = gameData.UserAuthenRes;
+            account.UserId = info.UserId;
+            account.UserName = info.UserName;
+            account.NickName = info.NickName;
+            account.SexType = (byte)info.SexType;
+            account.ExpValue = info.ExpValue;
+            AddRoomMoney(0);
+        }
+
+        /// <summary>
+        /// The balance the table plays with: the money type of the player's room (the same values
+        /// as MessageAdd's), kept in UserInfoPanelData.
+        /// </summary>
+        public int RoomMoney()
+        {
+            UserInfoPanelData userInfo = GameData.Instance.UserInfoPanelData;
+            switch (GameData.Instance.PlayerSingleInfo.RoomMoneyType)
+            {
+                case MONEY_ADD_TYPE_SecondMoney_JinBi:
+                    return userInfo.Money_SecondMoney;
+                case MONEY_ADD_TYPE_GoldYuan_TianTianBi:
+                    return userInfo.Money_GoldYuan;
+                default:
+                    return userInfo.Money_FirstMoney;
+            }
+        }
+
+        /// <summary>
+        /// Adds amount (a stake is negative) to the room's balance and shows the balances.
+        /// </summary>
+        public void AddRoomMoney(int amount)
+        {
+            GameData gameData = GameData.Instance;
+            UserInfoPanelData userInfo = gameData.UserInfoPanelData;
+            switch (gameData.PlayerSingleInfo.RoomMoneyType)
+            {
+                case MONEY_ADD_TYPE_SecondMoney_JinBi:
+                    userInfo.Money_SecondMoney += amount;
+                    break;
+                case MONEY_ADD_TYPE_GoldYuan_TianTianBi:
+                    userInfo.Money_GoldYuan += amount;
+                    break;
+                default:
+                    userInfo.Money_FirstMoney += amount;
+                    break;
+            }
+            gameData.UserAuthenRes.FirstMoney = userInfo.Money_FirstMoney;
+            gameData.UserAuthenRes.SecondMoney = userInfo.Money_SecondMoney;
+            gameData.UserAuthenRes.GoldYuan = userInfo.Money_GoldYuan;
+            if (OnUserInfoUpdateShow != null)
+            {
+                OnUserInfoUpdateShow();
             }
         }
 

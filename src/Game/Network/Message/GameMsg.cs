@@ -110,6 +110,13 @@ namespace Game.Network.Message
 		public const sbyte KOS_ADMIN_KICK =	                2;
 		
 		/// <summary>
+		/// Values for ConOrCancelReqDef.ReqType: continue places last round's stakes again; cancel
+		/// takes back the stake of area CancleIndex, or of every area when it is -1.
+		/// </summary>
+		public const sbyte COC_CONTINUE =                   1;
+		public const sbyte COC_CANCEL =                     2;
+		
+		/// <summary>
 		/// Sequential layout makes field order the wire order: reordering, inserting or resizing
 		/// any field in these classes shifts every later byte and breaks decoding against the
 		/// server.
