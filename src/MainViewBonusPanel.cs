@@ -50,6 +50,13 @@ public class MainViewBonusPanel : MonoBehaviour
 
     private bool debugEnable = false;
 
+    void Awake()
+    {
+        EventDelegate.Add(ScaleWord.onFinished, WordScaleFinish);
+        EventDelegate.Add(ScaleFrame.onFinished, FrameScaleFinished);
+        EventDelegate.Add(ScaleResult.onFinished, ResultScaleFinished);
+    }
+
     /// <summary>
     /// 每列图片的左边坐标数组
     /// </summary>

@@ -42,6 +42,11 @@ public class MainViewGameResultPanel : MonoBehaviour
 
     private bool debugEnable = false;
 
+    void Awake()
+    {
+        EventDelegate.Add(TweenPos.onFinished, MoveFinished);
+    }
+
     /// <summary>
     /// 更新显示。
     /// </summary>

@@ -3,7 +3,7 @@
  * left in GameData.HelpPanelData. Toggling the panel on sets the count to 9, starts counting and
  * closes the settings panel. Update runs every frame and takes one off the count once at least a
  * second has passed since the last tick, hiding the panel at zero. Each change raises
- * OnHelpUpdateShow so the view can redraw.
+ * OnHelpUpdateShow so the view can redraw. At the table the system buttons' help toggles it.
  */
 using UnityEngine;
 using Game.Scene;
@@ -40,6 +40,11 @@ namespace Game.GameSystem.SubSystem
 
                         break;
                     }
+                case ESCENE.GAME_SCENE:
+                    {
+                        Messenger.AddListener("MainViewSysButtonPanel.MessageHelp", HandleSysButtonPanelHelp);
+                        break;
+                    }
             }
         }
 
@@ -51,6 +56,11 @@ namespace Game.GameSystem.SubSystem
                 case ESCENE.LOBBY_SCENE:
                     {
 
+                        break;
+                    }
+                case ESCENE.GAME_SCENE:
+                    {
+                        Messenger.RemoveListener("MainViewSysButtonPanel.MessageHelp", HandleSysButtonPanelHelp);
                         break;
                     }
             }

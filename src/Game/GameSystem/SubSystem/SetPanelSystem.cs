@@ -3,7 +3,8 @@
  * 20 applies the stored quality level, opening the panel closes help, and confirming stores a
  * quality level plus sound and music volumes, applying the quality at once. Every visibility or
  * value change raises OnSetUpdateShow for the view. The lobby scene enter and leave hooks do
- * nothing here.
+ * nothing here; at the table the title bar's settings button opens the panel, and while it is
+ * shown its Timer counts the seconds down (OnSetTimer), the view confirming it at 0.
  */
 using UnityEngine;
 using Game.Scene;
@@ -14,6 +15,10 @@ namespace Game.GameSystem.SubSystem
     public class SetPanelSystem : GameSystemBase
     {
         private bool debugEnable = false;
+        /// <summary>
+        /// Time.time of the last countdown tick.
+        /// </summary>
+        private float timer = 0;
 
         public delegate void SetUpdateShowEventHandler();
         public event SetUpdateShowEventHandler OnSetUpdateShow;
@@ -29,6 +34,14 @@ namespace Game.GameSystem.SubSystem
 
                         break;
                     }
+                case ESCENE.GAME_SCENE:
+                    {
+                        Messenger.AddListener("MainViewTitlePanel.MessageSetting", HandleSysButtonPanelSet);
+                        Messenger.AddListener("MainViewSetPanel.MessageDefault", HandleSetPanelDefault);
+                        Messenger<int, int, int>.AddListener("MainViewSetPanel.MessageOk", HandleSetPanelOk);
+                        Messenger.AddListener("MainViewSetPanel.MessageClose", HandleSetPanelClose);
+                        break;
+                    }
             }
         }
 
@@ -42,6 +55,27 @@ namespace Game.GameSystem.SubSystem
 
                         break;
                     }
+                case ESCENE.GAME_SCENE:
+                    {
+                        Messenger.RemoveListener("MainViewTitlePanel.MessageSetting", HandleSysButtonPanelSet);
+                        Messenger.RemoveListener("MainViewSetPanel.MessageDefault", HandleSetPanelDefault);
+                        Messenger<int, int, int>.RemoveListener("MainViewSetPanel.MessageOk", HandleSetPanelOk);
+                        Messenger.RemoveListener("MainViewSetPanel.MessageClose", HandleSetPanelClose);
+                        break;
+                    }
+            }
+        }
+
+        public override void Update()
+        {
+            base.Update();
+
+            SetPanelData setPanelData = GameData.Instance.SetPanelData;
+            if (setPanelData.PanelShow && Time.time - timer >= 1)
+            {
+                setPanelData.Timer--;
+                timer = Time.time;
+                OnSetTimer();
             }
         }
 
@@ -88,6 +122,9 @@ namespace Game.GameSystem.SubSystem
                 // Opening settings hides help and stops its countdown, mirroring the help toggle,
                 // which closes this panel.
                 SystemMgr.Instance.HelpPanelSystem.HandleHelpPanelKnown();
+                // The open panel confirms itself after 30 seconds.
+                setPanelData.Timer = 30;
+                timer = Time.time;
             }
 
             OnSetUpdateShow();
