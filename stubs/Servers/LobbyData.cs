@@ -22,7 +22,8 @@ public class LobbyData
         public int Level = 1;
         public int GiftBag;
         public string SecondPassword = string.Empty;
-        // Set by the server while it runs: the login's token, the free claims of FreeClaimDay.
+        // Set by the server while it runs: the login's token (the data may give a first one, for a
+        // profile of the table), the free claims of FreeClaimDay.
         public string Token = string.Empty;
         public DateTime FreeClaimDay;
         public int FreeClaims;
