@@ -29,9 +29,7 @@ public abstract class ServerBase
                 bytes = SerializeHelper.StructToBytes(record);
                 body.Write(bytes, 0, bytes.Length);
             }
-            byte[] frame = new byte[4 + body.Length];
-            BitConverter.GetBytes((int)body.Length).CopyTo(frame, 0);
-            body.ToArray().CopyTo(frame, 4);
+            byte[] frame = NetMgrBase.Frame(body.ToArray());
             try
             {
                 lock (this)
@@ -116,14 +114,9 @@ public abstract class ServerBase
         try
         {
             Stream stream = session.Client.GetStream();
-            byte[] length = new byte[4];
-            while (ReadAll(stream, length))
+            byte[] body;
+            while ((body = NetMgrBase.ReadFrame(stream)) != null)
             {
-                byte[] body = new byte[BitConverter.ToInt32(length, 0)];
-                if (!ReadAll(stream, body))
-                {
-                    break;
-                }
                 lock (sync)
                 {
                     Handle(session, body[1], body);
@@ -143,21 +136,6 @@ public abstract class ServerBase
             OnDisconnect(session);
         }
         session.Client.Close();
-    }
-
-    private static bool ReadAll(Stream stream, byte[] buffer)
-    {
-        int read = 0;
-        while (read < buffer.Length)
-        {
-            int n = stream.Read(buffer, read, buffer.Length - read);
-            if (n <= 0)
-            {
-                return false;
-            }
-            read += n;
-        }
-        return true;
     }
 
     protected static T Read<T>(byte[] body) where T : new()

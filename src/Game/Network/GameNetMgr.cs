@@ -33,13 +33,6 @@ public class GameNetMgr : NetMgrBase
         }
     }
 
-    private void Send(byte type, GlobalMsg.MsgHeadDef head, object def)
-    {
-        head.Version = GlobalMsg.MESSAGE_VERSION;
-        head.MsgType = type;
-        Send(def);
-    }
-
     protected override void OnConnected()
     {
         SendNetMessage(GameMsg.AUTHEN_REQ_MSG);

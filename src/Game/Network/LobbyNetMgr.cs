@@ -141,13 +141,6 @@ namespace Game.Network.SiteMessage
             Send(RadiusMsg.RADIUS_QUERY_FREE_MONEY_REQ, freeMoney.MsgHeadInfo, freeMoney);
         }
 
-        private void Send(byte type, GlobalMsg.MsgHeadDef head, object def)
-        {
-            head.Version = GlobalMsg.MESSAGE_VERSION;
-            head.MsgType = type;
-            Send(def);
-        }
-
         protected override void OnReceive(byte[] body)
         {
             byte type = body[1];

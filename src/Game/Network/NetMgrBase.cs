@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Game.Network.Message;
 using Helper;
 
 /// <summary>
@@ -96,6 +97,17 @@ public class NetMgrBase
     }
 
     /// <summary>
+    /// Sends a message class as the message of the given type: its header's MsgType and Version
+    /// are filled in first.
+    /// </summary>
+    protected void Send(byte type, GlobalMsg.MsgHeadDef head, object def)
+    {
+        head.Version = GlobalMsg.MESSAGE_VERSION;
+        head.MsgType = type;
+        Send(def);
+    }
+
+    /// <summary>
     /// Sends the bytes of one message (a message class followed by the records it counts).
     /// </summary>
     public void Send(byte[] body)
@@ -107,9 +119,7 @@ public class NetMgrBase
         }
         try
         {
-            byte[] frame = new byte[4 + body.Length];
-            BitConverter.GetBytes(body.Length).CopyTo(frame, 0);
-            body.CopyTo(frame, 4);
+            byte[] frame = Frame(body);
             client.GetStream().Write(frame, 0, frame.Length);
         }
         catch (Exception e)
@@ -204,14 +214,9 @@ public class NetMgrBase
         try
         {
             Stream stream = c.GetStream();
-            byte[] length = new byte[4];
-            while (ReadAll(stream, length))
+            byte[] body;
+            while ((body = ReadFrame(stream)) != null)
             {
-                byte[] body = new byte[BitConverter.ToInt32(length, 0)];
-                if (!ReadAll(stream, body))
-                {
-                    break;
-                }
                 Queue(EventType.Message, c, body);
             }
         }
@@ -219,6 +224,32 @@ public class NetMgrBase
         {
         }
         Queue(EventType.Closed, c, null);
+    }
+
+    /// <summary>
+    /// One message as it goes on the wire: its 4-byte little-endian length, then its bytes. The
+    /// stand-in servers frame theirs with it too.
+    /// </summary>
+    public static byte[] Frame(byte[] body)
+    {
+        byte[] frame = new byte[4 + body.Length];
+        BitConverter.GetBytes(body.Length).CopyTo(frame, 0);
+        body.CopyTo(frame, 4);
+        return frame;
+    }
+
+    /// <summary>
+    /// The bytes of the next message on the stream, or null once the stream has ended.
+    /// </summary>
+    public static byte[] ReadFrame(Stream stream)
+    {
+        byte[] length = new byte[4];
+        if (!ReadAll(stream, length))
+        {
+            return null;
+        }
+        byte[] body = new byte[BitConverter.ToInt32(length, 0)];
+        return ReadAll(stream, body) ? body : null;
     }
 
     private static bool ReadAll(Stream stream, byte[] buffer)

@@ -22,10 +22,8 @@ public class SignupNetMgr : LobbyNetMgr
     protected override void OnConnected()
     {
         SignupMsg.UserSignUpReqDef req = new SignupMsg.UserSignUpReqDef();
-        req.MsgHeadInfo.Version = GlobalMsg.MESSAGE_VERSION;
-        req.MsgHeadInfo.MsgType = SignupMsg.USER_SIGN_UP_REQ;
         req.LockServerID = AppInfo.iLockServerID;
-        Send(req);
+        Send(SignupMsg.USER_SIGN_UP_REQ, req.MsgHeadInfo, req);
     }
 
     protected override void OnReceive(byte[] body)
