@@ -45,10 +45,13 @@ public class MainViewSysButtonPanel : MonoBehaviour {
 
         Messenger.Broadcast(MESSAGE_HELP);
 
-        // The cast yields null if the registered panel is not a UILobbyView, and the next line
-        // would then throw.
+        // The cast yields null where no UILobbyView is registered (at the table), and the lobby's
+        // help panel is then skipped.
         UILobbyView myUIPanel = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
-        myUIPanel.OpenHelpPanel();
+        if (myUIPanel != null)
+        {
+            myUIPanel.OpenHelpPanel();
+        }
 
         // The title string follows login state: the user's nickname when logged in, otherwise a
         // prompt to log in.

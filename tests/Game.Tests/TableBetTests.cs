@@ -1,3 +1,4 @@
+using System.IO;
 using Game.Data;
 using UnityEngine;
 using Xunit;
@@ -229,7 +230,7 @@ public class TableBetTests
         using (TestWorld world = new TestWorld().WithTableServers("alice").Start("table"))
         {
             world.WaitFor(() => GameData.Instance.MyPlayerNode != null);
-            world.Run("call " + View + "SysButtonPanel OnBtnClick_Help");
+            Assert.DoesNotContain("Exception", world.Printed("call " + View + "SysButtonPanel OnBtnClick_Help"));
             Assert.True(GameData.Instance.HelpPanelData.PanelShow);
             world.Run("wait 2");
             Assert.Equal("6", TestWorld.Text(View + "HelpPanel/LblTimer"));
@@ -254,6 +255,34 @@ public class TableBetTests
             Assert.False(TestWorld.IsShown(View + "SetPanel"));
             Assert.Equal(30, GameData.Instance.SetPanelData.MusicVolume);
         }
+    }
+
+    [Fact]
+    public void ConfirmedSettingsSetTheSoundsVolumesAndAreShownAgainAfterARestart()
+    {
+        using (TestWorld world = new TestWorld().WithTableServers("alice"))
+        {
+            File.AppendAllText(Path.Combine(world.Root, "Data", "Config", "Settings.ini"), "[Setting]\nSoundOn=1\n");
+            world.Start("table");
+            world.WaitFor(() => GameData.Instance.MyPlayerNode != null);
+            world.Run("call " + View + "TitlePanel OnBtnClick_Setting", "set " + View + "SetPanel/ChkQualitie_4 true",
+                "set " + View + "SetPanel/SldSoundVolume 0.6", "set " + View + "SetPanel/SldMusicVolume 0.4",
+                "call " + View + "SetPanel BtnOkOnClick");
+            Assert.Equal(0.6f, Volume("AudioMgr"), 3);
+            Assert.Equal(0.4f, Volume("BgmMgr"), 3);
+
+            world.Restart("table");
+            world.WaitFor(() => GameData.Instance.MyPlayerNode != null && Volume("BgmMgr") > 0.3f);
+            Assert.Equal(0.6f, Volume("AudioMgr"), 3);
+            world.Run("call " + View + "TitlePanel OnBtnClick_Setting");
+            Assert.True(TestWorld.Find(View + "SetPanel/ChkQualitie_4").GetComponent<UIToggle>().value);
+            Assert.Equal(0.6f, TestWorld.Find(View + "SetPanel/SldSoundVolume").GetComponent<UISlider>().value, 3);
+        }
+    }
+
+    private static float Volume(string root)
+    {
+        return GameObject.Find(root).GetComponent<AudioSource>().volume;
     }
 
     [Fact]

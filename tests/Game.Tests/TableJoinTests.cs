@@ -37,7 +37,7 @@ public class TableJoinTests
     }
 
     [Fact]
-    public void ARefusedSignupShowsItsMessage()
+    public void ARefusedSignupShowsItsMessageAndOkEndsTheTable()
     {
         using (TestWorld world = new TestWorld().WithTableServers("alice"))
         {
@@ -47,6 +47,8 @@ public class TableJoinTests
 
             Assert.Equal("游戏正在维护中!", TestWorld.Message());
             Assert.False(NetworkMgr.Instance.GameNetMgr.IsConnected);
+            world.Run("call UIMessageView BtnOnClick_OK");
+            Assert.True(Player.IsQuitting);
         }
     }
 
@@ -157,10 +159,10 @@ public class TableJoinTests
     }
 
     [Theory]
-    [InlineData(2, TextConst.ROOM_WILL_CLOSE, true)]
-    [InlineData(3, TextConst.GAME_WILL_MAINTAIN, true)]
-    [InlineData(1, TextConst.LESS_LIMIT, false)]
-    public void AQuitCodeShowsItsMessageOnceAndOnOkTheRoomsClosingAndMaintenanceQuit(int code, string message, bool quits)
+    [InlineData(2, TextConst.ROOM_WILL_CLOSE)]
+    [InlineData(3, TextConst.GAME_WILL_MAINTAIN)]
+    [InlineData(1, TextConst.LESS_LIMIT)]
+    public void AQuitCodeShowsItsMessageAndOkEndsTheTable(int code, string message)
     {
         using (TestWorld world = new TestWorld().WithTableServers("alice"))
         {
@@ -174,21 +176,14 @@ public class TableJoinTests
 
             Assert.Equal(message, TestWorld.Message());
             world.Run("call UIMessageView BtnOnClick_OK");
-            Assert.Equal(quits, Player.IsQuitting);
-            if (!quits)
-            {
-                string round = GameData.Instance.StartGameInfo.GameNum;
-                world.WaitFor(() => GameData.Instance.StartGameInfo.GameNum != round);
-                Assert.Null(TestWorld.Message());
-                Assert.True(GameData.Instance.WaitBegin);
-            }
+            Assert.True(Player.IsQuitting);
         }
     }
 
     [Theory]
     [InlineData(100000, true)]
     [InlineData(99999, false)]
-    public void SilverOf100000OrMoreShowsItsMessageEveryRoundAndOkKeepsThePlayer(int silver, bool shown)
+    public void SilverOf100000OrMoreShowsItsMessageAndOkEndsTheTable(int silver, bool shown)
     {
         using (TestWorld world = new TestWorld().WithTableServers("alice"))
         {
@@ -198,9 +193,7 @@ public class TableJoinTests
 
             Assert.Equal(shown ? TextConst.MORE_FIRST_MONEY : null, TestWorld.Message());
             world.Run("call UIMessageView BtnOnClick_OK");
-            world.WaitForRound();
-            Assert.Equal(shown ? TextConst.MORE_FIRST_MONEY : null, TestWorld.Message());
-            Assert.False(Player.IsQuitting);
+            Assert.Equal(shown, Player.IsQuitting);
         }
     }
 

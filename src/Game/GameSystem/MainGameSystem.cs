@@ -48,8 +48,8 @@ namespace Game.GameSystem
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_NO_ENOUGH_MONEY;
 					gameData.NeedQuit = 100;
-					// Low balance uses QuitGame as the message callback. Room closing and
-					// maintenance use SendLeaveGameReq instead.
+					// Low balance uses QuitGame as the message callback, which quits the program.
+					// Room closing and maintenance use SendLeaveGameReq instead.
 					UIMgr.GetInstance().GetUIMessageView().Show(Data.TextConst.LESS_LIMIT, TitlePanelSystem.QuitGame);
 				}
 				else if (NeedQuit == 2)

@@ -87,8 +87,8 @@ namespace Game.GameSystem.SubSystem
                     }                    
                     break;
                 case (int)USER_SIGNUP_RESULT.SR_ROOM_FULL:
-                    // Every failure shows a message whose callback is QuitGame, which is empty, so
-                    // the client stays open.
+                    // Every failure shows a message whose callback is QuitGame, which quits the
+                    // program.
                     UIMgr.GetInstance().GetUIMessageView().Show("房间满员!",TitlePanelSystem.QuitGame);
                     break;
                 case (int)USER_SIGNUP_RESULT.SR_CLOSE:
@@ -216,10 +216,15 @@ namespace Game.GameSystem.SubSystem
 
             GameData gameData = GameData.Instance;
 
-            // The server addresses are read from the file; these two values are not used.
+            // The server addresses and the table's settings ([Setting], which SetPanelSystem
+            // writes) are read from the file; a missing key leaves the value as it is.
             AppInfo.Load(fileName);
             SetPanelData setPanelData = gameData.SetPanelData;
             SysButtonPanelData sysButtonPanelData = gameData.SysButtonPanelData;
+            setPanelData.Quality = AppInfo.Get("Setting.Quality", setPanelData.Quality);
+            setPanelData.SoundVolume = AppInfo.Get("Setting.SoundVolume", setPanelData.SoundVolume);
+            setPanelData.MusicVolume = AppInfo.Get("Setting.MusicVolume", setPanelData.MusicVolume);
+            sysButtonPanelData.SoundOn = AppInfo.Get("Setting.SoundOn", sysButtonPanelData.SoundOn ? 1 : 0) != 0;
         }
     }
 }

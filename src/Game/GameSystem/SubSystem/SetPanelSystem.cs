@@ -1,11 +1,13 @@
 /*
  * Keeps the settings panel state in GameData.SetPanelData and applies it. A received message type
  * 20 applies the stored quality level, opening the panel closes help, and confirming stores a
- * quality level plus sound and music volumes, applying the quality at once. Every visibility or
- * value change raises OnSetUpdateShow for the view. The lobby scene enter and leave hooks do
- * nothing here; at the table the title bar's settings button opens the panel, and while it is
- * shown its Timer counts the seconds down (OnSetTimer), the view confirming it at 0.
+ * quality level plus sound and music volumes, applying the quality at once, writing them to
+ * Settings.ini and handing the volumes to the sound (as entering the game scene does). Every
+ * visibility or value change raises OnSetUpdateShow for the view. The lobby scene enter and leave
+ * hooks do nothing here; at the table the title bar's settings button opens the panel, and while
+ * it is shown its Timer counts the seconds down (OnSetTimer), the view confirming it at 0.
  */
+using System.Collections.Generic;
 using UnityEngine;
 using Game.Scene;
 using Game.Data;
@@ -40,6 +42,8 @@ namespace Game.GameSystem.SubSystem
                         Messenger.AddListener("MainViewSetPanel.MessageDefault", HandleSetPanelDefault);
                         Messenger<int, int, int>.AddListener("MainViewSetPanel.MessageOk", HandleSetPanelOk);
                         Messenger.AddListener("MainViewSetPanel.MessageClose", HandleSetPanelClose);
+                        // The table's sound starts at the volumes LoadSettings read.
+                        UpdateVolume();
                         break;
                     }
             }
@@ -175,6 +179,7 @@ namespace Game.GameSystem.SubSystem
             OnSetUpdateShow();
 
             WriteSettings();
+            UpdateVolume();
 		}
 
         public void HandleSetPanelClose ()
@@ -192,6 +197,15 @@ namespace Game.GameSystem.SubSystem
             OnSetUpdateShow();
 		}
 
+        /// <summary>
+        /// Hands the sound switch and the stored volumes to the table's sound and music.
+        /// </summary>
+        private void UpdateVolume()
+        {
+            SystemMgr.Instance.AudioSystem.UpdateVolume();
+            SystemMgr.Instance.BgmSystem.UpdateVolume();
+        }
+
         private void WriteSettings ()
 		{
 			// Cuts dataPath at its last slash and appends the relative settings path. For example,
@@ -202,6 +216,14 @@ namespace Game.GameSystem.SubSystem
             
             GameData gameData = GameData.Instance;
             SetPanelData setPanelData = gameData.SetPanelData;
+            // Kept beside the server addresses in [Setting], where ServerSystem.LoadSettings reads
+            // them at the next start.
+            Dictionary<string, string> entries = new Dictionary<string, string>();
+            entries["Quality"] = setPanelData.Quality.ToString();
+            entries["SoundVolume"] = setPanelData.SoundVolume.ToString();
+            entries["MusicVolume"] = setPanelData.MusicVolume.ToString();
+            entries["SoundOn"] = gameData.SysButtonPanelData.SoundOn ? "1" : "0";
+            AppInfo.Save(str, "Setting", entries);
 		}
     }
 }

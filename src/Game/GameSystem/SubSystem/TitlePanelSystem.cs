@@ -231,10 +231,11 @@ namespace Game.GameSystem.SubSystem
         }
 
         /// <summary>
-        /// This is empty, so message boxes that call it on close do nothing further.
+        /// Quits the program; message boxes that end the player's stay call it on close.
         /// </summary>
         public static void QuitGame()
         {
+            QuitApp();
         }
 
         public static void QuitApp()
