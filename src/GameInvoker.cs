@@ -1,3 +1,4 @@
+using Common;
 using System.Diagnostics;
 using System.IO;
 using UnityEngine;
@@ -5,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Starts the game chosen in the lobby. Each game is a program of its own, laid out under the
 /// lobby's root folder as CustomWndProc expects it: the game G is R/G/G.bin, run in R/G/, where R
-/// is the folder above the lobby's data folder (the folder that holds Data/Config).
+/// is the folder above the lobby's data folder (the folder that holds Data/Config). On Windows the
+/// lobby's window (CustomWndProc) starts it and watches it; elsewhere it is started here.
 /// </summary>
 public static class GameInvoker
 {
@@ -20,6 +22,13 @@ public static class GameInvoker
         if (!IsGameExist(name))
         {
             DEBUG.Log_Lobby("GameInvoker.StartGame: " + program + " not found");
+            return;
+        }
+        if (Application.platform == RuntimePlatform.WindowsPlayer)
+        {
+            // The updater's "update succeeded" message to the lobby's window: CustomWndProc then
+            // starts the game itself and shows the lobby again when it ends.
+            WinApi.PostMessage(WinApi.GetCurrentWindowHandle(), WinApi.WM_USER + 113, 1, 0);
             return;
         }
         ProcessStartInfo startInfo = new ProcessStartInfo(program);

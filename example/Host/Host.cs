@@ -49,6 +49,9 @@ public class Host
                 new GameObject("GameConfig").AddComponent<GameConfig>();
                 new GameObject("UILobbyView").AddComponent<UILobbyView>();
                 new GameObject("MainViewMiscPanel").AddComponent<MainViewMiscPanel>();
+                GameObject launcher = new GameObject("__GameLauncher");
+                launcher.AddComponent<CustomWndProc>();
+                launcher.AddComponent<KeyHook>();
                 break;
             case "table":
                 new GameObject("TableMain").AddComponent<TableMain>();

@@ -120,6 +120,8 @@ public class LobbyAccountTests
             Assert.True(GameData.Instance.UserLoginSucess);
             Assert.Equal("新人", GameData.Instance.UserAuthenRes.NickName);
             Assert.True(world.Lobby.Data.Accounts.Find(a => a.Name == "newbie").Player);
+            world.WaitFor(() => TestWorld.Text("MainViewMiscPanel/m_LabelWelcome") == "新人　欢迎您！");
+            Assert.Contains("新人", TestWorld.Text("UILobbyView/BullPanel/m_Welcome"));
         }
     }
 

@@ -29,6 +29,9 @@ public class TitleBarTests
             Assert.Equal(0.4f, Volume(1), 3);
 
             world.Restart("lobby");
+            // The music plays from the start at the stored volume.
+            Assert.NotNull(GameObject.Find("MusicController").GetComponent<AudioSource>().clip);
+            Assert.Equal(0.5f, Volume(0), 3);
             world.Run("call " + Title + " OnBtnClick_Setting");
             Assert.True(TestWorld.Find(Setting + "/m_QualityLevel_1").GetComponent<UIToggle>().value);
             Assert.False(TestWorld.Find(Setting + "/m_QualityLevel_2").GetComponent<UIToggle>().value);
@@ -127,8 +130,10 @@ public class TitleBarTests
             Assert.Equal(0, GameData.Instance.UserAuthenRes.UserId);
             Assert.True(TestWorld.IsShown("UILobbyView/LoginPanel"));
             Assert.False(TestWorld.IsShown("UILobbyView/UserInfoPanel"));
+            Assert.Equal("欢迎光临！请登录！", TestWorld.Text("MainViewMiscPanel/m_LabelWelcome"));
             world.LogIn("bob", "bob12345");
             Assert.Equal("800", TestWorld.Text("UILobbyView/UserInfoPanel/LblMoney_SecondMoney"));
+            Assert.StartsWith(GameData.Instance.UserAuthenRes.NickName + "　", TestWorld.Text("MainViewMiscPanel/m_LabelWelcome"));
 
             world.Run("call " + Title + " BtnOnClick_Close", "call UILobbyView/DialogQuitLobby BtnOnClick_Confirm");
             Assert.True(Player.IsQuitting);

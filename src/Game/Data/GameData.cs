@@ -157,10 +157,11 @@ public class GameData
 
     /// <summary>
     /// Clears the account and everything the lobby server sent for it, so a switch of account
-    /// starts logged out; the game list and the settings stay.
+    /// starts logged out, with the logged-out title; the game list and the settings stay.
     /// </summary>
     public void Reset()
     {
+        s_MiscPanel_TitleString = "欢迎光临！请登录！";
         s_LoginPanel_Username = string.Empty;
         s_LoginPanel_Password = string.Empty;
         RefreshAuthen = false;

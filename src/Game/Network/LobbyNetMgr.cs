@@ -230,8 +230,8 @@ namespace Game.Network.SiteMessage
         }
 
         /// <summary>
-        /// A created player is logged in at once with the nickname and sex it was given; a refresh
-        /// then brings the rest of the account.
+        /// A created player is logged in at once with the nickname and sex it was given; the
+        /// account then comes back as a login does, with what follows a login.
         /// </summary>
         private void HandleCreateRoleRes(RadiusMsg.RadiusCreateRoleResDef createRole)
         {
@@ -246,9 +246,8 @@ namespace Game.Network.SiteMessage
             gameData.UserAuthenRes.SexType = (byte)(gameData.s_CreatePlayerPanel_IsBoy ? 0 : 1);
             gameData.UserLoginSucess = true;
             Messenger.Broadcast("LobbyNetMgr:MSG_CREATE_ROLE_SUCCESS");
-            gameData.RefreshAuthen = true;
+            gameData.RefreshAuthen = false;
             SendUserAuthen();
-            SendLoginQueries();
         }
         #endregion
 
