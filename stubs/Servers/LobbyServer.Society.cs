@@ -12,6 +12,13 @@ public partial class LobbyServer
     // The most a donation or a relief may move, as the panels allow.
     private const int SOCIETY_MONEY_MAX = 200000;
 
+    // Errors of the replies that the client shows by their number; SocietyMsg's SE_* are the others.
+    private const sbyte SE_TOKEN_ERROR = 1;
+    private const sbyte SE_NO_SOCIETY = 2;
+    private const sbyte SE_NOT_OWNER = 3;
+    private const sbyte SE_REFUSED = 9;
+    private const sbyte SE_NO_MSG = 10;
+
     partial void RegisterSociety()
     {
         handlers[SocietyMsg.SOCIETY_ENTRY_REQ] = Answered<SocietyMsg.SocietyUserReqDef>(DescribeSociety);
@@ -82,7 +89,7 @@ public partial class LobbyServer
             T req;
             LobbyData.Account account = Player(body, out req);
             SocietyMsg.SocietyInfoResDef res = new SocietyMsg.SocietyInfoResDef();
-            res.Error = account == null ? SocietyMsg.SE_TOKEN_ERROR : rule(account, req);
+            res.Error = account == null ? SE_TOKEN_ERROR : rule(account, req);
             if (account != null)
             {
                 Describe(account, res);
@@ -153,11 +160,11 @@ public partial class LobbyServer
         LobbyData.Company company = Data.Companies.Find(c => c.SocietyId == req.SocietyId);
         if (company == null)
         {
-            return SocietyMsg.SE_NO_SOCIETY;
+            return SE_NO_SOCIETY;
         }
         if (OwnedBy(account) != null || company.Messages.Exists(m => m.Type == (int)SocietyMsgType.COMPANY_MSG_APPLY && m.From == account.Name))
         {
-            return SocietyMsg.SE_REFUSED;
+            return SE_REFUSED;
         }
         company.Messages.Add(new LobbyData.Message { Id = Data.NewMessageId(), Type = (int)SocietyMsgType.COMPANY_MSG_APPLY, To = company.Owner, From = account.Name, Time = Now() });
         return 0;
@@ -171,11 +178,11 @@ public partial class LobbyServer
         LobbyData.Company company = CompanyOf(account.Name);
         if (company == null)
         {
-            return SocietyMsg.SE_NO_SOCIETY;
+            return SE_NO_SOCIETY;
         }
         if (company.Owner == account.Name)
         {
-            return SocietyMsg.SE_REFUSED;
+            return SE_REFUSED;
         }
         company.Members.RemoveAll(m => m.Name == account.Name);
         return 0;
@@ -219,7 +226,7 @@ public partial class LobbyServer
         LobbyData.Company company = CompanyOf(account.Name);
         if (company == null)
         {
-            return SocietyMsg.SE_NO_SOCIETY;
+            return SE_NO_SOCIETY;
         }
         company.Members.Find(m => m.Name == account.Name).Contact = req.MemberIntro;
         return 0;
@@ -230,7 +237,7 @@ public partial class LobbyServer
         LobbyData.Company company = OwnedBy(account);
         if (company == null)
         {
-            return SocietyMsg.SE_NOT_OWNER;
+            return SE_NOT_OWNER;
         }
         company.Notice = req.SocietyIntro;
         return 0;
@@ -244,7 +251,7 @@ public partial class LobbyServer
         LobbyData.Company company = CompanyOf(account.Name);
         if (company == null)
         {
-            return SocietyMsg.SE_NO_SOCIETY;
+            return SE_NO_SOCIETY;
         }
         string contact = company.Members.Find(m => m.Name == account.Name).Contact;
         sbyte error = account.SecondPassword.Length == 0 || account.SecondPassword != req.SecondPassword ? SocietyMsg.SE_SECOND_PASSWORD
@@ -284,7 +291,7 @@ public partial class LobbyServer
     {
         LobbyData.Company company = OwnedBy(account);
         LobbyData.Account member = company == null ? null : MemberOf(company, req);
-        sbyte error = company == null ? SocietyMsg.SE_NOT_OWNER
+        sbyte error = company == null ? SE_NOT_OWNER
             : member == null ? SocietyMsg.SE_NO_MEMBER
             : account.SecondPassword.Length == 0 || account.SecondPassword != req.SecondPassword ? SocietyMsg.SE_SECOND_PASSWORD
             : MoneyError(req.Money, company.Funds);
@@ -307,7 +314,7 @@ public partial class LobbyServer
         LobbyData.Account member = company == null ? null : MemberOf(company, req);
         if (company == null)
         {
-            return SocietyMsg.SE_NOT_OWNER;
+            return SE_NOT_OWNER;
         }
         if (member == null || member == account)
         {
@@ -382,7 +389,7 @@ public partial class LobbyServer
         {
             company.Messages.RemoveAll(m => deleted.Contains(m));
         }
-        sbyte error = account == null ? SocietyMsg.SE_TOKEN_ERROR : deleted.Count == 0 && req.MsgIndex != -2 ? SocietyMsg.SE_NO_MSG : (sbyte)0;
+        sbyte error = account == null ? SE_TOKEN_ERROR : deleted.Count == 0 && req.MsgIndex != -2 ? SE_NO_MSG : (sbyte)0;
         SendMailbox(session, SocietyMsg.DELETE_SOCIETYMSG_RES, error, account, -1, int.MaxValue);
     }
 
@@ -417,11 +424,11 @@ public partial class LobbyServer
             : company.Messages.Find(m => m.Id == req.MsgId && m.Type == (int)SocietyMsgType.COMPANY_MSG_APPLY);
         if (company == null)
         {
-            return SocietyMsg.SE_NOT_OWNER;
+            return SE_NOT_OWNER;
         }
         if (application == null)
         {
-            return SocietyMsg.SE_NO_MSG;
+            return SE_NO_MSG;
         }
         company.Messages.Remove(application);
         LobbyData.Account player = FindAccount(application.From);
@@ -441,7 +448,7 @@ public partial class LobbyServer
         LobbyData.Company company = OwnedBy(account);
         if (company == null)
         {
-            return SocietyMsg.SE_NOT_OWNER;
+            return SE_NOT_OWNER;
         }
         company.Messages.RemoveAll(m => m.Type == (int)SocietyMsgType.COMPANY_MSG_APPLY);
         return 0;

@@ -12,16 +12,12 @@ namespace UnityEngine
         public float volume = 1f;
         public bool mute;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }

@@ -32,11 +32,8 @@ namespace UnityEngine
     {
         public WrapMode wrapMode;
 
-        public bool isPlaying { get; private set; }
-
         public bool Play()
         {
-            isPlaying = true;
             return true;
         }
     }

@@ -80,29 +80,17 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor,
-        OSXPlayer,
         WindowsPlayer,
-        WindowsEditor,
         LinuxPlayer,
     }
 
     public enum WrapMode
     {
-        Default,
         Once,
-        Loop,
-        PingPong,
-        ClampForever,
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
     {
     }
 }

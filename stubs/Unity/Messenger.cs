@@ -127,11 +127,6 @@ public static class Messenger<T>
             c(arg1);
         }
     }
-
-    public static void Broadcast(string eventType, T arg1, MessengerMode mode)
-    {
-        Broadcast(eventType, arg1);
-    }
 }
 
 public static class Messenger<T, U>
@@ -153,11 +148,6 @@ public static class Messenger<T, U>
             c(arg1, arg2);
         }
     }
-
-    public static void Broadcast(string eventType, T arg1, U arg2, MessengerMode mode)
-    {
-        Broadcast(eventType, arg1, arg2);
-    }
 }
 
 public static class Messenger<T, U, V>
@@ -178,10 +168,5 @@ public static class Messenger<T, U, V>
         {
             c(arg1, arg2, arg3);
         }
-    }
-
-    public static void Broadcast(string eventType, T arg1, U arg2, V arg3, MessengerMode mode)
-    {
-        Broadcast(eventType, arg1, arg2, arg3);
     }
 }

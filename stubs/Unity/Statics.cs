@@ -33,11 +33,6 @@ namespace UnityEngine
             return s_Down.Contains(key);
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
-
         public static bool GetMouseButton(int button)
         {
             return false;
@@ -82,11 +77,6 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.LinuxPlayer; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
         }
 
         public static void OpenURL(string url)
@@ -140,11 +130,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + Text(message));
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Player.ReportException(exception);
         }
 
         private static string Text(object message)
@@ -233,11 +218,6 @@ namespace UnityEngine
             TextAsset asset = new TextAsset(File.ReadAllText(file, System.Text.Encoding.UTF8));
             asset.name = Path.GetFileName(path);
             return asset;
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
         }
     }
 }

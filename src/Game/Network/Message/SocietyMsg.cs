@@ -46,25 +46,17 @@ namespace Game.Network.Message
         public const byte SOCIETY_APPLY_RESULT_CLEAR_RES = 136;
         public const byte MODIFY_SOCIETY_INTRO_REQ = 137;
         public const byte MODIFY_SOCIETY_INTRO_RES = 138;
-        public const byte SOCIETY_ESTABLISH_REQ = 139;
-        public const byte SOCIETY_ESTABLISH_RES = 140;
 
-        // SocietyInfoResDef.Role: where the player stands.
-        public const sbyte ROLE_NONE = 0;
+        // SocietyInfoResDef.Role: where the player stands; 0 outside any company.
         public const sbyte ROLE_MEMBER = 1;
         public const sbyte ROLE_OWNER = 2;
 
-        // Error of the replies; 0 is success.
-        public const sbyte SE_TOKEN_ERROR = 1;
-        public const sbyte SE_NO_SOCIETY = 2;
-        public const sbyte SE_NOT_OWNER = 3;
+        // Error of the replies that the client tells apart; 0 is success.
         public const sbyte SE_NO_MEMBER = 4;
         public const sbyte SE_SECOND_PASSWORD = 5;
         public const sbyte SE_NO_CONTACT = 6;
         public const sbyte SE_AMOUNT = 7;
         public const sbyte SE_NOT_ENOUGH = 8;
-        public const sbyte SE_REFUSED = 9;
-        public const sbyte SE_NO_MSG = 10;
 
         [StructLayout(LayoutKind.Sequential)]
         public class SocietySimpleInfoItemDef
