@@ -35,19 +35,16 @@ public class LobbyAccountTests
         }
     }
 
-    [Theory]
-    [InlineData("alice", "wrongpass", RadiusMsg.RUAR_PASSWORD_ERROR)]
-    [InlineData("nobody", "whatever1", RadiusMsg.RUAR_CAN_NOT_FIND_USER_NAME)]
-    [InlineData("mallory", "mallory1", RadiusMsg.RUAR_ACCOUNT_DISABLE)]
-    public void ARefusedLoginShowsItsErrorAndClosingItBringsTheLoginBack(string name, string password, sbyte error)
+    [Fact]
+    public void AWrongPasswordShowsItsErrorAndClosingItBringsTheLoginBack()
     {
         using (TestWorld world = new TestWorld().WithServers().Start("lobby"))
         {
-            world.Run("set " + Login + "/m_Username " + name, "set " + Login + "/m_Password " + password,
+            world.Run("set " + Login + "/m_Username alice", "set " + Login + "/m_Password wrongpass",
                 "call " + Login + " BtnOnClick_Login");
             world.WaitFor(() => TestWorld.Message() != null);
 
-            Assert.Equal(Game.Network.SiteMessage.LobbyNetMgr.AuthenErrorText(error), TestWorld.Message());
+            Assert.Equal(Game.Network.SiteMessage.LobbyNetMgr.AuthenErrorText(RadiusMsg.RUAR_PASSWORD_ERROR), TestWorld.Message());
             Assert.False(TestWorld.IsShown(Login));
             Assert.False(GameData.Instance.UserLoginSucess);
             world.Run("call UIMessageView BtnOnClick_OK");

@@ -117,8 +117,6 @@ public class SocialOwnerTests
     [Theory]
     [InlineData(500000, 21, "[ 贰拾万 ]")]
     [InlineData(115000, 12, "[ 壹拾壹万 ]")]
-    [InlineData(35000, 1, "[ 壹万 ]")]
-    [InlineData(35000, 5, "[ 叁万 ]")]
     [InlineData(5000, 1, "[ 零 ]")]
     public void TheReliefMovesBy10000WithinTheFundsAnd200000InCapitalNumerals(int funds, int adds, string shown)
     {

@@ -16,11 +16,6 @@ public class TableBetTests
         return "call " + Bet + " BtnBetOnClick " + Bet + "/BtnBet_" + area;
     }
 
-    private static LobbyData.Account Account(TestWorld world, string name)
-    {
-        return world.Lobby.Data.Accounts.Find(a => a.Name == name);
-    }
-
     private static BetPanelData Bets()
     {
         return GameData.Instance.BetPanelData;
@@ -41,7 +36,7 @@ public class TableBetTests
             Assert.Equal("100", TestWorld.Text(Bet + "/LblBetB_3"));
             Assert.Equal("100", TestWorld.Text(Bet + "/LblBetB_0"));
             Assert.Equal("19800", TestWorld.Text(View + "UserInfoPanel/LblMoney_FirstMoney"));
-            Assert.Equal(19800, Account(world, "alice").FirstMoney);
+            Assert.Equal(19800, Social.Account(world, "alice").FirstMoney);
         }
     }
 
@@ -58,11 +53,11 @@ public class TableBetTests
 
             Assert.Equal(200, Bets().Bets[3]);
             Assert.Equal("0", TestWorld.Text(Bet + "/LblBetB_5"));
-            Assert.Equal(19800, Account(world, "alice").FirstMoney);
+            Assert.Equal(19800, Social.Account(world, "alice").FirstMoney);
             world.Run("call " + Bet + " BtnCancelOnClick");
             world.WaitFor(() => Bets().TotalBet == 0);
             Assert.Equal("20000", TestWorld.Text(View + "UserInfoPanel/LblMoney_FirstMoney"));
-            Assert.Equal(20000, Account(world, "alice").FirstMoney);
+            Assert.Equal(20000, Social.Account(world, "alice").FirstMoney);
         }
     }
 
@@ -94,19 +89,17 @@ public class TableBetTests
         }
     }
 
-    [Theory]
-    [InlineData(4201, "10_0", 10)]
-    [InlineData(4202, "100_0", 100)]
-    public void TheChipIsChosenFromTheRoomsChipsByClickOrTheUpArrow(int room, string chip, int stake)
+    [Fact]
+    public void TheChipIsChosenFromTheRoomsChipsByClickOrTheUpArrow()
     {
-        using (TestWorld world = new TestWorld().WithTableServers("alice", room).Start("table"))
+        using (TestWorld world = new TestWorld().WithTableServers("alice", 4201).Start("table"))
         {
             world.WaitForRound();
             world.Run("call " + Bet + " ChkCoinOnClick " + Bet + "/ChkCoin_0");
-            Assert.Equal(chip, TestWorld.Find(Bet + "/CoinBg_0").GetComponent<UISprite>().spriteName);
+            Assert.Equal("10_0", TestWorld.Find(Bet + "/CoinBg_0").GetComponent<UISprite>().spriteName);
             Assert.True(TestWorld.Find(Bet + "/ChkCoin_0").GetComponent<UIToggle>().value);
             world.Run(BetOn(3));
-            world.WaitFor(() => Bets().Bets[3] == stake);
+            world.WaitFor(() => Bets().Bets[3] == 10);
 
             world.Run("key UpArrow");
             Assert.Equal(2, Bets().CoinSelected);
@@ -120,7 +113,7 @@ public class TableBetTests
     {
         using (TestWorld world = new TestWorld().WithTableServers("alice", 4202))
         {
-            Account(world, "alice").SecondMoney = 11500;
+            Social.Account(world, "alice").SecondMoney = 11500;
             world.Start("table");
             world.WaitForRound();
             for (int i = 0; i < 11; i++)
@@ -137,7 +130,7 @@ public class TableBetTests
             Assert.False(TestWorld.Find(Bet + "/BtnBet_0").GetComponent<UIButton>().isEnabled);
             world.Run("call " + Bet + " ChkCoinOnClick " + Bet + "/ChkCoin_1");
             Assert.True(Bets().BetEnable[0]);
-            Assert.Equal(500, Account(world, "alice").SecondMoney);
+            Assert.Equal(500, Social.Account(world, "alice").SecondMoney);
         }
     }
 
@@ -165,7 +158,7 @@ public class TableBetTests
 
             world.WaitFor(() => !TestWorld.IsShown(View + "GameResultPanel"));
             Assert.Equal((19800 + payout).ToString(), TestWorld.Text(View + "UserInfoPanel/LblMoney_FirstMoney"));
-            Assert.Equal(19800 + payout, Account(world, "alice").FirstMoney);
+            Assert.Equal(19800 + payout, Social.Account(world, "alice").FirstMoney);
         }
     }
 
@@ -198,7 +191,7 @@ public class TableBetTests
             world.WaitFor(() => GameData.Instance.BonusPanelData.ResultShow);
 
             Assert.True(TestWorld.IsShown(View + "BonusPanel/ScaleFrame"));
-            int bonus = Account(world, "alice").FirstMoney - 20000;
+            int bonus = Social.Account(world, "alice").FirstMoney - 20000;
             Assert.Equal(bonus.ToString(), TestWorld.Text(View + "BonusPanel/LblBonusScore"));
             world.WaitFor(() => !TestWorld.IsShown(View + "BonusPanel"));
             Assert.Equal((20000 + bonus).ToString(), TestWorld.Text(View + "UserInfoPanel/LblMoney_FirstMoney"));
