@@ -1,7 +1,9 @@
 // Example host's entry: `Host lobby` or `Host table`, then typed commands on standard input
 // (set, call, key, wait, show, quit; see README.md).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 
@@ -17,6 +19,7 @@ public static class Program
         Application.dataPath = Host.FindDataPath();
         Host host = new Host(Console.Out, true);
         host.Start(args[0]);
+        Stream input = Console.OpenStandardInput();
         string line;
         while (!Player.IsQuitting)
         {
@@ -26,7 +29,7 @@ public static class Program
                 Thread.Sleep(200);
                 continue;
             }
-            if ((line = Console.ReadLine()) == null)
+            if ((line = ReadLine(input)) == null)
             {
                 break;
             }
@@ -37,6 +40,21 @@ public static class Program
             Application.Quit();
         }
         return 0;
+    }
+
+    /// <summary>
+    /// One line of standard input, or null at its end. It is read a byte at a time, so that the
+    /// lines after it are left to a game this program starts, which reads the same input.
+    /// </summary>
+    private static string ReadLine(Stream input)
+    {
+        List<byte> line = new List<byte>();
+        int next;
+        while ((next = input.ReadByte()) >= 0 && next != '\n')
+        {
+            line.Add((byte)next);
+        }
+        return next < 0 && line.Count == 0 ? null : Encoding.UTF8.GetString(line.ToArray()).TrimEnd('\r');
     }
 
     /// <summary>

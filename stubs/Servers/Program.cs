@@ -38,6 +38,7 @@ public static class Program
             new SignupServer(table, game).Start(int.Parse(room.port));
         }
         new GroupServer().Start(AppInfo.iServerPort + 1);
+        Console.WriteLine("all servers listening");
 
         Thread.Sleep(Timeout.Infinite);
         return 0;

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.PlayerPrefs: values in memory, loaded lazily from one JSON file, written by Save().
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -60,17 +59,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
         public static string GetString(string key)
         {
             return GetString(key, "");
@@ -102,7 +90,7 @@ namespace UnityEngine
             Values.Clear();
         }
 
-        // Writes { "key": { "type": "int" | "float" | "string", "value": ... }, ... }.
+        // Writes { "key": { "type": "int" | "string", "value": ... }, ... }.
         public static void Save()
         {
             string path = FilePath;
@@ -124,12 +112,6 @@ namespace UnityEngine
                         {
                             writer.WriteString("type", "int");
                             writer.WriteNumber("value", (int)pair.Value);
-                        }
-                        else if (pair.Value is float)
-                        {
-                            // As text, so that every float (NaN and infinities too) comes back exactly.
-                            writer.WriteString("type", "float");
-                            writer.WriteString("value", ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture));
                         }
                         else
                         {
@@ -165,9 +147,6 @@ namespace UnityEngine
                         {
                             case "int":
                                 values[p.Name] = value.GetInt32();
-                                break;
-                            case "float":
-                                values[p.Name] = float.Parse(value.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture);
                                 break;
                             default:
                                 values[p.Name] = value.GetString();

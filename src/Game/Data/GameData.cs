@@ -113,8 +113,7 @@ public class GameData
     public SocietyMemberListData SocietyMemberListData;
 
     // Table: signup and game server replies and the table panels' data.
-    // No signup result until the signup server answers (Error -1 is none of USER_SIGNUP_RESULT).
-    public SignupMsg.UserSignUpResDef UserSignUpRes = new SignupMsg.UserSignUpResDef { Error = -1 };
+    public SignupMsg.UserSignUpResDef UserSignUpRes = new SignupMsg.UserSignUpResDef();
     public List<SignupMsg.SignupGameServerItemDef> GameServersList = new List<SignupMsg.SignupGameServerItemDef>();
     public int CurrentGameServerIndex;
     public GameMsg.AuthenResDef AuthenRes = new GameMsg.AuthenResDef();

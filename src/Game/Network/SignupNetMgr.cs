@@ -6,7 +6,8 @@ using Helper;
 /// The table program's signup connection, which ServerSystem opens as its lobby connection: the
 /// signup server at Settings.ini's game address and the room's port the lobby saved in the
 /// profile. Once it is up it signs up; the server list and the signup reply are stored in
-/// GameData, then their types are handed to the systems.
+/// GameData, then their types are handed to the systems (the signup reply's as
+/// LOBBYMSG.LC_USER_SIGNUP_RES).
 /// </summary>
 public class SignupNetMgr : LobbyNetMgr
 {
@@ -35,6 +36,7 @@ public class SignupNetMgr : LobbyNetMgr
         {
             case SignupMsg.USER_SIGN_UP_RES:
                 gameData.UserSignUpRes = SerializeHelper.BytesToStruct<SignupMsg.UserSignUpResDef>(body, ref offset);
+                type = LOBBYMSG.LC_USER_SIGNUP_RES;
                 break;
             case SignupMsg.SIGNUP_GAME_SERVER_LIST_NOTICE:
                 SignupMsg.SignupGameServerListNoticeDef list = SerializeHelper.BytesToStruct<SignupMsg.SignupGameServerListNoticeDef>(body, ref offset);
