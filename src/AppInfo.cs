@@ -31,29 +31,21 @@ public static class AppInfo
         foreach (string raw in File.ReadAllLines(fileName))
         {
             string line = raw.Trim();
-            if (line.Length == 0 || line.StartsWith(";"))
+            string key = KeyOf(line);
+            section = SectionOf(line) ?? section;
+            if (key != null)
             {
-                continue;
-            }
-            if (line.StartsWith("[") && line.EndsWith("]"))
-            {
-                section = line.Substring(1, line.Length - 2).Trim();
-                continue;
-            }
-            int equals = line.IndexOf('=');
-            if (equals > 0)
-            {
-                values[section + "." + line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+                values[section + "." + key] = line.Substring(line.IndexOf('=') + 1).Trim();
             }
         }
-        szLobbyServerIP = Get(values, "Lobby.ServerIP", szLobbyServerIP);
-        iLobbyServerPort = int.Parse(Get(values, "Lobby.ServerPort", iLobbyServerPort.ToString()));
-        szServerIP = Get(values, "Game.ServerIP", szServerIP);
-        iServerPort = int.Parse(Get(values, "Game.ServerPort", iServerPort.ToString()));
-        iLockServerID = int.Parse(Get(values, "Game.LockServerID", iLockServerID.ToString()));
+        szLobbyServerIP = Get("Lobby.ServerIP", szLobbyServerIP);
+        iLobbyServerPort = Get("Lobby.ServerPort", iLobbyServerPort);
+        szServerIP = Get("Game.ServerIP", szServerIP);
+        iServerPort = Get("Game.ServerPort", iServerPort);
+        iLockServerID = Get("Game.LockServerID", iLockServerID);
     }
 
-    private static string Get(Dictionary<string, string> values, string key, string fallback)
+    private static string Get(string key, string fallback)
     {
         string value;
         return values.TryGetValue(key, out value) ? value : fallback;
@@ -64,7 +56,25 @@ public static class AppInfo
     /// </summary>
     public static int Get(string key, int fallback)
     {
-        return int.Parse(Get(values, key, fallback.ToString()));
+        return int.Parse(Get(key, fallback.ToString()));
+    }
+
+    /// <summary>
+    /// The name a trimmed "[Section]" line opens, or null for any other line.
+    /// </summary>
+    private static string SectionOf(string line)
+    {
+        return line.StartsWith("[") && line.EndsWith("]") ? line.Substring(1, line.Length - 2).Trim() : null;
+    }
+
+    /// <summary>
+    /// The key of a trimmed "Key=Value" line, or null for any other line (a ';' comment or a
+    /// section too).
+    /// </summary>
+    private static string KeyOf(string line)
+    {
+        int equals = line.IndexOf('=');
+        return equals > 0 && !line.StartsWith(";") && SectionOf(line) == null ? line.Substring(0, equals).Trim() : null;
     }
 
     /// <summary>
@@ -80,21 +90,17 @@ public static class AppInfo
         for (int i = 0; i < lines.Count; i++)
         {
             string line = lines[i].Trim();
-            int equals = line.IndexOf('=');
-            if (line.StartsWith("[") && line.EndsWith("]"))
+            string key = KeyOf(line);
+            string opened = SectionOf(line);
+            current = opened ?? current;
+            if (opened == section || (current == section && key != null))
             {
-                current = line.Substring(1, line.Length - 2).Trim();
-                end = current == section ? i + 1 : end;
-            }
-            else if (current == section && equals > 0 && !line.StartsWith(";"))
-            {
-                string key = line.Substring(0, equals).Trim();
                 end = i + 1;
-                if (left.ContainsKey(key))
-                {
-                    lines[i] = key + "=" + left[key];
-                    left.Remove(key);
-                }
+            }
+            if (current == section && key != null && left.ContainsKey(key))
+            {
+                lines[i] = key + "=" + left[key];
+                left.Remove(key);
             }
         }
         if (end < 0)
