@@ -63,6 +63,7 @@ public class MainViewBullPanel : MonoBehaviour
 
         if (bull.bullList.Count > 0)
         {
+            m_BullIndex %= bull.bullList.Count;
             UpdateData(bull.bullList[m_BullIndex]);
         }
     }

@@ -312,7 +312,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
 
         // Remaining claims are 5 minus the server count, for example count 2 leaves 3.
         m_Label_1stMoney_Des.text = "恭喜，成功领取银币！\n今天还有" + (5 - GameData.Instance.AddFirstMoneyRes.Count) + "次免费领取机会！";
-        m_Label_1stMoney_Add.text = string.Empty + 30000;
+        m_Label_1stMoney_Add.text = string.Empty + GameData.Instance.AddFirstMoneyRes.AddFirstMoney;
         m_Label_1stMoney_Now.text = string.Empty + userInfo.FirstMoney;
 
         m_Label_2ndMoney_Now.text = string.Empty + userInfo.FirstMoney;

@@ -215,7 +215,7 @@ namespace Game.GameSystem.SubSystem
         private void HandleTitlePanelSoundOff()
         {
             PlayerProfile.s_Settings.SoundOn = true;
-            NGUITools.soundVolume = PlayerProfile.s_Settings.SoundVolume;
+            NGUITools.soundVolume = PlayerProfile.s_Settings.SoundVolume * 0.01f;
             MusicController.GetInstance().SetVolume_SFX(((float)PlayerProfile.s_Settings.SoundVolume) * 0.01f);
             PlayerProfile.Save();
             MainViewSettingPanel.ApplySetting();

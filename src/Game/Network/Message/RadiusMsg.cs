@@ -172,6 +172,12 @@ namespace Game.Network.Message
 			case 11:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_PASSWORD_RES";
 				break;
+			case 133:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SET_PASSWD_REQ";
+				break;
+			case 134:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SET_PASSWD_RES";
+				break;
 			case 160:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CREATE_ROLE";
 				break;
@@ -235,6 +241,18 @@ namespace Game.Network.Message
 			case 181:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_UPDATE_TASK_POINT";
 				break;
+			case 188:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_INFO_B_REQ";
+				break;
+			case 189:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_INFO_B_RES";
+				break;
+			case 190:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_B_UPDATE";
+				break;
+			case 191:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_LOBBY_EXTRA_INFO_RES";
+				break;
 			case 192:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_LOGIN_GET_SIGNUP_INFO";
 				break;
@@ -273,6 +291,12 @@ namespace Game.Network.Message
 				break;
 			case 222:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_RES";
+				break;
+			case 223:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_QUERY_FREE_MONEY_REQ";
+				break;
+			case 224:
+				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_QUERY_FREE_MONEY_RES";
 				break;
 			default:
 				result = "0x" + id.ToString("X2") + " Unkown Message ID";
@@ -718,6 +742,7 @@ namespace Game.Network.Message
 			public RadiusPlayerDisconnectDef()
 			{
 				this.MsgHeadInfo = new GlobalMsg.MsgHeadDef();
+				this.DisAccInfo = new RadiusMsg.PlayerDisAccInfoDef();
 			}
 
 			public GlobalMsg.MsgHeadDef MsgHeadInfo;
