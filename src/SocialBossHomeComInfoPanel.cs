@@ -104,9 +104,12 @@ public class SocialBossHomeComInfoPanel : MonoBehaviour {
         m_MemberNumContent.text = string.Empty + mySocietyComplexInfo.MemberCount;
         m_CompanyFortuneContent.text = string.Empty + mySocietyComplexInfo.SocietyMoney;//企业资金
         m_CompanyFortuneContentOther.text = string.Empty + mySocietyComplexInfo.SocietyMoney;//活动资金
-        // Any broadcast that triggers UpdateShow overwrites the notice input, including text typed
-        // but not yet sent.
-        m_InputNoticeContent.value = mySocietyComplexInfo.SocietyIntro;
+        // Any broadcast that triggers UpdateShow overwrites the notice input, except while the
+        // owner is typing in it, so text not yet sent is kept.
+        if (!m_InputNoticeContent.isSelected)
+        {
+            m_InputNoticeContent.value = mySocietyComplexInfo.SocietyIntro;
+        }
 
         Debug.Log("SocialBossHomeComInfoPanel UpdateShow m_InputNoticeContent.value: " + m_InputNoticeContent.value);
     }

@@ -214,7 +214,7 @@ public class SocialBossHomeSuccourPanel : MonoBehaviour
 			UIMgr.GetInstance().GetUIMessageView().Show("帐号格式不正确，请重新输入");
 			return;
 		}
-		if( s_MoneyNum < 0 )
+		if( s_MoneyNum <= 0 )
 		{
 			UIMgr.GetInstance().GetUIMessageView().Show("抱歉，您输入的金额不正确，请重新输入");
 			return;

@@ -136,6 +136,8 @@ public class SocialBossMailListPanel : MonoBehaviour
 	{
 		Game.Data.SocietyMsgListData msgData = GameData.Instance.SocietyMsgListData;
 
+		// A next page still being fetched is not shown yet; the rows are the last page's.
+		ClampPageIndex();
 		int startIndex = m_CurPageIndex*10;
 		int count = 10;
 		

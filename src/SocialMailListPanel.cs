@@ -115,6 +115,8 @@ public class SocialMailListPanel : MonoBehaviour
 	{
 		SocietyMsgListData listData = GameData.Instance.SocietyMsgListData;
 		
+		// A next page still being fetched is not shown yet; the rows are the last page's.
+		ClampPageIndex();
 		int si = m_CurPageIndex * 10;
 		int cc = 10;
 		if (cc > listData.msgList.Count - si) {

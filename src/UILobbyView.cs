@@ -715,6 +715,7 @@ public class UILobbyView : BaseUI
         BossHomeComInfoPanel.gameObject.SetActive(true);
         BossHomePlayerInfoPanel.gameObject.SetActive(true);
         HomeTitlePanel.gameObject.SetActive(true);
+        BossMailListPanel.gameObject.SetActive(true);
     }
 
     private void HandleOnHomeComInfoClose()

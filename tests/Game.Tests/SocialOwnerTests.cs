@@ -79,6 +79,16 @@ public class SocialOwnerTests
 
             world.WaitFor(() => Social.Company(world, "星光商会").Notice == notice.Substring(0, 40));
             Assert.Equal(notice.Substring(0, 40), Social.Input(Home + "/m_InputNoticeContent"));
+
+            // A refresh that comes while the owner types keeps the typed text, which the edit's end sends.
+            UIInput input = TestWorld.Find(Social.View + Home + "/m_InputNoticeContent").GetComponent<UIInput>();
+            input.isSelected = true;
+            input.value = "周五见";
+            object shown = GameData.Instance.SocietyComplexInfo;
+            world.Run("call " + Menu + " OnBtnClick_Refresh " + Menu);
+            world.WaitFor(() => GameData.Instance.SocietyComplexInfo != shown);
+            input.isSelected = false;
+            world.WaitFor(() => Social.Company(world, "星光商会").Notice == "周五见");
         }
     }
 
