@@ -101,7 +101,7 @@ public class CustomWndProc : MonoBehaviour
             width += BORDER_WIDTH;
         }
         // Centres in the work area. With a 1920-wide work area and width 1280, x = (1920 - 1280) /
-        // 2 = 320. A window wider than the work area is pinned to 0 instead of going negative.
+        // 2 = 320 from its left edge. A window wider than the work area is pinned to that edge.
         int x = (workareaRect.Right - workareaRect.Left - width) / 2;
         if (x < 0)
         {
@@ -118,7 +118,7 @@ public class CustomWndProc : MonoBehaviour
         {
             y = 0;
         }
-        WinApi.SetWindowPos(hMainWnd, WinApi.HWND_TOP, x, y, width, height,
+        WinApi.SetWindowPos(hMainWnd, WinApi.HWND_TOP, workareaRect.Left + x, workareaRect.Top + y, width, height,
             WinApi.SWP_SHOWWINDOW);
 
         //重设消息响应
@@ -127,7 +127,7 @@ public class CustomWndProc : MonoBehaviour
         // forwards every unhandled message to oldWndProcPtr.
         newWndProc = new WinApi.WindowProc(MyWindowProc);
         newWndProcPtr = Marshal.GetFunctionPointerForDelegate(newWndProc);
-        WinApi.SetWindowLong(hMainWnd, WinApi.GWL_WNDPROC, (long)newWndProcPtr);
+        WinApi.SetWindowLong(hMainWnd, WinApi.GWL_WNDPROC, (int)newWndProcPtr);
 
         Marshal.FreeHGlobal(ptrRect);
     }
@@ -179,7 +179,7 @@ public class CustomWndProc : MonoBehaviour
 
         // Puts the original window procedure back so no message reaches this delegate after the
         // component is gone.
-        WinApi.SetWindowLong(hMainWnd, WinApi.GWL_WNDPROC, (long)oldWndProcPtr);
+        WinApi.SetWindowLong(hMainWnd, WinApi.GWL_WNDPROC, (int)oldWndProcPtr);
     }
 
     /// <summary>
@@ -394,6 +394,10 @@ public class CustomWndProc : MonoBehaviour
                         // Cleared before Start so Update does not report a download result when
                         // the game exits.
                         isInstallProcess = false;
+                        if (gameProcess != null)
+                        {
+                            gameProcess.Dispose();
+                        }
                         gameProcess = new Process();
                         ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, (string)null);
                         _startInfo.WorkingDirectory = lobbyLocation + "\\" + currentGameName + "\\";
@@ -418,6 +422,10 @@ public class CustomWndProc : MonoBehaviour
                         // Makes Update check, after the installer exits, whether the game now
                         // exists and show the finished or failed message.
                         isInstallProcess = true;
+                        if (gameProcess != null)
+                        {
+                            gameProcess.Dispose();
+                        }
                         gameProcess = new Process();
                         ProcessStartInfo _startInfo = new ProcessStartInfo(gameLocation, (string)null);
                         _startInfo.WorkingDirectory = lobbyLocation + "\\";

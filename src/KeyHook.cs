@@ -82,8 +82,8 @@ public class KeyHook : MonoBehaviour
     }
 
     /// <summary>
-    /// Swallows Enter while Alt is held, both down and up, which stops Alt+Enter from toggling
-    /// fullscreen. All other keys are passed on unchanged.
+    /// Swallows Enter while Alt is held and this window is in front, both down and up, which stops
+    /// Alt+Enter from toggling fullscreen. All other keys are passed on unchanged.
     /// </summary>
     int MyKeyboardHookProc(int nCode, int wParam, IntPtr lParam)
     {
@@ -98,7 +98,8 @@ public class KeyHook : MonoBehaviour
                 {
                     WinApi.KBDLLHOOKSTRUCT oKbdLlHookStruct = (WinApi.KBDLLHOOKSTRUCT)Marshal.PtrToStructure(lParam, typeof(WinApi.KBDLLHOOKSTRUCT));
                     //禁止 Alt + Enter
-                    if (oKbdLlHookStruct.VkCode == WinApi.VK_RETURN && (oKbdLlHookStruct.Flags & WinApi.LLKHF_ALTDOWN) != 0)
+                    if (oKbdLlHookStruct.VkCode == WinApi.VK_RETURN && (oKbdLlHookStruct.Flags & WinApi.LLKHF_ALTDOWN) != 0
+                        && WinApi.GetForegroundWindow() == WinApi.GetCurrentWindowHandle())
                     {
                         bIgnore = true;
                         break;

@@ -113,8 +113,8 @@ public class WindowMod : MonoBehaviour
 
         int screenWidth = workareaRect.Right - workareaRect.Left;
         int screenHeight = workareaRect.Bottom - workareaRect.Top;
-        // Centres when the work area is larger; otherwise pins to 0. A 1920 x 1040 work area with
-        // a 1280 x 720 window gives (320, 160).
+        // Centres when the work area is larger; otherwise pins to its edge. A 1920 x 1040 work area
+        // with a 1280 x 720 window gives (320, 160) from the work area's top-left corner.
         if(screenWidth > ScreenPosition.width)
         {
             ScreenPosition.x = (screenWidth - ScreenPosition.width) / 2;
@@ -140,7 +140,7 @@ public class WindowMod : MonoBehaviour
         WinApi.SetWindowLong(hMainWnd, WinApi.GWL_STYLE, WinApi.WS_BORDER);
         
         //设置窗口大小位置居中
-        WinApi.SetWindowPos(hMainWnd, WinApi.HWND_TOP, (int)ScreenPosition.x, (int)ScreenPosition.y, (int)ScreenPosition.width, (int)ScreenPosition.height,
+        WinApi.SetWindowPos(hMainWnd, WinApi.HWND_TOP, workareaRect.Left + (int)ScreenPosition.x, workareaRect.Top + (int)ScreenPosition.y, (int)ScreenPosition.width, (int)ScreenPosition.height,
             WinApi.SWP_SHOWWINDOW);
 
         Marshal.FreeHGlobal(ptrRect);

@@ -110,7 +110,7 @@ namespace Common
 		// the class to which the window belongs.
 		// nIndex [in] Specifies the zero-based offset to the value to be retrieved. 
 		//--------------------------------------------------------------------
-		[DllImport("user32.dll")]public static extern long GetWindowLong(
+		[DllImport("user32.dll")]public static extern int GetWindowLong(
 			IntPtr hWnd, 
 			int nIndex);
 
@@ -182,15 +182,15 @@ namespace Common
 			int dwThreadId);
 
 		/// <summary>
-		/// dwNewLong is declared as long. The value at GWL_WNDPROC is a function pointer, which is
-		/// why callers cast IntPtr to long.
+		/// dwNewLong is a 32-bit LONG, as in user32. The value at GWL_WNDPROC is a function pointer,
+		/// which is why callers cast IntPtr to int.
 		/// </summary>
-		[DllImport("user32.dll")]public static extern long SetWindowLong(
+		[DllImport("user32.dll")]public static extern int SetWindowLong(
 			IntPtr hWnd, 
 			int nIndex, 
-			long dwNewLong);
+			int dwNewLong);
 
-		[DllImport("user32.dll", EntryPoint="GetWindowLong")]public static extern long SetWindowLong(
+		[DllImport("user32.dll", EntryPoint="GetWindowLong")]public static extern int SetWindowLong(
 			IntPtr hWnd, 
 			int nIndex);
 
