@@ -189,7 +189,8 @@ public class TableJoinTests
         {
             Account(world, "alice").FirstMoney = silver;
             world.Start("table");
-            world.WaitForRound();
+            string round = GameData.Instance.StartGameInfo.GameNum;
+            world.WaitFor(() => GameData.Instance.StartGameInfo.GameNum != round);
 
             Assert.Equal(shown ? TextConst.MORE_FIRST_MONEY : null, TestWorld.Message());
             world.Run("call UIMessageView BtnOnClick_OK");

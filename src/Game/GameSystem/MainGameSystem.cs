@@ -66,12 +66,13 @@ namespace Game.GameSystem
                 }
 
 				Data.UserInfoPanelData userInfoPanelData = gameData.UserInfoPanelData;
-				// This check runs whatever the quit code was and does not set the 100 latch. With
-				// code 1 and FirstMoney at 100000, Show is called twice and TheLeaveGameReason
-				// ends as LGR_TOO_MUCH_FIRSTMONEY.
+				// This check runs whatever the quit code was and sets the 100 latch too. With code 1
+				// and FirstMoney at 100000, Show is called twice and TheLeaveGameReason ends as
+				// LGR_TOO_MUCH_FIRSTMONEY.
 				if (userInfoPanelData.Money_FirstMoney >= 100000)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_TOO_MUCH_FIRSTMONEY;
+					gameData.NeedQuit = 100;
 					UIMgr.GetInstance().GetUIMessageView().Show(Data.TextConst.MORE_FIRST_MONEY, TitlePanelSystem.QuitGame);
 					return;
 				}
