@@ -141,161 +141,159 @@ namespace Game.Network.Message
 		public static string ToString(byte id)
 		{
 			string result;
-			// Case labels are the bare values of the constants above. If a constant's value
-			// changes, its case here has to change with it, or the log shows the wrong name.
 			switch (id)
 			{
-			case 1:
+			case RADIUS_USER_AUTHEN:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_AUTHEN";
 				break;
-			case 2:
+			case RADIUS_USER_AUTHEN_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_AUTHEN_RES";
 				break;
-			case 5:
+			case RADIUS_ITEM_INFO:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ITEM_INFO";
 				break;
-			case 6:
+			case RADIUS_UPDATE_ITEM_MONEY_INFO:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_UPDATE_ITEM_MONEY_INFO";
 				break;
-			case 7:
+			case RADIUS_UPDATE_ITEM_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_UPDATE_ITEM_MONEY_RES";
 				break;
-			case 8:
+			case RADIUS_ADD_SPREAD_POINT:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ADD_SPREAD_POINT";
 				break;
-			case 9:
+			case RADIUS_AWARD_ENERGY:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_AWARD_ENERGY";
 				break;
-			case 10:
+			case RADIUS_CHANGE_PASSWORD:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_PASSWORD";
 				break;
-			case 11:
+			case RADIUS_CHANGE_PASSWORD_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_PASSWORD_RES";
 				break;
-			case 133:
+			case RADIUS_SET_PASSWD_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SET_PASSWD_REQ";
 				break;
-			case 134:
+			case RADIUS_SET_PASSWD_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SET_PASSWD_RES";
 				break;
-			case 160:
+			case RADIUS_CREATE_ROLE:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CREATE_ROLE";
 				break;
-			case 161:
+			case RADIUS_CREATE_ROLE_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CREATE_ROLE_RES";
 				break;
-			case 162:
+			case RADIUS_EXCHANGE_MONEY:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_EXCHANGE_MONEY";
 				break;
-			case 163:
+			case RADIUS_EXCHANGE_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_EXCHANGE_MONEY_RES";
 				break;
-			case 164:
+			case RADIUS_DRESS_STORE:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_DRESS_STORE";
 				break;
-			case 165:
+			case RADIUS_DRESS_STORE_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_DRESS_STORE_RES";
 				break;
-			case 166:
+			case RADIUS_DRESS_CHANGE:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_DRESS_CHANGE";
 				break;
-			case 167:
+			case RADIUS_DRESS_CHANGE_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_DRESS_CHANGE_RES";
 				break;
-			case 168:
+			case RADIUS_ADD_DRESS_MSG:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ADD_DRESS_MSG";
 				break;
-			case 170:
+			case RADIUS_USER_SHOPPING:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_SHOPPING";
 				break;
-			case 171:
+			case RADIUS_USER_SHOPPING_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_SHOPPING_RES";
 				break;
-			case 172:
+			case RADIUS_USER_REFRESH_MONEY:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_REFRESH_MONEY";
 				break;
-			case 173:
+			case RADIUS_USER_REFRESH_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_REFRESH_MONEY_RES";
 				break;
-			case 174:
+			case RADIUS_GET_SPREAD_INFO:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_GET_SPREAD_INFO";
 				break;
-			case 175:
+			case RADIUS_GET_SPREAD_INFO_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_GET_SPREAD_INFO_RES";
 				break;
-			case 176:
+			case RADIUS_PLAYER_DISCONNECT_MSG:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_PLAYER_DISCONNECT_MSG";
 				break;
-			case 177:
+			case RADIUS_PLAYER_QUIT_MSG:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_PLAYER_QUIT_MSG";
 				break;
-			case 178:
+			case RADIUS_GAME_ACCOUNT_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_GAME_ACCOUNT_REQ";
 				break;
-			case 179:
+			case RADIUS_CHANGE_SEXY_TYPE:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_SEXY_TYPE";
 				break;
-			case 180:
+			case RADIUS_CHANGE_SEXY_TYPE_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_SEXY_TYPE_RES";
 				break;
-			case 181:
+			case RADIUS_UPDATE_TASK_POINT:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_UPDATE_TASK_POINT";
 				break;
-			case 188:
+			case RADIUS_USER_INFO_B_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_INFO_B_REQ";
 				break;
-			case 189:
+			case RADIUS_USER_INFO_B_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_INFO_B_RES";
 				break;
-			case 190:
+			case RADIUS_USER_B_UPDATE:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USER_B_UPDATE";
 				break;
-			case 191:
+			case RADIUS_LOBBY_EXTRA_INFO_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_LOBBY_EXTRA_INFO_RES";
 				break;
-			case 192:
+			case RADIUS_LOGIN_GET_SIGNUP_INFO:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_LOGIN_GET_SIGNUP_INFO";
 				break;
-			case 193:
+			case RADIUS_LOGIN_GET_SIGNUP_INFO_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_LOGIN_GET_SIGNUP_INFO_RES";
 				break;
-			case 194:
+			case RADIUS_ACCOUNT_EXCHANGE_MONEY:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ACCOUNT_EXCHANGE_MONEY";
 				break;
-			case 206:
+			case RADIUS_SPREADER_INDEX_CHECK_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SPREADER_INDEX_CHECK_REQ";
 				break;
-			case 207:
+			case RADIUS_SPREADER_INDEX_CHECK_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_SPREADER_INDEX_CHECK_RES";
 				break;
-			case 215:
+			case RADIUS_CHANGE_MONEY_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_MONEY_REQ";
 				break;
-			case 216:
+			case RADIUS_CHANGE_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_CHANGE_MONEY_RES";
 				break;
-			case 217:
+			case RADIUS_USE_GIFT_BAG_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USE_GIFT_BAG_REQ";
 				break;
-			case 218:
+			case RADIUS_USE_GIFT_BAG_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_USE_GIFT_BAG_RES";
 				break;
-			case 219:
+			case RADIUS_ADD_FIRST_MONEY_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ADD_FIRST_MONEY_REQ";
 				break;
-			case 220:
+			case RADIUS_ADD_FIRST_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_ADD_FIRST_MONEY_RES";
 				break;
-			case 221:
+			case RADIUS_FIRST_TO_SECOND_MONEY_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_REQ";
 				break;
-			case 222:
+			case RADIUS_FIRST_TO_SECOND_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_FIRST_TO_SECOND_MONEY_RES";
 				break;
-			case 223:
+			case RADIUS_QUERY_FREE_MONEY_REQ:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_QUERY_FREE_MONEY_REQ";
 				break;
-			case 224:
+			case RADIUS_QUERY_FREE_MONEY_RES:
 				result = "0x" + id.ToString("X2") + " RadiusMsg.RADIUS_QUERY_FREE_MONEY_RES";
 				break;
 			default:
@@ -311,8 +309,7 @@ namespace Game.Network.Message
 		/// </summary>
 		public static bool SkipLog(byte id)
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		/// <summary>
