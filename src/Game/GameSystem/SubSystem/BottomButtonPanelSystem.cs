@@ -66,7 +66,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("BottomButtonPanelSystem.HandleBottomButtonPanel_Lobby");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.OpenGameAreaPanel();
         }
 
@@ -77,7 +77,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("BottomButtonPanelSystem.HandleBottomButtonPanel_FreeCoin");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.OpenFreeGetPanel();
         }
 

@@ -163,7 +163,7 @@ namespace Game.GameSystem.SubSystem
             }
             else
             {
-                UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+                UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
                 uiLobbyView.OpenLoginPanel();
             }
         }

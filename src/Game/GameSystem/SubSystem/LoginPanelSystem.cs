@@ -71,13 +71,13 @@ namespace Game.GameSystem.SubSystem
 
         private void HandleOnLoginSucess()
         {
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.LogginSucess();
         }
 
         private void HandleOnLoginNeedCreatePlayer()
         {
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.OpenCreatePlayerPanel();
         }
     }

@@ -99,7 +99,7 @@ namespace Game.GameSystem.SubSystem
 
             // Panel 4097 is fetched and cast with as. A missing panel, or one that is not a
             // UILobbyView, gives null, and the next call throws.
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.OpenSecurityPanel();
         }
 
@@ -110,7 +110,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("SysButtonPanelSystem.HandleSysButtonPanel_Bag");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
             uiLobbyView.OpenBagPanel();
         }
 
