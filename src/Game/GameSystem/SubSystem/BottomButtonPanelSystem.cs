@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Network.Message;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -52,7 +53,7 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
-                case 20:
+                case GameMsg.PLAYER_SINGLE_INFO_MSG:
                     {
                         break;
                     }
@@ -97,7 +98,7 @@ namespace Game.GameSystem.SubSystem
             if (GameData.Instance.s_BossLoginSuccess)
                 Messenger.Broadcast("LobbyNetMgr:MessageShowSocialBossWelcome");
             else
-                NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(127);
+                NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(SocietyMsg.SOCIETY_ENTRY_REQ);
         }
 
         private void HandleBottomButtonPanel_Recharge()

@@ -5,6 +5,7 @@
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Network.Message;
 using Game.Network;
 
 namespace Game.GameSystem.SubSystem
@@ -54,12 +55,12 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
-                case 214:
+                case LobbyMsg.RADIUS_GET_GRAND_AWARD_RES:
                     {
                         HandleOnRecv_GetGrandAward();
                         break;
                     }
-                case 212:
+                case LobbyMsg.RADIUS_GET_LOBBY_BULL_RES:
                     {
                         HandleOnRecv_LobbyBullRes();
                         break;

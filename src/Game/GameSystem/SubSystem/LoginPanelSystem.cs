@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Network.Message;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -66,7 +67,7 @@ namespace Game.GameSystem.SubSystem
             // 1 with the flag set to true.
             GameData.Instance.RefreshAuthen = false;
 
-            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(1);
+            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(RadiusMsg.RADIUS_USER_AUTHEN);
         }
 
         private void HandleOnLoginSucess()

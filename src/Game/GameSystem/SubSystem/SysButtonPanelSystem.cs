@@ -6,6 +6,7 @@
  */
 using UnityEngine;
 using Game.Scene;
+using Game.Network.Message;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -61,7 +62,7 @@ namespace Game.GameSystem.SubSystem
             {
                 // Type 20 is matched but does nothing, so it ends the same way as any unlisted
                 // type.
-                case 20:
+                case GameMsg.PLAYER_SINGLE_INFO_MSG:
                     {
                         break;
                     }
@@ -129,7 +130,7 @@ namespace Game.GameSystem.SubSystem
                 Debug.Log("Refresh SendNetMessage RadiusMsg.RADIUS_USER_AUTHEN");
 
                 GameData.Instance.RefreshAuthen = true;
-                NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(1);
+                NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(RadiusMsg.RADIUS_USER_AUTHEN);
             }
             else
             {
