@@ -171,13 +171,13 @@ namespace Game.GameSystem.SubSystem
             {
                 // 260 bytes holds 130 UTF-16 characters. The call writes a wide string into this
                 // buffer.
-                byte[] DesktopPath = new byte[260];
+                byte[] pathBuffer = new byte[260];
 
-                WinApi.SHGetSpecialFolderPathW(IntPtr.Zero, DesktopPath, (int)WinApi.CSIDL_DESKTOPDIRECTORY, 0);
+                WinApi.SHGetSpecialFolderPathW(IntPtr.Zero, pathBuffer, WinApi.CSIDL_DESKTOPDIRECTORY, 0);
                 // Decoding as UTF-16 leaves trailing NULs from the unused part of the buffer. The
                 // next line turns that into the final string.
-                string DesktopPath2 = System.Text.Encoding.GetEncoding("Unicode").GetString(DesktopPath);
-                desktopPath = StringUtil.ByteArray2Str(DesktopPath2);
+                string pathText = System.Text.Encoding.GetEncoding("Unicode").GetString(pathBuffer);
+                desktopPath = StringUtil.ByteArray2Str(pathText);
                 DEBUG.System("desktopPath=" + desktopPath);
             }
             // The file name is MMddHHmmss plus milliseconds, for example 0307143005042. No year is
