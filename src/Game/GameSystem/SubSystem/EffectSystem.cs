@@ -10,11 +10,10 @@ namespace Game.GameSystem.SubSystem
 		private bool debugEnable = false;
 
 		public event PlayEffectEventHandler OnPlayEffect;
-		public delegate void PlayEffectEventHandler(int creature);
+		public delegate void PlayEffectEventHandler(int type);
 		
 		/// <summary>
-		/// Types outside 0..2 are logged as errors but still forwarded. The delegate's parameter is
-		/// named creature, but it carries this type value.
+		/// Types outside 0..2 are logged as errors but still forwarded.
 		/// </summary>
 		public void PlayEffect(int type) {
 			if (debugEnable) {
