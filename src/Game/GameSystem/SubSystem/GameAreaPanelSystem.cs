@@ -101,7 +101,7 @@ namespace Game.GameSystem.SubSystem
                     Debug.Log("Room is Closed!");
                     return;
                 }
-                else if (rdi.romm_limit_money_type == 2)
+                else if (rdi.romm_limit_money_type == UserInfoPanelSystem.MONEY_ADD_TYPE_SecondMoney_JinBi)
                 {
                     // romm_limit_money_type chooses the balance to compare: 2 uses SecondMoney, 1
                     // uses FirstMoney, 9 uses GoldYuan, and any other type skips the check. Entry
@@ -113,7 +113,7 @@ namespace Game.GameSystem.SubSystem
                         return;
                     }
                 }
-                else if (rdi.romm_limit_money_type == 1)
+                else if (rdi.romm_limit_money_type == UserInfoPanelSystem.MONEY_ADD_TYPE_FirstMoeny_YinBi)
                 {
                     if (authen.FirstMoney < rdi.room_limit_money)
                     {
@@ -121,7 +121,7 @@ namespace Game.GameSystem.SubSystem
                         return;
                     }
                 }
-                else if (rdi.romm_limit_money_type == 9)
+                else if (rdi.romm_limit_money_type == UserInfoPanelSystem.MONEY_ADD_TYPE_GoldYuan_TianTianBi)
                 {
                     if (authen.GoldYuan < rdi.room_limit_money)
                     {
