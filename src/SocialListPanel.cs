@@ -38,8 +38,8 @@ public class SocialListPanel : MonoBehaviour
 		SocialListPage page = m_ObjPage.GetComponent<SocialListPage>();
 		
 		for ( int i = 0; i < COMPANY_NUM_PER_PAGE; i++) {
-			GameObject o1 = page.m_Items[i];
-			o1.SetActive(false);
+			GameObject itemObj = page.m_Items[i];
+			itemObj.SetActive(false);
 		}
 	}
 	
@@ -129,21 +129,21 @@ public class SocialListPanel : MonoBehaviour
 
 		SocialListPage page = m_ObjPage.GetComponent<SocialListPage>();
 		
-		int si = GameData.Instance.s_SocialListPanel_CurrentPageIndex * COMPANY_NUM_PER_PAGE;
-		int ei = si + COMPANY_NUM_PER_PAGE;
+		int startIndex = GameData.Instance.s_SocialListPanel_CurrentPageIndex * COMPANY_NUM_PER_PAGE;
+		int endIndex = startIndex + COMPANY_NUM_PER_PAGE;
 		
 		// All rows are hidden first so a short last page leaves no stale names.
 		for ( int i = 0; i < COMPANY_NUM_PER_PAGE; i++) {
-			GameObject o1 = page.m_Items[i];
-			o1.SetActive(false);
+			GameObject itemObj = page.m_Items[i];
+			itemObj.SetActive(false);
 		}
 		
-		for (int i = si; i < companyListData.CompanyList.Count && i < ei; i++) {
+		for (int i = startIndex; i < companyListData.CompanyList.Count && i < endIndex; i++) {
 			// Maps the list index to its row, e.g. index 26 with page 2 goes to row 2.
-			GameObject o1 = page.m_Items[i % COMPANY_NUM_PER_PAGE];
-			o1.SetActive(true);
+			GameObject itemObj = page.m_Items[i % COMPANY_NUM_PER_PAGE];
+			itemObj.SetActive(true);
 			
-			SocialListItem item = o1.GetComponent<SocialListItem>();
+			SocialListItem item = itemObj.GetComponent<SocialListItem>();
 			SocietySimpleInfoItemDef info = companyListData.CompanyList[i];
 			if (item != null) {
 				item.name.text = info.SocietyName;
@@ -179,15 +179,15 @@ public class SocialListPanel : MonoBehaviour
 
 	}
 	
-	public void HandleOnSelectGameObject(GameObject obj)
+	public void HandleOnSelectGameObject(GameObject selectedObj)
 	{
 		//获得对应的面板索引
 		SocialListPage page = m_ObjPage.GetComponent<SocialListPage>();
 		// When no row name matches, the first row is used.
 		int lineIndex = 0;
 		for (int i = 0; i < page.m_Items.Length; i++) {
-			GameObject o1 = page.m_Items[i];
-			if (o1.name.Equals(obj.name)) {
+			GameObject itemObj = page.m_Items[i];
+			if (itemObj.name.Equals(selectedObj.name)) {
 				lineIndex = i;
 				break;
 			}
@@ -196,7 +196,7 @@ public class SocialListPanel : MonoBehaviour
 		
 		//打开社区详细信息面板
 		UILobbyView uiPanel = UIMgr.GetInstance().GetUIPanel((int)BaseUI.PANEL_TYPE.TYPE_LOBBYVIEW) as UILobbyView;
-		uiPanel.OpenHomeComInfo(obj.transform.position);
+		uiPanel.OpenHomeComInfo(selectedObj.transform.position);
 	}
 	
 }

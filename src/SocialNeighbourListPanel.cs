@@ -31,11 +31,11 @@ public class SocialNeighbourListPanel : MonoBehaviour {
 
         for (int i = 0; i < memberInfo.memberList.Count; i++)
         {
-            GameObject obj = m_ScrollPanel.GetItem(i);
-            var comp = obj.GetComponent<SocialNeibourItem>();
+            GameObject itemObj = m_ScrollPanel.GetItem(i);
+            var item = itemObj.GetComponent<SocialNeibourItem>();
             // The concatenation with an empty string turns the numeric user id into its text form
             // for the label.
-            comp.name.text = string.Empty + memberInfo.memberList[i].UserId;
+            item.name.text = string.Empty + memberInfo.memberList[i].UserId;
 
             
         }
