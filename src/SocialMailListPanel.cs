@@ -63,18 +63,18 @@ public class SocialMailListPanel : MonoBehaviour
 		const int perPageCount = 10;
 		// Same 10 as perPageCount; the last page shows what remains, e.g. 23 messages on page 2
 		// show 3.
-		int si = m_CurPageIndex * 10;
-		int cc = perPageCount;
-		if (cc > listData.msgList.Count - si) {
-			cc = listData.msgList.Count - si;	
+		int startIndex = m_CurPageIndex * 10;
+		int count = perPageCount;
+		if (count > listData.msgList.Count - startIndex) {
+			count = listData.msgList.Count - startIndex;	
 		}
 		
 		UIItemClone scrollCtrl = m_ScrollPanel.GetComponent<UIItemClone>();
-		scrollCtrl.Init(cc);
+		scrollCtrl.Init(count);
 		
 		m_ScrollPanel.GetComponent<UIScrollView>().ResetPosition();
 		m_ScrollPanel.GetComponent<UIScrollView>().UpdateScrollbars();
-		for (int j = 0; j < cc; j++) {
+		for (int j = 0; j < count; j++) {
 			GameObject item = scrollCtrl.GetItem(j);
 			SocialMsgItem controller = item.GetComponent<SocialMsgItem>();
 			
@@ -82,7 +82,7 @@ public class SocialMailListPanel : MonoBehaviour
 				
 				RadiusUserAuthenResDef userAuthenRes = GameData.Instance.UserAuthenRes;
 				
-				SocietyMsgItemDef msgItem = listData.msgList[si+j];
+				SocietyMsgItemDef msgItem = listData.msgList[startIndex+j];
 				 
 				controller.m_Time.text = Misc.FormatTime(msgItem.LogTime).Replace(" ",  "\n");
 				if (msgItem.MsgType == (sbyte)SocietyMsgType.COMPANY_MSG_RELIEF) {
@@ -117,16 +117,16 @@ public class SocialMailListPanel : MonoBehaviour
 		
 		// A next page still being fetched is not shown yet; the rows are the last page's.
 		ClampPageIndex();
-		int si = m_CurPageIndex * 10;
-		int cc = 10;
-		if (cc > listData.msgList.Count - si) {
-			cc = listData.msgList.Count - si;	
+		int startIndex = m_CurPageIndex * 10;
+		int count = 10;
+		if (count > listData.msgList.Count - startIndex) {
+			count = listData.msgList.Count - startIndex;	
 		}
 		
 		UIItemClone scrollCtrl = m_ScrollPanel.GetComponent<UIItemClone>();
 		string lineStr = sender.transform.parent.gameObject.name;
 		// Row index on the page plus the page start gives the index into msgList.
-		GameData.Instance.s_DelMsgIndex = scrollCtrl.GetLineIndex(lineStr) + si;
+		GameData.Instance.s_DelMsgIndex = scrollCtrl.GetLineIndex(lineStr) + startIndex;
 		DEBUG.Assert(GameData.Instance.s_DelMsgIndex < listData.msgList.Count, "SocialMailListPanel OnBtnClick_Delete");
 		
 		Debug.Log("SocialMailListPanel OnBtnClick_Delete: " + GameData.Instance.s_DelMsgIndex);
@@ -158,9 +158,9 @@ public class SocialMailListPanel : MonoBehaviour
 	{
 		// Last page index by ceiling division, e.g. 23 messages give 2. With no messages it is -1,
 		// and the next check lifts the page to 0.
-		int mp = (GameData.Instance.SocietyMsgListData.msgList.Count + 10-1) / 10 - 1;
-		if (m_CurPageIndex > mp) {
-			m_CurPageIndex = mp;	
+		int maxPageIndex = (GameData.Instance.SocietyMsgListData.msgList.Count + 10-1) / 10 - 1;
+		if (m_CurPageIndex > maxPageIndex) {
+			m_CurPageIndex = maxPageIndex;	
 		}
 		if (m_CurPageIndex < 0 ) {
 			m_CurPageIndex = 0;	
