@@ -98,14 +98,14 @@ public class SocialBossHomeHistoryPanel : MonoBehaviour
 		}
 	}
 
-	public void BtnOnClick_Tag(GameObject obj)
+	public void BtnOnClick_Tag(GameObject sender)
 	{
-		UnityEngine.Debug.Log( "SocialBossHomeHistoryPanel BtnOnClick_Tag: "+obj.transform.parent.gameObject.name );
+		UnityEngine.Debug.Log( "SocialBossHomeHistoryPanel BtnOnClick_Tag: "+sender.transform.parent.gameObject.name );
 		Game.Data.SocietyDonateHelpHistoryData donateHelpHistoryData = GameData.Instance.SocietyDonateHelpHistoryData;
 		
 		// The clicked object is a child of the row, so the row name on its parent gives the line
 		// within the page; adding the page offset turns it into a list index.
-		int listIndex = m_ScollPanel.GetComponent<UIItemClone>().GetLineIndex(obj.transform.parent.gameObject.name);
+		int listIndex = m_ScollPanel.GetComponent<UIItemClone>().GetLineIndex(sender.transform.parent.gameObject.name);
 		int startIndex = m_CurPageIndex*10;
 		listIndex += startIndex;
 		
@@ -115,7 +115,7 @@ public class SocialBossHomeHistoryPanel : MonoBehaviour
 		donateHelpHistoryData.donateHelpStatusList[listIndex] = 1;
 		SaveHistoryStatus();
 
-		SocialDonateHistoryItem item_comp = obj.transform.parent.gameObject.GetComponent<SocialDonateHistoryItem>();
+		SocialDonateHistoryItem item_comp = sender.transform.parent.gameObject.GetComponent<SocialDonateHistoryItem>();
 		if( item_comp != null)
 		{
 			item_comp.m_Flag.text = donateHelpHistoryData.donateHelpStatusList[listIndex] == 0?"未":"已";

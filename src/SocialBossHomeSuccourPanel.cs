@@ -288,16 +288,16 @@ public class SocialBossHomeSuccourPanel : MonoBehaviour
 
 	private void HandleOnSearchMemberSuccess()
 	{
-		Game.Data.SocietyMemberListData memberList = GameData.Instance.SocietyMemberListData;
+		Game.Data.SocietyMemberListData memberListData = GameData.Instance.SocietyMemberListData;
 		
 		// Only the first search result is used; an empty result leaves the fields as they were
 		// cleared by the search.
-		if( memberList.memberList.Count > 0 )
+		if( memberListData.memberList.Count > 0 )
 		{
-			m_LabelAccount.text = ""+memberList.memberList[0].UserId;
-			m_LabelNickname.text = memberList.memberList[0].NickName;
-			s_Account = "" + memberList.memberList[0].UserId;
-			s_Nick = memberList.memberList[0].NickName;
+			m_LabelAccount.text = ""+memberListData.memberList[0].UserId;
+			m_LabelNickname.text = memberListData.memberList[0].NickName;
+			s_Account = "" + memberListData.memberList[0].UserId;
+			s_Nick = memberListData.memberList[0].NickName;
 		}
 	}
 	private void HandleOnSuccourSuccess()
