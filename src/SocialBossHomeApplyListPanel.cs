@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game.Network.Message;
 
 /// <summary>
 /// The guild owner's join-request list, shown 10 per page and fetched further from the server on
@@ -146,7 +147,7 @@ public class SocialBossHomeApplyListPanel : MonoBehaviour {
         // nothing new arrives.
         if (m_CurPageIndex * 10 >= GameData.Instance.SocietyApplyMsgListData.applyMsgList.Count)
         {
-            GameData.Instance.s_SendSocietyMsgReqType = 1;
+            GameData.Instance.s_SendSocietyMsgReqType = (int)SocietyMsgType.COMPANY_MSG_APPLY;
             NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)ProtoCfg.LOBBY.CsSendSocietyMsgReq);
         }
         else

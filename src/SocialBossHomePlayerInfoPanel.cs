@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using Game.Network.SiteMessage;
 using Game.Network.Message.LobbyMessage;
+using Game.Network.Message;
 
 /// <summary>
 /// Side menu of the leader's home that opens the relief, history, apply-list and mail panels and
@@ -124,7 +125,7 @@ public class SocialBossHomePlayerInfoPanel : MonoBehaviour {
 		
 		// This request type must be set before sending, since the same request id is also sent
 		// with type -1 by the mail list's paging.
-		GameData.Instance.s_SendSocietyMsgReqType = 1;
+		GameData.Instance.s_SendSocietyMsgReqType = (int)SocietyMsgType.COMPANY_MSG_APPLY;
 		NetworkMgr.Instance.LobbyNetMgr.SendNetMessage((int)EMessageID.GET_ALL_SOCIETYMSG_REQ);
 		// The broadcast is sent right after the request, so listeners run before the reply
 		// arrives.

@@ -79,7 +79,7 @@ public class SocialBossHomeSuccourPanel : MonoBehaviour
 		m_InputMoneyNum.value = ""+MONEY_INIT;
 		m_PasswordOther.value = string.Empty;
 		
-		s_MoneyNum = 0;
+		s_MoneyNum = MONEY_INIT;
 		s_SecondPassword = string.Empty;
 		s_Nick = string.Empty;
 		s_Account = string.Empty;
@@ -97,7 +97,7 @@ public class SocialBossHomeSuccourPanel : MonoBehaviour
 		m_InputMoneyNum.value = ""+MONEY_INIT;
 		m_PasswordOther.value = string.Empty;
 		
-		s_MoneyNum = 0;
+		s_MoneyNum = MONEY_INIT;
 		s_SecondPassword = string.Empty;
 		s_Nick = string.Empty;
 		s_Account = string.Empty;

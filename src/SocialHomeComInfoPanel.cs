@@ -105,7 +105,7 @@ public class SocialHomeComInfoPanel : MonoBehaviour {
 	public void OnBtnClick_Join()
 	{
 		UnityEngine.Debug.Log("SocialHomeComInfoPanel OnBtnClick_Join");
-		NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(101);
+		NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(SOCIETY_JOIN_REQ);
 	}
 
 	public void OnBtnClick_Neighbour()
