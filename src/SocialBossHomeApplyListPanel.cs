@@ -70,7 +70,7 @@ public class SocialBossHomeApplyListPanel : MonoBehaviour {
 
         for (int i = 0; i < count; i++)
         {
-            GameObject go = m_ScrollPanel.GetItem((i));
+            GameObject go = m_ScrollPanel.GetItem(i);
             SocialApplyItem item = go.GetComponent<SocialApplyItem>();
             if (item)
             {

@@ -195,7 +195,6 @@ public class SocialBossHomeSuccourPanel : MonoBehaviour
 			return;
 		}
 		
-		RadiusUserAuthenResDef userAuthen = GameData.Instance.UserAuthenRes;
 		SocietyComplexInfoItemDef societyInfo = GameData.Instance.SocietyComplexInfo;
 		if( string.IsNullOrEmpty(m_InputNickname.value) )
 		{

@@ -59,10 +59,7 @@ public class SocialBossHomeWelcomePanel : MonoBehaviour
 			DEBUG.Gui( ".UpdateShow" );
 		}
 		SocietyComplexInfoItemDef societyComplexInfo = GameData.Instance.SocietyComplexInfo;
-		RadiusUserAuthenResDef radiusUserAuthenRes = GameData.Instance.UserAuthenRes;
-		Game.Data.SocietyMsgListData msgData = GameData.Instance.SocietyMsgListData;
-		// Both variables point to the same data; the count is the number of notices loaded now,
-		// not a server total.
+		// The count is the number of notices loaded now, not a server total.
 		Game.Data.SocietyMsgListData msgCountData = GameData.Instance.SocietyMsgListData;
 		
 		m_LabelWelcome.text = "欢迎进入"+societyComplexInfo.SocietyName;

@@ -85,7 +85,6 @@ public class SocialBossMailListPanel : MonoBehaviour
 			SocialMsgItem item_comp = item.GetComponent<SocialMsgItem>();
 			if( item_comp != null)
 			{
-				RadiusUserAuthenResDef userAuthen = GameData.Instance.UserAuthenRes;
 				SocietyMsgItemDef msgItem = msgData.msgList[startIndex+i];
 
 				// Date and time go on two lines by swapping the space for a newline.

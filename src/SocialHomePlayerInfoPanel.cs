@@ -88,14 +88,11 @@ public class SocialHomePlayerInfoPanel : MonoBehaviour
 		}
 		
 		RadiusUserAuthenResDef userAuthenRes = GameData.Instance.UserAuthenRes;
-		SocietyComplexInfoItemDef complexInfo = GameData.Instance.SocietyComplexInfo;
 		SocietySelfInfoResDef societySelfInfo = GameData.Instance.SocietySelfInfoRes;
 		
 		m_LabelNick.text = userAuthenRes.NickName;
 		m_LabelMoney.text = string.Empty + userAuthenRes.SecondMoney;
 		m_InputContact.value = societySelfInfo.MemberIntro;
-		
-		SocietyMsgListData msgListData = GameData.Instance.SocietyMsgListData;
 	}
 	
 	public void OnBtnClick_Refresh(GameObject sender) 

@@ -80,8 +80,6 @@ public class SocialMailListPanel : MonoBehaviour
 			
 			if (controller != null) {
 				
-				RadiusUserAuthenResDef userAuthenRes = GameData.Instance.UserAuthenRes;
-				
 				SocietyMsgItemDef msgItem = listData.msgList[startIndex+j];
 				 
 				controller.m_Time.text = Misc.FormatTime(msgItem.LogTime).Replace(" ",  "\n");
