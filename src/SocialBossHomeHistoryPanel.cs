@@ -157,8 +157,7 @@ public class SocialBossHomeHistoryPanel : MonoBehaviour
 			// The key joins record time and user id, so the read flag follows the record and not
 			// its position in the list.
 			string recordKey = "Donate_"+donateHelpHistoryData.donateHelpList[i].RecordTime+"_"+donateHelpHistoryData.donateHelpList[i].UserId;
-			int value = PlayerPrefs.GetInt(recordKey, 0);
-			donateHelpHistoryData.donateHelpStatusList[i] = value;
+			donateHelpHistoryData.donateHelpStatusList[i] = PlayerPrefs.GetInt(recordKey, 0);
 		}
 	}
 	
@@ -168,8 +167,7 @@ public class SocialBossHomeHistoryPanel : MonoBehaviour
 		for(int i = 0 ; i < donateHelpHistoryData.donateHelpList.Count ; ++i )
 		{
 			string recordKey = "Donate_"+donateHelpHistoryData.donateHelpList[i].RecordTime+"_"+donateHelpHistoryData.donateHelpList[i].UserId;
-			int value = donateHelpHistoryData.donateHelpStatusList[i];
-			PlayerPrefs.SetInt(recordKey, value);
+			PlayerPrefs.SetInt(recordKey, donateHelpHistoryData.donateHelpStatusList[i]);
 		}
 		PlayerPrefs.Save();
 	}

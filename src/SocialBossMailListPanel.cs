@@ -147,10 +147,10 @@ public class SocialBossMailListPanel : MonoBehaviour
 		
 		UIItemClone ui_item = m_ScrollPanel.GetComponent<UIItemClone>();
 
-		string name = sender.transform.parent.gameObject.name;
+		string lineStr = sender.transform.parent.gameObject.name;
 		// Row position inside the page plus the page offset gives the index in msgList the server
 		// request uses.
-		GameData.Instance.s_DelMsgIndex = ui_item.GetLineIndex(name)+startIndex;
+		GameData.Instance.s_DelMsgIndex = ui_item.GetLineIndex(lineStr)+startIndex;
 		DEBUG.Assert(GameData.Instance.s_DelMsgIndex < msgData.msgList.Count, "SocialBossMailListPanel OnBtnClick_Delete");
 
 		UnityEngine.Debug.Log("SocialBossMailListPanel OnBtnClick_Delete: "+GameData.Instance.s_DelMsgIndex);
