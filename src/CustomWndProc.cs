@@ -80,7 +80,7 @@ public class CustomWndProc : MonoBehaviour
         //获取桌面大小
         WinApi.RECT rect;
         // The work area is the desktop minus the taskbar. It is cached in workareaRect because
-        // Resize clamps drags against it.
+        // DragWindow clamps drags against it.
         WinApi.SystemParametersInfo(WinApi.SPI_GETWORKAREA, 0, ptrRect, 0);
         rect = (WinApi.RECT)(Marshal.PtrToStructure(ptrRect, typeof(WinApi.RECT)));
         workareaRect = rect;
@@ -234,7 +234,7 @@ public class CustomWndProc : MonoBehaviour
                     WinApi.GetCursorPos(ptrPoint);
                     point = (WinApi.POINT)(Marshal.PtrToStructure(ptrPoint, typeof(WinApi.POINT)));
                     // The cursor position and window rect at the moment of the press are the
-                    // reference point for every later Resize call.
+                    // reference point for every later DragWindow call.
                     lastMouseX = point.X;
                     lastMouseY = point.Y;
 
@@ -281,7 +281,7 @@ public class CustomWndProc : MonoBehaviour
                 // unchanged.
                 if (mouseStatus == MouseStatus.CAPTION)
                 {
-                    Resize(hWnd);
+                    DragWindow(hWnd);
                 }
                 else
                 {
@@ -459,7 +459,7 @@ public class CustomWndProc : MonoBehaviour
     /// the window is at (100, 50), the press was at (400, 60) and the cursor is now at (450, 80),
     /// so the window goes to (150, 70).
     /// </summary>
-    private void Resize(IntPtr hWnd)
+    private void DragWindow(IntPtr hWnd)
     {
         WinApi.POINT point;
         IntPtr ptrPoint = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinApi.POINT)));
