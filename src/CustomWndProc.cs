@@ -290,7 +290,7 @@ public class CustomWndProc : MonoBehaviour
                 break;
 
             case WinApi.WM_NCLBUTTONUP:
-                if ((int)mouseStatus != 0)
+                if (mouseStatus != MouseStatus.NULL)
                 {
                     WinApi.ReleaseCapture();
                     // The command is sent only if the release is on the same button as the press;
@@ -310,7 +310,7 @@ public class CustomWndProc : MonoBehaviour
             case WinApi.WM_LBUTTONUP:
                 // Ends a drag when the release arrives as a client-area message, which can happen
                 // under capture.
-                if ((int)mouseStatus != 0)
+                if (mouseStatus != MouseStatus.NULL)
                 {
                     WinApi.ReleaseCapture();
                     mouseStatus = MouseStatus.NULL;
