@@ -78,12 +78,10 @@ public class CustomWndProc : MonoBehaviour
         IntPtr ptrRect = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinApi.RECT)));
 
         //获取桌面大小
-        WinApi.RECT rect;
         // The work area is the desktop minus the taskbar. It is cached in workareaRect because
         // DragWindow clamps drags against it.
         WinApi.SystemParametersInfo(WinApi.SPI_GETWORKAREA, 0, ptrRect, 0);
-        rect = (WinApi.RECT)(Marshal.PtrToStructure(ptrRect, typeof(WinApi.RECT)));
-        workareaRect = rect;
+        workareaRect = (WinApi.RECT)(Marshal.PtrToStructure(ptrRect, typeof(WinApi.RECT)));
 
         UnityEngine.Debug.Log("workareaRect: " + workareaRect.Left + ", " + workareaRect.Top
             + ", " + workareaRect.Right + ", " + workareaRect.Bottom);
@@ -239,9 +237,7 @@ public class CustomWndProc : MonoBehaviour
                     lastMouseY = point.Y;
 
                     WinApi.GetWindowRect(hWnd, ptrPoint);
-                    WinApi.RECT rect;
-                    rect = (WinApi.RECT)(Marshal.PtrToStructure(ptrPoint, typeof(WinApi.RECT)));
-                    windowRect = rect;
+                    windowRect = (WinApi.RECT)(Marshal.PtrToStructure(ptrPoint, typeof(WinApi.RECT)));
                     UnityEngine.Debug.Log("WM_NCLBUTTONDOWN, windowRect: " + windowRect.Left + ", " + windowRect.Top
                         + ", " + windowRect.Right + ", " + windowRect.Bottom);
 
