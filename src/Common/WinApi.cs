@@ -366,11 +366,11 @@ namespace Common
 
 			uint uiPid = (uint)System.Diagnostics.Process.GetCurrentProcess().Id; //获取当前进程的id
 
-			object o=processWnd[uiPid];//尝试从缓存中获取当前进程的主窗口句柄
+			object cachedWnd=processWnd[uiPid];//尝试从缓存中获取当前进程的主窗口句柄
 
-			if ( o != null)
+			if ( cachedWnd != null)
 			{     //如果缓存中有句柄，那么取出来，看看句柄是否有效。
-				ptrWnd = (IntPtr)o;
+				ptrWnd = (IntPtr)cachedWnd;
 				// A cached handle is used only if IsWindow still accepts it; otherwise the search
 				// runs again.
 				if (ptrWnd != (IntPtr)0 && WinApi.IsWindow(ptrWnd))
@@ -386,9 +386,9 @@ namespace Common
 			//如果GetLastWin32Error的值为0，那么回调函数就是因为找到了窗口句柄而退出的，找到的窗口句柄就缓存在processWnd中
 			if (!ifEnumFinished && Marshal.GetLastWin32Error() == 0) 
 			{
-				o=processWnd[uiPid];
-				if ( o != null )
-					ptrWnd = (IntPtr)o;
+				cachedWnd=processWnd[uiPid];
+				if ( cachedWnd != null )
+					ptrWnd = (IntPtr)cachedWnd;
 			}
 			// Returns zero when no top-level window of this process was found.
 			return ptrWnd;
@@ -405,16 +405,16 @@ namespace Common
 			//凡是顶层窗口，都要调用这个委托函数
 			if (GetParent(hwnd) == (IntPtr)0) 
 			{     //只统计桌面上的主窗口。桌面主窗口没有父窗口
-				uint u = 0;
-				GetWindowThreadProcessId(hwnd,ref u); //查看桌面主窗口是否属于当前进程
+				uint windowPid = 0;
+				GetWindowThreadProcessId(hwnd,ref windowPid); //查看桌面主窗口是否属于当前进程
 				//如果当前顶层窗口的进程ID与参数指定的进程ID相同
-				if (u == lParam) 
+				if (windowPid == lParam) 
 				{     //如果桌面主窗口属于当前进程
 					// Stores the match, then clears the last error before returning false.
 					// Returning false stops the enumeration and makes EnumWindows return false,
 					// and the zeroed error tells the caller this was a match rather than a
 					// failure.
-					processWnd[u] = hwnd;
+					processWnd[windowPid] = hwnd;
 					SetLastError(0);
 					return false;   //回调函数返回假值，其目的是停止枚举前台的其他任何窗口。 
 				}
