@@ -196,7 +196,7 @@ namespace Common
 
 		[DllImport("user32.dll")]public static extern long SetWindowPos(
 			IntPtr hWnd, 
-			int pos, 
+			int hWndInsertAfter, 
 			int x, 
 			int y, 
 			int cx, 
