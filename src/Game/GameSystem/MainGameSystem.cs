@@ -19,7 +19,7 @@ namespace Game.GameSystem
 		/// </summary>
 		protected override void HandleOnRecvData(byte cMsgType) {
 			switch (cMsgType) {
-			case 18:
+			case BET_TABLE_INFO_NOTICE_MSG:
 				HandleBetTableInfoNotice();
 				break;
 			default: break;

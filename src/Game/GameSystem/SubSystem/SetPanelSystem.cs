@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Game.Scene;
 using Game.Data;
+using Game.Network.Message;
 
 namespace Game.GameSystem.SubSystem
 {
@@ -87,7 +88,7 @@ namespace Game.GameSystem.SubSystem
         {
             switch (cMsgType)
             {
-                case 20:
+                case GameMsg.PLAYER_SINGLE_INFO_MSG:
                     {
                         HandlePlayerSingleInfo();
                         break;
