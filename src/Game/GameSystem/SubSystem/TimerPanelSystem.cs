@@ -142,7 +142,7 @@ namespace Game.GameSystem.SubSystem
                 {
                     timerPanelData.FillAmount = (maxSecond - betTableInfo.TimeCount) / maxSecond;
                 }
-                SetTimerMode(1);
+                SetTimerMode(TimerPanelData.TIMER_MODE.NUM);
                 OnTimerTipMove(1);
             }
 
@@ -166,7 +166,7 @@ namespace Game.GameSystem.SubSystem
             gameData.TheGameStatus = GameData.GameStatus.GS_WAIT_RESULT;
             SystemMgr.Instance.BetPanelSystem.UpdateButtons();
 
-            SetTimerMode(2);
+            SetTimerMode(TimerPanelData.TIMER_MODE.LARGE);
             OnTimerTipMove(2);
 
             waitRun = true;
@@ -222,7 +222,7 @@ namespace Game.GameSystem.SubSystem
             timerPanelData.LargeStatus = 0;
             // Mode 1 keeps the FillAmount and TimerNum set by table notices, while the other modes
             // reset to a full fill and a zero count.
-            if (timerPanelData.TimerMode == 1)
+            if (timerPanelData.TimerMode == TimerPanelData.TIMER_MODE.NUM)
             {
             }
             else
@@ -242,7 +242,7 @@ namespace Game.GameSystem.SubSystem
         {
             GameData gameData = GameData.Instance;
             TimerPanelData timerPanelData = gameData.TimerPanelData;
-            timerPanelData.TimerMode = 0;
+            timerPanelData.TimerMode = TimerPanelData.TIMER_MODE.RADAR;
             timerPanelData.FillAmount = 1.0f;
             timerPanelData.RadarAngle = 0;
             timerPanelData.TimerNum = 0;
@@ -261,7 +261,7 @@ namespace Game.GameSystem.SubSystem
             {
                 GameData gameData = GameData.Instance;
                 TimerPanelData timerPanelData = gameData.TimerPanelData;
-                if (timerPanelData.TimerMode == 0)
+                if (timerPanelData.TimerMode == TimerPanelData.TIMER_MODE.RADAR)
                 {
                     // Advances 45 degrees per tick, so a full turn takes eight ticks and 360 wraps
                     // back to 0.
@@ -271,11 +271,11 @@ namespace Game.GameSystem.SubSystem
 
                     OnTimerUpdateShow();
                 }
-                else if (timerPanelData.TimerMode == 1)
+                else if (timerPanelData.TimerMode == TimerPanelData.TIMER_MODE.NUM)
                 {
                     // 没有操作，让二十秒的计时动画不动
                 }
-                else if (timerPanelData.TimerMode == 2)
+                else if (timerPanelData.TimerMode == TimerPanelData.TIMER_MODE.LARGE)
                 {
                     // LargeStatus cycles 0, 1, 2, 3, 0 and so on.
                     timerPanelData.LargeStatus++;
