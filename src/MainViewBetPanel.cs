@@ -113,7 +113,7 @@ public class MainViewBetPanel : MonoBehaviour
         BetPanelData betPanelData = gameData.BetPanelData;
 
         // 刷新下注按钮数据。
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < (int)ConstValue.BetGroupCount; i++)
         {
             LblBetA[i].text = betPanelData.Bets[i].ToString();
             LblBetB[i].text = betPanelData.Bets[i].ToString();
@@ -177,9 +177,9 @@ public class MainViewBetPanel : MonoBehaviour
         }
 
         // 刷新筹码面板
-        if (betPanelData.CoinSelected < 1 || betPanelData.CoinSelected > 3)
+        if (betPanelData.CoinSelected < (int)CoinSelectedType.Coin1 || betPanelData.CoinSelected > (int)CoinSelectedType.Coin3)
         {
-            betPanelData.CoinSelected = 3;
+            betPanelData.CoinSelected = (int)CoinSelectedType.Coin3;
         }
         for (int i = 0; i < 3; i++)
         {
@@ -449,7 +449,7 @@ public class MainViewBetPanel : MonoBehaviour
 
 
 		// 定时按下下注按键
-		for (int i = 0; i < 12; i++)
+		for (int i = 0; i < (int)ConstValue.BetGroupCount; i++)
 		{
 			if (Input.GetKey(betKeys[i]))
 			{
@@ -471,7 +471,7 @@ public class MainViewBetPanel : MonoBehaviour
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, 100))
             {
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < (int)ConstValue.BetGroupCount; i++)
                 {
                     if (hit.collider.name == "BtnBet_" + i)
                     {

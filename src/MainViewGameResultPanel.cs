@@ -145,7 +145,7 @@ public class MainViewGameResultPanel : MonoBehaviour
     /// <param name="iconNum">图片数量。</param>
     private void SetResultIconPos(int iconNum)
     {
-        if (iconNum < 1 || iconNum > 13)
+        if (iconNum < 1 || iconNum > (int)ConstValue.ShowResultCount)
         {
             DEBUG.Gui("SetResultIconPos, Error iconNum = " + iconNum, LogType.Error);
             return;

@@ -145,7 +145,7 @@ namespace Game.GameSystem.SubSystem
             // The defaults are quality 2, sound volume 80 and music volume 50. They go through the
             // normal confirm path, so they are stored, applied and announced the same way.
             HandleSetPanelOk(
-                2,
+                (int)QualityType.Medium,
                 80,
                 50);
 		}

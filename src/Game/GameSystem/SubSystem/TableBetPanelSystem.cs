@@ -58,7 +58,7 @@ namespace Game.GameSystem.SubSystem
             BetTableInfoNoticeDef betTableInfo = gameData.BetTableInfo;
             // Copies indexes 0 to 11, so both BetMoney and TableBets must hold at least twelve
             // entries.
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < (int)ConstValue.BetGroupCount; i++)
                 tableBetPanelData.TableBets[i] = betTableInfo.BetMoney[i];
 
             OnTableBetUpdateShow();
