@@ -354,18 +354,18 @@ public class MainViewBetPanel : MonoBehaviour
         {
             DEBUG.Input("MainViewBetPanel.ChkCoinOnClick, " + sender.name);
         }
-        int iBaseValue = 0;
+        int coinSelected = 0;
         if (sender.name == "ChkCoin_0")
         {
-            iBaseValue = 1;
+            coinSelected = (int)CoinSelectedType.Coin1;
         }
         else if (sender.name == "ChkCoin_1")
         {
-            iBaseValue = 2;
+            coinSelected = (int)CoinSelectedType.Coin2;
         }
         else if (sender.name == "ChkCoin_2")
         {
-            iBaseValue = 3;
+            coinSelected = (int)CoinSelectedType.Coin3;
         }
         else
         {
@@ -375,9 +375,9 @@ public class MainViewBetPanel : MonoBehaviour
 
         if (debugEnable == true)
         {
-            DEBUG.GuiMessage(MESSAGE_COIN + ", " + iBaseValue);
+            DEBUG.GuiMessage(MESSAGE_COIN + ", " + coinSelected);
         }
-        Messenger<int>.Broadcast(MESSAGE_COIN, iBaseValue);
+        Messenger<int>.Broadcast(MESSAGE_COIN, coinSelected);
     }
 
     /// <summary>
