@@ -49,8 +49,8 @@ public class MainViewHistoryPanel : MonoBehaviour
     /// 设置历史记录。
     /// </summary>
     /// <param name="pos">历史记录位置。</param>
-    /// <param name="num">历史记录数据。</param>
-    private void SetHistorySprite(int pos, int num)
+    /// <param name="historyValue">历史记录数据。</param>
+    private void SetHistorySprite(int pos, int historyValue)
     {
         if (pos < 0 || pos > (int)ConstValue.HistoryCount-1)
         {
@@ -59,24 +59,24 @@ public class MainViewHistoryPanel : MonoBehaviour
         }
 
         // Values 0..18 are valid, and anything else keeps the old sprite and label.
-        if (num < 0 || num > 18)
+        if (historyValue < 0 || historyValue > 18)
         {
-            DEBUG.Gui("历史记录图片数据[" + num + "]错误！", LogType.Error);
+            DEBUG.Gui("历史记录图片数据[" + historyValue + "]错误！", LogType.Error);
             return;
         }
 
-        DEBUG.Gui("History" + pos + ":" + num);
-        // Values 0..9 have their own sprite. Values 10..18 show a background with the number num -
+        DEBUG.Gui("History" + pos + ":" + historyValue);
+        // Values 0..9 have their own sprite. Values 10..18 show a background with the number historyValue -
         // 8, e.g. 10 shows "2" and 18 shows "10".
-        if (num >= 0 && num <= 9)
+        if (historyValue >= 0 && historyValue <= 9)
         {
-            SprHistories[pos].spriteName = "history_" + num;
+            SprHistories[pos].spriteName = "history_" + historyValue;
             LblHistoryNums[pos].text = string.Empty;
         }
         else
         {
             SprHistories[pos].spriteName = "history_bg";
-            LblHistoryNums[pos].text = (num - 8).ToString();
+            LblHistoryNums[pos].text = (historyValue - 8).ToString();
         }
     }
 }

@@ -211,9 +211,9 @@ namespace Game.GameSystem.SubSystem
 		{
 			// Cuts dataPath at its last slash and appends the relative settings path. For example,
 			// /game/App_Data becomes /game/Data/Config/Settings.ini.
-			string str = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/",System.StringComparison.Ordinal));
-			str += "/Data/Config/Settings.ini";
-			DEBUG.System("Settings.ini Path: " + str);
+			string fileName = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/",System.StringComparison.Ordinal));
+			fileName += "/Data/Config/Settings.ini";
+			DEBUG.System("Settings.ini Path: " + fileName);
             
             GameData gameData = GameData.Instance;
             SetPanelData setPanelData = gameData.SetPanelData;
@@ -224,7 +224,7 @@ namespace Game.GameSystem.SubSystem
             entries["SoundVolume"] = setPanelData.SoundVolume.ToString();
             entries["MusicVolume"] = setPanelData.MusicVolume.ToString();
             entries["SoundOn"] = gameData.SysButtonPanelData.SoundOn ? "1" : "0";
-            AppInfo.Save(str, "Setting", entries);
+            AppInfo.Save(fileName, "Setting", entries);
 		}
     }
 }
