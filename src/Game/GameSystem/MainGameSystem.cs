@@ -37,14 +37,14 @@ namespace Game.GameSystem
 				return;
 			}
             
-			BetTableInfoNoticeDef BetTableInfoNoticeMsg = gameData.BetTableInfo;
+			BetTableInfoNoticeDef betTableInfo = gameData.BetTableInfo;
 			// Quit codes are read only when WithExtraInfo is 1. Codes other than 1, 2 and 3 set
 			// nothing.
-			if (BetTableInfoNoticeMsg.WithExtraInfo == 1)
+			if (betTableInfo.WithExtraInfo == 1)
 			{
-				StartGameInfoDef StartGameInfo = gameData.StartGameInfo;
-				sbyte NeedQuit = StartGameInfo.NeedQuit;
-				if (NeedQuit == 1)
+				StartGameInfoDef startGameInfo = gameData.StartGameInfo;
+				sbyte quitCode = startGameInfo.NeedQuit;
+				if (quitCode == 1)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_NO_ENOUGH_MONEY;
 					gameData.NeedQuit = 100;
@@ -52,13 +52,13 @@ namespace Game.GameSystem
 					// Room closing and maintenance use SendLeaveGameReq instead.
 					UIMgr.GetInstance().GetUIMessageView().Show(Data.TextConst.LESS_LIMIT, TitlePanelSystem.QuitGame);
 				}
-				else if (NeedQuit == 2)
+				else if (quitCode == 2)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_ROOM_CLOSED;
 					gameData.NeedQuit = 100;
 					UIMgr.GetInstance().GetUIMessageView().Show(Data.TextConst.ROOM_WILL_CLOSE, TitlePanelSystem.SendLeaveGameReq);
 				}
-				else if (NeedQuit == 3)
+				else if (quitCode == 3)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_GAME_MAINTAIN;
 					gameData.NeedQuit = 100;
