@@ -11,7 +11,7 @@ public class MainViewGetMoneyPanel : MonoBehaviour
 
     public void BtnOnClick_Close()
     {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseGetMoneyPanel();
     }
 }

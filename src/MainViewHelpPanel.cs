@@ -27,7 +27,7 @@ public class MainViewHelpPanel : MonoBehaviour
     /// </summary>
     public void BtnOnClick_Close()
     {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         if (uiLobbyView != null)
         {
             uiLobbyView.CloseHelpPanel();

@@ -101,7 +101,7 @@ public class MainViewLoginPanel : MonoBehaviour {
 
     public void BtnOnClick_Close() {
         // 4097 is the id used for the lobby view in every panel here.
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseLoginPanel();
     }
 

@@ -23,7 +23,7 @@ public class MainViewMyBagPanel : MonoBehaviour {
     }
 
     public void BtnOnClick_Close() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseBagPanel();
     }
 }

@@ -15,7 +15,7 @@ public class MainViewQuitLobbyPanel : MonoBehaviour {
     }
 
     public void BtnOnClick_Cancel() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseQuitLobbyDialog();
     }
 
@@ -29,7 +29,7 @@ public class MainViewQuitLobbyPanel : MonoBehaviour {
         GameData.Instance.Reset();
         Messenger.Broadcast(MainViewMiscPanel.MSG_SHOW_LOBBY_TITLE);
 
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.Reset();
         uiLobbyView.CloseQuitLobbyDialog();
         uiLobbyView.OpenLoginPanel();

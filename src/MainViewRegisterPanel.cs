@@ -16,7 +16,7 @@ public class MainViewRegisterPanel : MonoBehaviour {
     }
 
     public void BtnOnClick_Login() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.OpenLoginPanel();
     }
 

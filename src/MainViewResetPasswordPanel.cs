@@ -138,12 +138,12 @@ public class MainViewResetPasswordPanel : MonoBehaviour {
         }
 
         // The panel closes right after sending; the server's reply is not awaited here.
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseResetPasswordPanel();
     }
 
     public void BtnOnClick_Cancel() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseResetPasswordPanel();
     }
 }

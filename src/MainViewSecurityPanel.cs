@@ -153,18 +153,18 @@ public class MainViewSecurityPanel : MonoBehaviour {
     }
 
     public void BtnOnClick_Close() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.OpenGameAreaPanel();
     }
 
     public void BtnOnClick_ModifyPassword() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         
         uiLobbyView.OpenResetPasswordPanel(MainViewResetPasswordPanel.PasswordType.eModifyLoginPassword);
     }
 
     public void BtnOnClick_SecondPassword() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         RadiusUserAuthenResDef userAuthen = GameData.Instance.UserAuthenRes;
 
         // Opens the modify flow or the setup flow depending on whether a second password already

@@ -139,7 +139,7 @@ public class MainViewSettingPanel : MonoBehaviour {
     }
 
     private void Close() {
-        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(4097) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
         uiLobbyView.CloseSettingPanel();
     }
 

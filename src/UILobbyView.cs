@@ -72,7 +72,7 @@ public class UILobbyView : BaseUI
     /// </summary>
     public override ushort GetID()
     {
-        return 4097;
+        return (ushort)UICfg.PanelID.UILobbyView;
     }
 
     /// <summary>
