@@ -131,8 +131,8 @@ public class MainViewBottomButtonPanel : MonoBehaviour
         // The hint is on when any reward is usable: free silver is claimable (gold under 10,
         // GoldYuan 0, silver under 5000, fewer than 5 claims), a gift bag is held, or silver is at
         // least 100000 for conversion. These thresholds must match MainViewFreeGetPanel.Init.
-        if (((userInfo.SecondMoney < 10) && (userInfo.GoldYuan == 0) && (userInfo.FirstMoney < 5000) && (GameData.Instance.QueryFreeMoneyRes.Count < 5))
-            || (userInfo.GiftBag > 0) || (userInfo.FirstMoney >= 100000))
+        if (((userInfo.SecondMoney < GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT) && (userInfo.GoldYuan == 0) && (userInfo.FirstMoney < GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT) && (GameData.Instance.QueryFreeMoneyRes.Count < 5))
+            || (userInfo.GiftBag > 0) || (userInfo.FirstMoney >= GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM))
         {
             m_ObjFreeGetHint.SetActive(true);
         }

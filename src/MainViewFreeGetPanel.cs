@@ -190,7 +190,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
 
         // Checks are ordered so the first failing rule decides the message. Init uses the same
         // order.
-        if (userInfo.SecondMoney >= 10)
+        if (userInfo.SecondMoney >= GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT)
         {
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
         }
@@ -198,7 +198,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
         {
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
         }
-        else if (userInfo.FirstMoney >= 5000)
+        else if (userInfo.FirstMoney >= GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT)
         {
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
         }
@@ -211,7 +211,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = true;
         }
 
-        if (userInfo.FirstMoney < 100000)
+        if (userInfo.FirstMoney < GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM)
         {
             m_Btn_2ndMoney.GetComponent<UIButton>().isEnabled = false;
         }
@@ -246,7 +246,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
         m_Label_1stMoney_Now.text = string.Empty + userInfo.FirstMoney;
         m_Label_1stMoney_Add.text = "0";
 
-        if (userInfo.SecondMoney >= 10)
+        if (userInfo.SecondMoney >= GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT)
         {
             m_Label_1stMoney_Des.text = "亲，您的金币大于等于10，暂时不能领取！";
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
@@ -256,9 +256,9 @@ public class MainViewFreeGetPanel : MonoBehaviour
             m_Label_1stMoney_Des.text = "亲，您的新币不为0，暂时不能领取！";
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
         }
-        else if (userInfo.FirstMoney >= 5000)
+        else if (userInfo.FirstMoney >= GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT)
         {
-            m_Label_1stMoney_Des.text = "亲，您的银币不低于" + 5000 + "，暂时不能领取！";
+            m_Label_1stMoney_Des.text = "亲，您的银币不低于" + GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT + "，暂时不能领取！";
             m_Btn_1stMoney.GetComponent<UIButton>().isEnabled = false;
         }
         else if (GameData.Instance.QueryFreeMoneyRes.Count >= 5)
@@ -275,9 +275,9 @@ public class MainViewFreeGetPanel : MonoBehaviour
         m_Label_2ndMoney_Now.text = string.Empty + userInfo.FirstMoney;
         m_Label_2ndMoney_Add.text = "0";
 
-        if (userInfo.FirstMoney < 100000)
+        if (userInfo.FirstMoney < GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM)
         {
-            m_Label_2ndMoney_Des.text = "亲，您的银币低于" + 100000 + "，暂时不能兑换！";
+            m_Label_2ndMoney_Des.text = "亲，您的银币低于" + GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM + "，暂时不能兑换！";
             m_Btn_2ndMoney.GetComponent<UIButton>().isEnabled = false;
         }
         else
@@ -378,7 +378,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
     public void BtnOnClick_Gold()
     {
         RadiusUserAuthenResDef userInfo = GameData.Instance.UserAuthenRes;
-        if (userInfo.FirstMoney < 100000)
+        if (userInfo.FirstMoney < GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM)
         {
             return;
         }
@@ -393,7 +393,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
         RadiusUserAuthenResDef userInfo = GameData.Instance.UserAuthenRes;
         // The same rules as Init, applied again because the button state may be stale. The message
         // is broadcast before the request is sent.
-        if (userInfo.SecondMoney >= 10)
+        if (userInfo.SecondMoney >= GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT)
         {
             return;
         }
@@ -401,7 +401,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
         {
             return;
         }
-        if (userInfo.FirstMoney >= 5000)
+        if (userInfo.FirstMoney >= GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT)
         {
             return;
         }

@@ -398,12 +398,12 @@ public class UILobbyView : BaseUI
         //10w 以上的钱提示用户，要去商城换
         //提示完成以后，去商城换钱, 关闭市场，开启钱庄
 
-        if (info.FirstMoney > 100000)
+        if (info.FirstMoney > GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM)
         {
             // The callback runs when the user confirms the prompt.
             UIMgr.GetInstance().GetUIMessageView().Show("温馨提示", TextConstant.UI_MSG_FIRST_MONEY_SHOULD_CHANGE, ShowChangeFirstMoneyPanel);
         }
-        else if (info.SecondMoney < 10 && info.GoldYuan == 0 && info.FirstMoney < 5000 && GameData.Instance.QueryFreeMoneyRes.Count < 5)
+        else if (info.SecondMoney < GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT && info.GoldYuan == 0 && info.FirstMoney < GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT && GameData.Instance.QueryFreeMoneyRes.Count < 5)
         {
             UIMgr.GetInstance().GetUIMessageView().Show("温馨提示", "亲，您现在可以免费领取30000银币！", SwithToFreeGetPanel);
         }
