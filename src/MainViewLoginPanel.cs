@@ -83,7 +83,6 @@ public class MainViewLoginPanel : MonoBehaviour {
         Messenger<string, string>.Broadcast(MainViewLoginPanel.MESSAGE_LOGIN, m_Username.value, m_Password.value);
 
         if (m_SaveAccount.value) {
-            RadiusUserAuthenResDef userAuthen = GameData.Instance.UserAuthenRes;
             // The account is remembered only when the toggle is on; turning it off clears the
             // saved username but keeps the account list.
             PlayerProfile.s_Settings.Username = string.Empty + m_Username.value;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Common;
+using Game.Network.Message;
 
 /// <summary>
 /// One panel for three flows: changing the login password, setting the second password and changing
@@ -116,14 +117,13 @@ public class MainViewResetPasswordPanel : MonoBehaviour {
         if (m_PasswordType == PasswordType.eModifyLoginPassword) {
             // 10 requests a login password change; 133 is used for both setting and changing the
             // second password.
-            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(10);
+            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(RadiusMsg.RADIUS_CHANGE_PASSWORD);
         }
         else if (m_PasswordType == PasswordType.eModifySecondPassword) {
-            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(133);
+            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(RadiusMsg.RADIUS_SET_PASSWD_REQ);
         }
         else if (m_PasswordType == PasswordType.eSetSecondPassword) {
 
-            Game.Network.Message.RadiusMsg.RadiusUserAuthenResDef userAuthen = GameData.Instance.UserAuthenRes;
             // For setup, the typed value is checked only against the login password kept at login,
             // then cleared so request 133 goes out with an empty old password.
             if (m_OldPassword.value.Equals(GameData.Instance.s_LoginPanel_Password)) {
@@ -134,7 +134,7 @@ public class MainViewResetPasswordPanel : MonoBehaviour {
                 return;
             }
 
-            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(133);
+            NetworkMgr.Instance.LobbyNetMgr.SendNetMessage(RadiusMsg.RADIUS_SET_PASSWD_REQ);
         }
 
         // The panel closes right after sending; the server's reply is not awaited here.
