@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game.Utility;
 /// <summary>
 /// Bottom navigation bar: shows either the lobby button or the back-to-lobby button, keeps one
 /// section highlight on, and flags free rewards.
@@ -88,7 +89,7 @@ public class MainViewBottomButtonPanel : MonoBehaviour
     /// </summary>
     void OnOpenAddMoneyPanel(int tag)
     {
-        if (tag == 1)
+        if (tag == (int)Topup.Catalog.BetMoney)
         {
             ShowBtnLobby(false);
             m_ObjSelectedLobby.SetActive(false);

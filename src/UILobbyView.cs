@@ -1,5 +1,6 @@
 using UnityEngine;
 using static Game.Network.Message.RadiusMsg;
+using Game.Utility;
 
 /// <summary>
 /// Lobby screen that owns every lobby and guild panel and switches between them by toggling their
@@ -416,7 +417,7 @@ public class UILobbyView : BaseUI
     private void ShowChangeFirstMoneyPanel()
     {
         Messenger.Broadcast("MainViewMiscPanel:MSG_SHOW_LOBBY_TITLE");
-        Messenger<int>.Broadcast("MainViewUserInfoPanel.MessageAdd",1);//从市场交易进入钱庄交易
+        Messenger<int>.Broadcast("MainViewUserInfoPanel.MessageAdd",(int)Topup.Catalog.BetMoney);//从市场交易进入钱庄交易
     }
 
     private void SwithToFreeGetPanel()
