@@ -105,7 +105,7 @@ public class MainViewSettingPanel : MonoBehaviour {
 
     public void BtnOnClick_Default() {
         for (int i = 0; i < m_QualityLevel.Length; ++i) {
-            if (i == 2) {
+            if (i == GameConstants.GAME_SETTING_QUALITY) {
                 m_QualityLevel[i].value = true;
                 break;
             }
