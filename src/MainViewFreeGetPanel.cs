@@ -52,7 +52,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
     void Start()
     {
         Messenger.AddListener("LobbyNetMgr:MSG_ADD_1ST_MONEY_SUCCESS", Add1stMoneySuccess);
-        Messenger.AddListener("LobbyNetMgr:MSG_1ST_MONEY_T0_2ND_MONEY_SUCCESS", FirstMoneyToSendconMoneySuccess);
+        Messenger.AddListener("LobbyNetMgr:MSG_1ST_MONEY_T0_2ND_MONEY_SUCCESS", FirstMoneyToSecondMoneySuccess);
         Messenger.AddListener("LobbyNetMgr:MSG_RECEIVE_NEW_MSG", UpdateShow);
         Messenger.AddListener("LobbyNetMgr:MSG_FREE_GET_GIFT_USE_SUCCESS", UseGiftSuccess);
 
@@ -63,7 +63,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
     void OnDestroy()
     {
         Messenger.RemoveListener("LobbyNetMgr:MSG_ADD_1ST_MONEY_SUCCESS", Add1stMoneySuccess);
-        Messenger.RemoveListener("LobbyNetMgr:MSG_1ST_MONEY_T0_2ND_MONEY_SUCCESS", FirstMoneyToSendconMoneySuccess);
+        Messenger.RemoveListener("LobbyNetMgr:MSG_1ST_MONEY_T0_2ND_MONEY_SUCCESS", FirstMoneyToSecondMoneySuccess);
         Messenger.RemoveListener("LobbyNetMgr:MSG_RECEIVE_NEW_MSG", UpdateShow);
         Messenger.RemoveListener("LobbyNetMgr:MSG_FREE_GET_GIFT_USE_SUCCESS", UseGiftSuccess);
 
@@ -323,7 +323,7 @@ public class MainViewFreeGetPanel : MonoBehaviour
     #endregion
 
     #region 1级金币转换2级金币成功
-    void FirstMoneyToSendconMoneySuccess()
+    void FirstMoneyToSecondMoneySuccess()
     {
         RadiusUserAuthenResDef userInfo = GameData.Instance.UserAuthenRes;
 

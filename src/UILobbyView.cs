@@ -114,9 +114,9 @@ public class UILobbyView : BaseUI
         // Query-free-money success is what triggers the post-login coin check, so the check runs
         // only once the free-claim count it reads has arrived.
         Messenger.AddListener("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS", HandleLoginSuccess);
-        Messenger.AddListener(MESSAGE_UPDATE_SETTING,HandleOnUpdateSettin);
+        Messenger.AddListener(MESSAGE_UPDATE_SETTING,HandleOnUpdateSetting);
         Messenger.AddListener("LobbyNetMgr:MessageShowCompanyList", HandleOnMessageShowCompanyList);
-        Messenger.AddListener("LobbyNetMgr:MessageShowSocialPlayerWelcome", HandleOnMessageMessageShowSocialPlayerWelcome);
+        Messenger.AddListener("LobbyNetMgr:MessageShowSocialPlayerWelcome", HandleOnMessageShowSocialPlayerWelcome);
         Messenger.AddListener("LobbyNetMgr:MSG_GET_COMPANY_MEM_LIST_SUCCESS", HandleOnMessageGetCompanyMemberList);
         Messenger.AddListener("LobbyNetMgr:MessageShowSocialBossWelcome", HandleOnMessageShowSocialBossWelcome);
         Messenger.AddListener("LobbyNetMgr:MSG_SHOW_BOSS_LOGIN", HandleOnMessageShowSocialBossLogin);
@@ -141,9 +141,9 @@ public class UILobbyView : BaseUI
         SystemMgr.Instance.TitlePanelSystem.OnTitleUpdateShow -= OnTitleUpdateShow;
         SystemMgr.Instance.UserInfoPanelSystem.OnUserInfoUpdateShow -= OnUserInfoUpdateShow;
         Messenger.RemoveListener("LobbyNetMgr:MSG_QUERY_FREE_MONEY_SUCCESS", HandleLoginSuccess);
-        Messenger.RemoveListener(MESSAGE_UPDATE_SETTING, HandleOnUpdateSettin);
+        Messenger.RemoveListener(MESSAGE_UPDATE_SETTING, HandleOnUpdateSetting);
         Messenger.RemoveListener("LobbyNetMgr:MessageShowCompanyList", HandleOnMessageShowCompanyList);
-        Messenger.RemoveListener("LobbyNetMgr:MessageShowSocialPlayerWelcome", HandleOnMessageMessageShowSocialPlayerWelcome);
+        Messenger.RemoveListener("LobbyNetMgr:MessageShowSocialPlayerWelcome", HandleOnMessageShowSocialPlayerWelcome);
         Messenger.RemoveListener("LobbyNetMgr:MSG_GET_COMPANY_MEM_LIST_SUCCESS", HandleOnMessageGetCompanyMemberList);
         Messenger.RemoveListener("LobbyNetMgr:MessageShowSocialBossWelcome", HandleOnMessageShowSocialBossWelcome);
         Messenger.RemoveListener("LobbyNetMgr:MSG_SHOW_BOSS_LOGIN", HandleOnMessageShowSocialBossLogin);
@@ -205,7 +205,7 @@ public class UILobbyView : BaseUI
         OpenCompanyListView();
     }
 
-    private void HandleOnMessageMessageShowSocialPlayerWelcome()
+    private void HandleOnMessageShowSocialPlayerWelcome()
     {
         OpenSocialPlayerInfoView();
     }
@@ -216,7 +216,7 @@ public class UILobbyView : BaseUI
     }
 
 
-    private void HandleOnUpdateSettin()
+    private void HandleOnUpdateSetting()
     {
         OnTitleUpdateShow();
     }
@@ -406,7 +406,7 @@ public class UILobbyView : BaseUI
         }
         else if (info.SecondMoney < GameConstants.CAN_GET_FREE_MONEY_2ND_MONEY_LIMIT && info.GoldYuan == 0 && info.FirstMoney < GameConstants.CAN_GET_FREE_MONEY_1ST_MONEY_LIMIT && GameData.Instance.QueryFreeMoneyRes.Count < 5)
         {
-            UIMgr.GetInstance().GetUIMessageView().Show("温馨提示", "亲，您现在可以免费领取30000银币！", SwithToFreeGetPanel);
+            UIMgr.GetInstance().GetUIMessageView().Show("温馨提示", "亲，您现在可以免费领取30000银币！", SwitchToFreeGetPanel);
         }
     }
 
@@ -420,7 +420,7 @@ public class UILobbyView : BaseUI
         Messenger<int>.Broadcast("MainViewUserInfoPanel.MessageAdd",(int)Topup.Catalog.BetMoney);//从市场交易进入钱庄交易
     }
 
-    private void SwithToFreeGetPanel()
+    private void SwitchToFreeGetPanel()
     {
         OpenFreeGetPanel();
     }
