@@ -86,7 +86,7 @@ public class PlayerProfile : MonoBehaviour {
 		
 		PlayerPrefs.SetInt(KEY_ProxyEnable, s_Settings.ProxyEnable);
 		
-		string[] mProxyIP = new string[5]{GameConstants.PROXY_0,
+		string[] proxyIPs = new string[5]{GameConstants.PROXY_0,
 			GameConstants.PROXY_1,
 			GameConstants.PROXY_2,
 			GameConstants.PROXY_3,
@@ -94,7 +94,7 @@ public class PlayerProfile : MonoBehaviour {
 		
 		for (int i=0; i<5; i++) {
 			
-			PlayerPrefs.SetString("Proxy.IP"+(i+1), mProxyIP[i]);
+			PlayerPrefs.SetString("Proxy.IP"+(i+1), proxyIPs[i]);
 			
 		}
 		
@@ -157,22 +157,22 @@ public class PlayerProfile : MonoBehaviour {
         {
             if (PlayerPrefs.HasKey(KEY_USERID_LIST + "_" + i))
             {
-                string str = PlayerPrefs.GetString(KEY_USERID_LIST + "_" + i);
-                s_Settings.AddUserID(str);
+                string account = PlayerPrefs.GetString(KEY_USERID_LIST + "_" + i);
+                s_Settings.AddUserID(account);
             }
         }
 
-        string path;
+        string keyPrefix;
         
         // For user 1234 the keys become 1234_SignupIP and 1234_SignupPort, while UserID and
         // UserToken always use the unprefixed keys.
         if (userID == DEFAULT_USERID)
         {
-            path = string.Empty;
+            keyPrefix = string.Empty;
         }
         else
         {            
-            path = userID + "_";
+            keyPrefix = userID + "_";
         }
                 
         if (PlayerPrefs.HasKey(KEY_UserID))
@@ -185,13 +185,13 @@ public class PlayerProfile : MonoBehaviour {
             s_Settings.UserToken = PlayerPrefs.GetString(KEY_UserToken);
         }
         
-        if (PlayerPrefs.HasKey(path + KEY_SignupIP))
+        if (PlayerPrefs.HasKey(keyPrefix + KEY_SignupIP))
         {
-            s_Settings.SignupIP = PlayerPrefs.GetString(path + KEY_SignupIP);
+            s_Settings.SignupIP = PlayerPrefs.GetString(keyPrefix + KEY_SignupIP);
         }
-        if (PlayerPrefs.HasKey(path + KEY_SignupPort))
+        if (PlayerPrefs.HasKey(keyPrefix + KEY_SignupPort))
         {
-            s_Settings.SignupPort = PlayerPrefs.GetInt(path + KEY_SignupPort);
+            s_Settings.SignupPort = PlayerPrefs.GetInt(keyPrefix + KEY_SignupPort);
         }
     }
 
@@ -218,21 +218,21 @@ public class PlayerProfile : MonoBehaviour {
                 PlayerPrefs.SetString(KEY_USERID_LIST + "_" + i, s_Settings.UserIDList[i].account);
             }
         }
-        string path;
+        string keyPrefix;
         
         if (userID == DEFAULT_USERID)
         {
-            path = string.Empty;
+            keyPrefix = string.Empty;
         }
         else
         {            
-            path = userID + "_";
+            keyPrefix = userID + "_";
         }
         
         PlayerPrefs.SetInt(KEY_UserID, s_Settings.UserID);
         PlayerPrefs.SetString(KEY_UserToken, s_Settings.UserToken);
-        PlayerPrefs.SetString(path + KEY_SignupIP, s_Settings.SignupIP);
-        PlayerPrefs.SetInt(path + KEY_SignupPort, s_Settings.SignupPort);
+        PlayerPrefs.SetString(keyPrefix + KEY_SignupIP, s_Settings.SignupIP);
+        PlayerPrefs.SetInt(keyPrefix + KEY_SignupPort, s_Settings.SignupPort);
 
 		// The proxy keys are rewritten before the single flush below, so one PlayerPrefs.Save
 		// stores everything.

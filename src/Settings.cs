@@ -115,10 +115,10 @@ public class Settings  {
 		}
 
 		//保持10个账号
-		UserIDItem r = new UserIDItem ();
-		r.time = System.DateTime.Now.Ticks;
-		r.account = userID;
-		UserIDList.Add (r);
+		UserIDItem newItem = new UserIDItem ();
+		newItem.time = System.DateTime.Now.Ticks;
+		newItem.account = userID;
+		UserIDList.Add (newItem);
 		
 		UserIDList.Sort ();
 		
