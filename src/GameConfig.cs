@@ -165,9 +165,9 @@ public class GameConfig : MonoBehaviour {
 
 		// The cast assumes the asset at this path is a text asset; its whole text is parsed as one
 		// JSON object.
-		TextAsset t = (TextAsset)Resources.Load(path);
+		TextAsset textAsset = (TextAsset)Resources.Load(path);
 
-		m_GameConfigInfo = JsonBase.DeserializeFromJson<GameConfigInfo>(t.text);
+		m_GameConfigInfo = JsonBase.DeserializeFromJson<GameConfigInfo>(textAsset.text);
 
 	}
 
@@ -182,9 +182,9 @@ public class GameConfig : MonoBehaviour {
 
 		string path = "Data/roomconfig";
 
-		TextAsset t = (TextAsset)Resources.Load(path);
+		TextAsset textAsset = (TextAsset)Resources.Load(path);
 		
-		m_RoomConfigInfo = JsonBase.DeserializeFromJson<RoomConfigInfo>(t.text);
+		m_RoomConfigInfo = JsonBase.DeserializeFromJson<RoomConfigInfo>(textAsset.text);
 		
 	}
 
