@@ -58,8 +58,7 @@ public class MainViewBullPanel : MonoBehaviour
 
     private void HandleOnGetLobbyBull()
     {
-        GameData gd = GameData.Instance;
-        LobbyBullData bull = gd.LobbyBullData;
+        LobbyBullData bull = GameData.Instance.LobbyBullData;
 
         if (bull.bullList.Count > 0)
         {
