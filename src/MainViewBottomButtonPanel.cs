@@ -191,8 +191,8 @@ public class MainViewBottomButtonPanel : MonoBehaviour
         }
         else
         {
-            UILobbyView lv = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
-            lv.OpenLoginPanel();
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
+            uiLobbyView.OpenLoginPanel();
         }
 
         // Broadcast before the title string is set below, so the title listener runs before the
@@ -232,8 +232,8 @@ public class MainViewBottomButtonPanel : MonoBehaviour
         }
         else
         {
-            UILobbyView lv = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
-            lv.OpenLoginPanel();
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
+            uiLobbyView.OpenLoginPanel();
         }
         Messenger.Broadcast("MainViewMiscPanel:MSG_SHOW_LOBBY_TITLE");
 

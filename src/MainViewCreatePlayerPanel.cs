@@ -36,9 +36,9 @@ public class MainViewCreatePlayerPanel : MonoBehaviour
     #region 按钮触发函数
     void BtnOnClick_Cancel()
     {
-        UILobbyView lv = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
 
-        lv.CloseCreatePlayerPanel();
+        uiLobbyView.CloseCreatePlayerPanel();
     }
 
     public void BtnOnClick_Create()

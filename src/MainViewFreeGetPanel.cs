@@ -422,8 +422,8 @@ public class MainViewFreeGetPanel : MonoBehaviour
 
     public void BtnOnClick_Close()
     {
-        UILobbyView lv = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
-        lv.OpenGameAreaPanel();
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIMgr.UIPanelType.LOBBY_VIEW) as UILobbyView;
+        uiLobbyView.OpenGameAreaPanel();
     }
 
 

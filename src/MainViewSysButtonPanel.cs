@@ -47,10 +47,10 @@ public class MainViewSysButtonPanel : MonoBehaviour {
 
         // The cast yields null where no UILobbyView is registered (at the table), and the lobby's
         // help panel is then skipped.
-        UILobbyView myUIPanel = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
-        if (myUIPanel != null)
+        UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
+        if (uiLobbyView != null)
         {
-            myUIPanel.OpenHelpPanel();
+            uiLobbyView.OpenHelpPanel();
         }
 
         // The title string follows login state: the user's nickname when logged in, otherwise a
@@ -84,8 +84,8 @@ public class MainViewSysButtonPanel : MonoBehaviour {
         }
         else
         {
-            UILobbyView myUIPanel = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
-            myUIPanel.OpenLoginPanel();
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
+            uiLobbyView.OpenLoginPanel();
         }
 
         // The title broadcast is sent before s_MiscPanel_TitleString is assigned below, so a
@@ -117,8 +117,8 @@ public class MainViewSysButtonPanel : MonoBehaviour {
         }
         else
         {
-            UILobbyView myUIPanel = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
-            myUIPanel.OpenLoginPanel();
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
+            uiLobbyView.OpenLoginPanel();
         }
 
     }
