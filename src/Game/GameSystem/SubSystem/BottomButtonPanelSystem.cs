@@ -67,7 +67,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("BottomButtonPanelSystem.HandleBottomButtonPanel_Lobby");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.OpenGameAreaPanel();
         }
 
@@ -78,7 +78,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("BottomButtonPanelSystem.HandleBottomButtonPanel_FreeCoin");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.OpenFreeGetPanel();
         }
 

@@ -163,7 +163,7 @@ namespace Game.GameSystem.SubSystem
             }
             else
             {
-                UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+                UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
                 uiLobbyView.OpenLoginPanel();
             }
         }

@@ -72,13 +72,13 @@ namespace Game.GameSystem.SubSystem
 
         private void HandleOnLoginSucess()
         {
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.LogginSucess();
         }
 
         private void HandleOnLoginNeedCreatePlayer()
         {
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.OpenCreatePlayerPanel();
         }
     }

@@ -100,7 +100,7 @@ namespace Game.GameSystem.SubSystem
 
             // Panel 4097 is fetched and cast with as. A missing panel, or one that is not a
             // UILobbyView, gives null, and the next call throws.
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.OpenSecurityPanel();
         }
 
@@ -111,7 +111,7 @@ namespace Game.GameSystem.SubSystem
                 DEBUG.System("SysButtonPanelSystem.HandleSysButtonPanel_Bag");
             }
 
-            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView uiLobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             uiLobbyView.OpenBagPanel();
         }
 

@@ -111,7 +111,7 @@ namespace Game.GameSystem.SubSystem
 
             if (GameData.Instance.UserLoginSucess)
             {
-                UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+                UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
                 // The cast with as gives null if the panel is missing or has another type, so this
                 // call would throw.
                 lobbyView.OpenQuitLobbyDialog();
@@ -159,7 +159,7 @@ namespace Game.GameSystem.SubSystem
 
         private void HandleTitlePanelSetting()
         {
-            UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+            UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
             lobbyView.OpenSettingPanel();
         }
 

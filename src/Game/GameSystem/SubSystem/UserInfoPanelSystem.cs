@@ -156,7 +156,7 @@ namespace Game.GameSystem.SubSystem
 
             if (index == MONEY_ADD_TYPE_SecondMoney_JinBi)
             {
-                UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel(UIPanelType.Panel_UIPanelPlane) as UILobbyView;
+                UILobbyView lobbyView = UIMgr.GetInstance().GetUIPanel((int)UICfg.PanelID.UILobbyView) as UILobbyView;
                 lobbyView.OpenGetMoneyPanel();
             }
             else if (index == MONEY_ADD_TYPE_FirstMoeny_YinBi)
