@@ -69,7 +69,7 @@ namespace Game.GameSystem
 				// This check runs whatever the quit code was and sets the 100 latch too. With code 1
 				// and FirstMoney at 100000, Show is called twice and TheLeaveGameReason ends as
 				// LGR_TOO_MUCH_FIRSTMONEY.
-				if (userInfoPanelData.Money_FirstMoney >= 100000)
+				if (userInfoPanelData.Money_FirstMoney >= GameConstants.SHOULD_CHANGE_1ST_MONEY_NUM)
 				{
 					gameData.TheLeaveGameReason = GameData.LeaveGameReason.LGR_TOO_MUCH_FIRSTMONEY;
 					gameData.NeedQuit = 100;
